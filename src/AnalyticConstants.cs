@@ -1,0 +1,75 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+using UnityEngine.Analytics;
+/// <summary>
+/// Keeps the highest level numbers reached in PlayerPrefs and sends a level event to Unity
+/// Analytics when a new one is passed.
+/// </summary>
+public class AnalyticConstants : MonoBehaviour
+{
+    public static int MaximumLevelPlayed, initialMaximumLevelPlayed;
+    // Start is called before the first frame update
+    void Start()
+    {
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+    public static void InitalCalls()
+    {
+        MaximumLevelPlayed = getMaximumLevelPlayed();
+        initialMaximumLevelPlayed = getinitialMaximumLevelPlayed();
+    }
+    public static void saveMaximumLevelPlayed(int num)
+    {
+        PlayerPrefs.SetInt("MaximumLevelPlayed", num);
+    }
+    public static int getMaximumLevelPlayed()
+    {
+        return PlayerPrefs.GetInt("MaximumLevelPlayed", 0);
+    }
+     public static void saveinitialMaximumLevelPlayed(int num)
+    {
+        // This key ends in a space; the getter uses the same spaced key, so both must change
+        // together.
+        PlayerPrefs.SetInt("initialMaximumLevelPlayed ", num );
+    }
+    public static int getinitialMaximumLevelPlayed()
+    {
+        return PlayerPrefs.GetInt("initialMaximumLevelPlayed ", 0);
+    }
+
+    public static void UpdateAnalytics()
+    {
+        // Levels above 10 count toward MaximumLevelPlayed; others fall to the initial counter. The
+        // stored value only goes up by one per call, while the in-memory value jumps to the
+        // current level, so the two can differ: at stored 12 and level 15, 13 is saved and 15 is
+        // kept in memory.
+        if(PrefabsContainer.instance.gameConstants.MapLevelNo > 10 && PrefabsContainer.instance.gameConstants.MapLevelNo > MaximumLevelPlayed)
+        {
+            MaximumLevelPlayed = MaximumLevelPlayed + 1;
+            saveMaximumLevelPlayed(MaximumLevelPlayed);
+            MaximumLevelPlayed = PrefabsContainer.instance.gameConstants.MapLevelNo;
+            string Level = "LevelNumber";
+                Analytics.CustomEvent(Level, new Dictionary<string, object>
+            {
+                { "levelHigh", PrefabsContainer.instance.gameConstants.MapLevelNo },
+            });
+        }else if(PrefabsContainer.instance.gameConstants.MapLevelNo > initialMaximumLevelPlayed)
+        {
+            initialMaximumLevelPlayed = initialMaximumLevelPlayed + 1;
+            saveinitialMaximumLevelPlayed(initialMaximumLevelPlayed);
+            initialMaximumLevelPlayed = PrefabsContainer.instance.gameConstants.MapLevelNo;
+            string Level = "LevelNumber";
+                Analytics.CustomEvent(Level, new Dictionary<string, object>
+            {
+                { "level", PrefabsContainer.instance.gameConstants.MapLevelNo },
+            });
+        }
+    }
+}

@@ -1,0 +1,31 @@
+using UnityEngine;
+
+[RequireComponent(typeof(ParticleSystem))]
+public class CFX_AutoStopLoopedEffect : MonoBehaviour
+{
+    public float effectDuration = 2.5f;
+    private float d;
+
+    void OnEnable()
+    {
+        // The timer restarts on each enable, so pooled effects run for their full duration again.
+        d = effectDuration;
+    }
+
+    void Update()
+    {
+        if (d > 0)
+        {
+            d -= Time.deltaTime;
+            // Stops emission once when the timer crosses zero, along with any CFX_Demo_Translate
+            // mover. Afterwards d stays at or below 0 and nothing else runs.
+            if (d <= 0)
+            {
+                GetComponent<ParticleSystem>().Stop(true);
+                CFX_Demo_Translate tr = gameObject.GetComponent<CFX_Demo_Translate>();
+                if (tr != null)
+                    tr.enabled = false;
+            }
+        }
+    }
+}

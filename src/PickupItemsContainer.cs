@@ -1,0 +1,44 @@
+using UnityEngine;
+
+public class PickupItemsContainer : MonoBehaviour
+{
+    public GameObject chair;
+    public GameObject table;
+    public GameObject ladder;
+
+    public bool isChairAllowed;
+    public bool isTableAllowed;
+    public bool isLadderAllowed;
+
+    public static PickupItemsContainer instance;
+    void Awake()
+    {
+        if (instance == null)
+        {
+            instance = this;
+        }
+        // In the tutorial, props keep whatever active state the scene gives them.
+        if(PrefabsContainer.instance.gameConstants.mode == GameConstants.GameMode.TUTORIAL)
+        {
+            return;
+        }
+        // Props are shown only outside clash mode and only when shouldEnableProps is set.
+        if ((PrefabsContainer.instance.gameConstants.mode != GameConstants.GameMode.CLASHMODE) &&(PrefabsContainer.instance.gameConstants.shouldEnableProps ))
+        {
+            chair.gameObject.SetActive(true);
+            table.gameObject.SetActive(true);
+            ladder.gameObject.SetActive(true);
+        }
+        else
+        {
+            chair.gameObject.SetActive(false);
+            table.gameObject.SetActive(false);
+            ladder.gameObject.SetActive(false);
+        }
+    }
+
+    void OnEnable()
+    {
+        
+    }
+}

@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public partial class RotateFocus : MonoBehaviour {
+
+    public float speed;
+
+    void Start()
+    {
+        // Eases from the current rotation to a yaw of 320 degrees over 5 seconds.
+        target = new Vector3(0f, 320f, 0f);
+
+        iTween.RotateTo(gameObject, iTween.Hash("rotation",target,"easeType", iTween.EaseType.easeInOutSine,"time",5f));
+    }
+	// Update is called once per frame
+	void Update () {
+
+        // Time.deltaTime is one frame's duration, not running time, so the PingPong input stays
+        // small and the angle does not sweep across the 0 to 90 range.
+        transform.rotation = Quaternion.Euler(0, Mathf.PingPong(Time.deltaTime * speed, 90f), 0);
+        
+    }
+}
