@@ -218,7 +218,7 @@ public partial class ActionSwipeListener : MonoBehaviour
     bool isAttackAllowed()
     {
         // An attack needs both fighters idle and the cooldown expired.
-        if (AiScript.currentState != AiScript.myAiState.idle || playerCombat.currentState != playerCombat.myPlayerState.idle || !canAttack)
+        if (AiScript.currentState != AiScript.EnemyState.idle || playerCombat.currentState != playerCombat.myPlayerState.idle || !canAttack)
         {
             return false;
         }
@@ -360,6 +360,8 @@ public partial class ActionSwipeListener : MonoBehaviour
 
     bool check;
     float checkTime;
+    Vector3 subPlayerPosition;
+    Vector3 curPlayerPosition;
 
     public void Substitute(GameObject subButton)
     {

@@ -38,6 +38,7 @@ public partial class AiMovement : MonoBehaviour
     public bool shouldMoveTowardsWeapon;
     public float distanceFromWeapon;
     public Transform weaponTarget;
+    Vector3 target;
     public bool moveToOrigin;
     public bool foundWeapon;
     public bool moveTowardsPlayer;
@@ -74,6 +75,10 @@ public partial class AiMovement : MonoBehaviour
     public float currentTime;
     public float forwardMaxDistance;
     public float backwardMaxDistance;
+    public Vector2 leftTime;
+    public Vector2 rightTime;
+    public Vector2 forwardTime;
+    public Vector2 idleTime;
 
     public static WalkState currentState;
     public static Priority currentPriority;
@@ -683,8 +688,7 @@ public partial class AiMovement : MonoBehaviour
         Idle();
     }
     /// <summary>
-    /// leftTime, rightTime, forwardTime and idleTime are declared in another part of this partial
-    /// class. The idle pause runs from 0.5 s up to 0.5 s below idleTime.y.
+    /// The idle pause runs from 0.5 s up to 0.5 s below idleTime.y.
     /// </summary>
     void Reset()
     {

@@ -105,6 +105,7 @@ public partial class AiScript : MonoBehaviour
         transform.gameObject.SendMessage("Dead");
     }
 
+    Vector3 startPosition;
     void Start()
     {
         startPosition = transform.position;
@@ -611,6 +612,7 @@ public partial class AiScript : MonoBehaviour
 
     }
 
+    Vector3 vect;
     public void SetPosition()        // set distance
     {
         vect = LevelManager.instance.player.transform.position - transform.position;

@@ -37,9 +37,8 @@ public class BackgroundMusicController : MonoBehaviour {
 		// Keeps the screen awake for the whole session.
 		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
-		// Sound counts as on only when the stored value is 1; with no stored value the music stays
-		// off.
-		if(PlayerPrefs.GetInt("soundEnabled") == 1) { //if sound is enabled then only play the music
+		// Sound counts as on unless the stored value is 0.
+		if(PlayerPrefs.GetInt("soundEnabled", 1) == 1) { //if sound is enabled then only play the music
 			play();
 		}
 		if (PrefabsContainer.instance) {
@@ -61,7 +60,7 @@ public class BackgroundMusicController : MonoBehaviour {
 	}
 
 	private void CheckSound(){
-		if (PlayerPrefs.GetInt ("soundEnabled") == 1) { //if sound is enabled then only play the music
+		if (PlayerPrefs.GetInt ("soundEnabled", 1) == 1) { //if sound is enabled then only play the music
 			play ();
 		}
 	}

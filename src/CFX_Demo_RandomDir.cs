@@ -2,6 +2,9 @@ using UnityEngine;
 
 public partial class CFX_Demo_RandomDir : MonoBehaviour
 {
+    public Vector3 min;
+    public Vector3 max;
+
     public CFX_Demo_RandomDir()
     {
         min = new Vector3(0f, 0f, 0f);

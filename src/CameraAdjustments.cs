@@ -8,6 +8,9 @@ public partial class CameraAdjustments : MonoBehaviour {
 	public float heightDamping = 1f;
 	private GameObject entranceTarget;
 	private GameObject comboTarget;
+	private Vector3 initialCameraPosition;
+	private Vector3 resetCamera;
+	private Quaternion resetCameraRotation;
 
 	public static bool moveCameraFromEntranceToMain;
 	public static bool moveCameraFromComboSelectionToMain;

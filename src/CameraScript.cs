@@ -196,7 +196,7 @@ public class CameraScript : MonoBehaviour
     /// </summary>
     public void OnGameEnd()
     {
-        if (PrefabsContainer.instance.gameConstants.winner == GameConstants.WinTeam.PLAYER)
+        if (PrefabsContainer.instance.gameConstants.winner == ManagerConstants.Winner.PLAYER)
         {
             beltFocusTarget.m_Targets = new CinemachineTargetGroup.Target[playerBodyBones.Count];
             for (int i = 0; i < beltFocusTarget.m_Targets.Length; i++)

@@ -32,9 +32,13 @@ public partial class ChairController : MonoBehaviour {
     public CharacterController c_Controller;
     public static ChairController _instance;
 
+    private Vector3 onGround;
+    public Vector2 x_MinMax;
+    public Vector2 y_MinMax;
+    public Vector2 z_MinMax;
+
     /// <summary>
-    /// onGround and the x/y/z_MinMax ranges are declared in another part of this partial class; the
-    /// ranges are the box a held weapon is clamped into, e.g. x stays within -5.6 to 5.8.
+    /// The x/y/z_MinMax ranges are the box a held weapon is clamped into, e.g. x stays within -5.6 to 5.8.
     /// </summary>
     public ChairController()
     {

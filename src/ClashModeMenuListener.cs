@@ -61,6 +61,7 @@ public partial class ClashModeMenuListener: MonoBehaviour
 	public Menu menuToOpen;
 
 	public Sprite defaultAvatar;
+	public Color defaultColor;
 
 	private ZUIManager zuiManager;
 	

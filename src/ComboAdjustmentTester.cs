@@ -23,6 +23,10 @@ public partial class ComboAdjustmentTester : MonoBehaviour
 
     public int comboToAttack = 0;
 
+    private Vector3 startPosition;
+    private Vector3 startRotation;
+    private Vector3 vect;
+
     // Start is called before the first frame update
     void Start()
     {

@@ -33,6 +33,10 @@ public partial class ComboSelectionMenuManager : MonoBehaviour
     public Transform player2;
     private Animator playerAnim;
     private Animator enemyAnim;
+    private Vector3 playerPosition;
+    private Vector3 playerRotation;
+    private Vector3 enemyPosition;
+    private Vector3 enemyRotation;
     public Transform cameraObject;
     public int comboNumber;
     public float Distance;
@@ -56,6 +60,8 @@ public partial class ComboSelectionMenuManager : MonoBehaviour
     public GameObject combosContainer;
     public List<GameObject> combosList;
     public GameObject selectionSprite;
+    public Color colorforSelected;
+    private Color defaultColor;
 
     private GameObject insufficientAmountDialog;
     private int lastComboSelected;
@@ -528,6 +534,7 @@ public partial class ComboSelectionMenuManager : MonoBehaviour
     }
 
     public float distanceToMaintain;
+    Vector3 vect;
     public void MaintainDistance()
     {
         distanceToMaintain = PrefabsContainer.instance.gameConstants.Attacking_Distance_ComboGetup[comboNumber];
@@ -716,6 +723,7 @@ public partial class ComboSelectionMenuManager : MonoBehaviour
         Invoke("DisableRemoveButton", 0.1f);
     }
     Button lastDisabledButton;
+    Color colorOfRemoveText;
     void DisableRemoveButton()
     {
         if (myCombos.Count <= 1)

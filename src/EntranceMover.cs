@@ -82,6 +82,7 @@ public partial class EntranceMover : MonoBehaviour
     bool oneTime;
 
     public bool isRumbleEnemyObject;
+    public Vector3 basePosition;
 
     private bool isMoreThanTwo = false;
 
@@ -163,7 +164,6 @@ public partial class EntranceMover : MonoBehaviour
             if (instance == null)
                 instance = this;
 
-            // This assumes basePosition is declared in the other part of this partial class.
             // Resetting it puts each new rumble enemy back at the start line before it walks.
             enemy.transform.localPosition = basePosition;
             if (PrefabsContainer.instance.gameConstants.TotalPlayers >= 2)

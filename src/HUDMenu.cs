@@ -12,6 +12,7 @@ public partial class HUDMenu : MonoBehaviour
     [Space(8)]
     public Image playerComboBar;
     public Image playerComboCircle;
+    private Color comboBarColor;
     public static float eLife;
     public static float pLife;
     [Space(8)]

@@ -7,6 +7,7 @@ public partial class ItemTest : MonoBehaviour
 
     public GameObject throwAt;
     public float distanceFromObject;
+    private Vector3 originPosition;
 
     // Start is called before the first frame update
     void Start()

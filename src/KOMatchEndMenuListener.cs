@@ -93,7 +93,7 @@ public class KOMatchEndMenuListener : MonoBehaviour
         results.text = "Result: " + LevelManager.instance.matchResults.ToLower();
 
 
-            if (PrefabsContainer.instance.gameConstants.winner == GameConstants.WinnerStatus.PLAYER)
+            if (PrefabsContainer.instance.gameConstants.winner == ManagerConstants.Winner.PLAYER)
             {
                 if (PlayerPrefs.GetInt("rateus") == 0)
                 {

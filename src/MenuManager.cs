@@ -20,7 +20,9 @@ public class MenuManager : MonoBehaviour
 		MANAGER,
 		LINEUP_MENU,
 		ENTRANCE_SELECTION,
-		COMBO_SELECTION
+		COMBO_SELECTION,
+		ZERO,
+		PLAYER_CREATE
 	};
 
 	public enum SubMenuState

@@ -63,7 +63,7 @@ public class PauseMenuListener : MonoBehaviour
 
 	void QuitMatchConfirm()
 	{
-		PrefabsContainer.instance.gameConstants.winner = GameConstants.Winner.AI;
+		PrefabsContainer.instance.gameConstants.winner = ManagerConstants.Winner.AI;
 		// Each mode opens its own end screen with the AI as winner; a mode not listed here shows
 		// no end screen.
 		if (PrefabsContainer.instance.gameConstants.mode == GameConstants.GameMode.QUICK_MATCH || PrefabsContainer.instance.gameConstants.mode == GameConstants.GameMode.DAILY_CHALLENGE)

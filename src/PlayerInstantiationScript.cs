@@ -18,7 +18,9 @@ public partial class PlayerInstantiationScript : MonoBehaviour
 	[System.Serializable]
 	public partial class PlayersTransform
 	{
-
+		public Vector3 position;
+		public Vector3 rotation;
+		public Vector3 scale;
 	}
 
 	public List<PlayersLineUpMenuTransform> myPlayersPlayersLineUpMenu_Transfrom = new List<PlayersLineUpMenuTransform>();
@@ -26,7 +28,8 @@ public partial class PlayerInstantiationScript : MonoBehaviour
 	[System.Serializable]
 	public partial class PlayersLineUpMenuTransform
 	{
-
+		public Vector3 position;
+		public Vector3 rotation;
 	}
 	private int selectedPlayer;
 	private GameObject go;

@@ -10,6 +10,7 @@ public partial class PlayerLockManager : MonoBehaviour
 
     public List<Transform> Players = new List<Transform>();
     public List<Transform> Locks = new List<Transform>();
+    public Vector3 offset;
 
     /// <summary>
     /// The first instance wins; later copies do not replace it.

@@ -230,7 +230,7 @@ public class PlayerSelectionListener : MonoBehaviour
             }
             else
             {
-                if (MenuManager.subState == MenuManager.SubState.EPISODE)
+                if (MenuManager.subState == MenuManager.SubMenuState.EPISODE)
                 {
 
                     Instantiate(PrefabsContainer.instance.VersusMenuPrefab);

@@ -11,7 +11,7 @@ public class Profile : ScriptableObject
     public Sprite p_Avatar;
 
     [Space(10)]
-    public Attribute playerAttributes;
+    public Attributes playerAttributes;
     [Space(10)]
     public AnimatorOverrideController animatorOverride;
     [Space(8)]

@@ -3,6 +3,7 @@ using UnityEngine;
 public partial class RotateFocus : MonoBehaviour {
 
     public float speed;
+    Vector3 target;
 
     void Start()
     {

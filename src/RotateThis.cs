@@ -3,6 +3,7 @@ using UnityEngine;
 public partial class RotateThis : MonoBehaviour {
 
     public float speed;
+    public Vector3 rotateTo;
 
     /// <summary>
     /// Defaults are set in the constructor: spin about world up at 20 degrees per second.

@@ -4,6 +4,7 @@ public partial class RotateTires : MonoBehaviour
 {
     public static bool moveTires = false;
     public float speed;
+    public Vector3 rotateTo;
 
     /// <summary>
     /// The speed set here is replaced by 30 in OnEnable.

@@ -11,6 +11,9 @@ public partial class SecondaryPlayerInstantiationScript : MonoBehaviour {
 	public static bool shouldInstantiate = false;
 	
 	public GameObject[] secondPlayer;
+	public Vector3 playerPosition;
+	public Vector3 playerRotation;
+	public Vector3 playerScale;
 	bool check = true;
 	GameObject go;
 	

@@ -6,6 +6,8 @@ public partial class SelectEnemyPlayerScript : MonoBehaviour
 {
     private GameObject myPlayer;
     private GameObject opponentPlayer;
+    private Vector3 player;
+    private Vector3 aiPlayer;
 
     private GameObject parentBox;
 
@@ -37,6 +39,9 @@ public partial class SelectEnemyPlayerScript : MonoBehaviour
     [System.Serializable]
     public partial class CustomTransform
     {
+        public Vector3 position;
+        public Vector3 rotation;
+        public Vector3 scale;
     }
     public List<CustomTransform> enemiesTransforms = new List<CustomTransform>();
 

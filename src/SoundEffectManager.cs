@@ -98,9 +98,7 @@ public class SoundEffectManager : MonoBehaviour
 
 	public void playCrowdCheeringVictory(){
 
-        // Also requires the "soundEnabled" pref to be 1; GetInt returns 0 when the key is missing,
-        // so the cheer stays silent until that key is saved.
-        if (ControllerScript.isSoundOn() && PlayerPrefs.GetInt("soundEnabled") == 1)
+        if (ControllerScript.isSoundOn() && PlayerPrefs.GetInt("soundEnabled", 1) == 1)
         {
             crowdCheeringVictory.Play();
         }
@@ -136,7 +134,7 @@ public class SoundEffectManager : MonoBehaviour
 	}
 
 	public void playCrowdCheeringSound(){
-        if (ControllerScript.isSoundOn() && PlayerPrefs.GetInt("soundEnabled") == 1)
+        if (ControllerScript.isSoundOn() && PlayerPrefs.GetInt("soundEnabled", 1) == 1)
         {
             crowdCheeringVictory.Play();
         }

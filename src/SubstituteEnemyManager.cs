@@ -26,6 +26,9 @@ public partial class SubstituteEnemyManager : MonoBehaviour {
 	[System.Serializable]
 	public partial class SubstitutePositions
 	{
+		public Vector3 incoming;
+		public Vector3 outgoing;
+		public Vector3 outgoingRotation;
 	}
 
 

@@ -6,6 +6,7 @@ public partial class TestMovement : MonoBehaviour {
 
     public float distanceToMaintain;
     public float distance;
+    Vector3 vect;
 
 	// Use this for initialization
 	void Start () {

@@ -4,6 +4,8 @@ using Pixelplacement;
 public partial class TweenRotation : MonoBehaviour {
 
 	public Tween.LoopType loopType;
+	public Vector3 From;
+	public Vector3 To;
 
 	public float duration = 2;
 	void Start ()

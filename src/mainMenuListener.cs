@@ -239,6 +239,7 @@ public class MainMenuListener : MonoBehaviour
         GameObject uiObject = GameObject.FindGameObjectWithTag("UI");
 
         AdController.gaveRewardMethod += GaveReward;
+        AdController.noRewardedVideoMethod += NoRewardedVideo;
         if (uiObject != null)
         {
             AdConstants.currentState = AdConstants.States.OnRewarded;
@@ -257,7 +258,13 @@ public class MainMenuListener : MonoBehaviour
     {
         PrefabsContainer.instance.gameConstants.updateCoins(PrefabsContainer.instance.gameConstants.getCoins() + 20);
         AdController.gaveRewardMethod -= GaveReward;
+        AdController.noRewardedVideoMethod -= NoRewardedVideo;
+    }
 
+    void NoRewardedVideo()
+    {
+        AdController.gaveRewardMethod -= GaveReward;
+        AdController.noRewardedVideoMethod -= NoRewardedVideo;
     }
 
     public void RateUsButtonClicked()

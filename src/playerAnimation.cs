@@ -117,6 +117,11 @@ public class playerAnimation : MonoBehaviour {
 		}
 	}
 
+	// Animator bool names passed to playAnimation.
+	public static class ANIMATIONS {
+		public const string CLIMB = "Climb";
+	}
+
 	public void playAnimation (string name) {
 		animator.SetBool (name, true);
 	}

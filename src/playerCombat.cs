@@ -214,6 +214,7 @@ public partial class playerCombat : MonoBehaviour
 			LevelManager.instance.AddHit("player");
 	}
 
+	Vector3 vect;
 	public void SetPosition () {
 		//done to correct the player position in conncetion with enemy.. this brings player closer to enemy
 		vect = LevelManager.instance.enemy.transform.localPosition - transform.localPosition;

@@ -29,12 +29,16 @@ public partial class playerMovement : MonoBehaviour
     public static playerMovement _instance;
     public PlayerSubstituteManager playerSubstituteManagerScript;
     private float playerXPosition;
+    private Vector3 startPosition;
+    private Quaternion rotInitial;
     public float sprintSpeed = 5;
     public bool sprint;
     [HideInInspector] public bool shouldRotate = true;
     public float turnSmoothDamp = 0.2f;
     public float turnSmoothVelocity;
     public bool moving;
+    private Vector2 input;
+    private Vector3 moveDirection;
     private GameObject cameraObject;
     //bcz of static variable, canMove become false on gameStart and this need to be initialise again to true
     public static bool canMove = true;
@@ -42,6 +46,9 @@ public partial class playerMovement : MonoBehaviour
     public bool moveDown = false;
     public bool moveUp;
     public bool lookatLadder;
+    private Vector3 enemyPosition;
+    private Vector3 ladderPosition;
+    private Vector3 playerPosition;
     public GameObject Ground;
     public float distanceFromGround;
     public float distanceToStopGrounding = 0.5f;
@@ -58,6 +65,7 @@ public partial class playerMovement : MonoBehaviour
 
     Coroutine movePosition_Coroutine;
     Coroutine moveSubstitute_Coroutine;
+    private Vector3 currentPos;
     public void Start()
     {
 

@@ -1,0 +1,167 @@
+using System.Linq;
+using Host;
+using UnityEngine;
+using UnityEngine.Monetization;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class MainMenuTests : GameTest
+    {
+        static AudioSource Music(string name) =>
+            AudioManager.instance.mySounds.First(s => s.soundName == name).source[0];
+
+        [Fact]
+        public void FirstLaunchPlaysTheSplashThenShowsMenuAndHeaderWithTheStartingValues()
+        {
+            Frames(1);
+            Assert.NotNull(GameObject.Find("Splash"));
+            Seconds(3.5f);
+            Assert.Null(GameObject.Find("Splash"));
+            Assert.NotNull(GameObject.Find("Main_Menu(Clone)"));
+            Assert.True(GC.IsPlayerUnlocked(0) && GC.IsPlayerUnlocked(1) && !GC.IsPlayerUnlocked(2));
+            Assert.Equal(new[] { 1, 2 }, new[] { GC.GetSelectedPlayer(0), GC.GetSelectedPlayer(1) });
+            Assert.True(GC.isSoundOn());
+            Assert.True(Music("MainMenu").isPlaying);
+            HeaderMenuListener header = Live<HeaderMenuListener>();
+            Assert.Equal("200", header.coinsLabel.text);
+            Assert.Equal("Name", header.playerName.text);
+            NoExceptions();
+        }
+
+        [Fact]
+        public void MenusOpenByNameIndexNextAndBackAndTheMenuLeftIsDestroyed()
+        {
+            Frames(2);
+            Tap("Main_Menu", "OpenMenu", "Player_Selection");
+            Frames(1);
+            Assert.Null(GameObject.Find("Main_Menu(Clone)"));
+            Assert.NotNull(GameObject.Find("PlayerSelectionMenuPrefab(Clone)"));
+            UIManager.instance.PreviosMenu();
+            Frames(1);
+            Assert.NotNull(GameObject.Find("Main_Menu(Clone)"));
+            Assert.Null(GameObject.Find("PlayerSelectionMenuPrefab(Clone)"));
+            UIManager.instance.NextMenu();
+            Frames(1);
+            Assert.Equal(UIManager.Menus.Episode_Menu, UIManager.instance.currentMenu);
+            Assert.Null(GameObject.Find("Main_Menu(Clone)"));
+            UIManager.instance.OpenMenu(UIManager.Menus.Main_Menu);
+            Frames(1);
+            Tap("Main_Menu", "OpenMenu", "3");
+            Frames(1);
+            Assert.Equal(UIManager.Menus.Clashmode_Menu, UIManager.instance.currentMenu);
+            Assert.NotNull(GameObject.Find("clashModeMenu(Clone)"));
+            NoExceptions();
+        }
+
+        [Fact]
+        public void SoundOffAndOnFromMenuAndHeaderIsStoredAndKeptOnTheNextLaunch()
+        {
+            Frames(2);
+            Tap("Main_Menu", "gameSoundOnOff");
+            Assert.False(GC.isSoundOn());
+            Assert.False(Music("MainMenu").isPlaying);
+            Tap("Header", "gameSoundOnOff");
+            Assert.True(GC.isSoundOn());
+            Tap("Main_Menu", "gameSoundOnOff");
+            Assert.True(GC.isSoundOn());
+            Assert.True(Music("MainMenu").isPlaying);
+            Tap("Main_Menu", "gameSoundOnOff");
+            Launcher.Relaunch();
+            Frames(2);
+            Assert.False(GC.isSoundOn());
+            Assert.False(Music("MainMenu").isPlaying);
+            NoExceptions();
+        }
+
+        [Fact]
+        public void VibrationOffAndOnIsStoredAndTurningItOnVibrates()
+        {
+            Frames(2);
+            Tap("Main_Menu", "VibrateOnOff", "true");
+            Assert.False(GC.isVibrationOn());
+            Assert.DoesNotContain("Vibrate", Log.ToString());
+            Tap("Main_Menu", "VibrateOnOff", "true");
+            Assert.True(GC.isVibrationOn());
+            Assert.Contains("Vibrate 50 ms", Log.ToString());
+        }
+
+        [Fact]
+        public void ASubmittedNameIsSavedAndShownOnTheNextLaunch()
+        {
+            Frames(2);
+            Commands.Type("NameField", "Hulk");
+            Assert.Equal("Hulk", PlayerPrefs.GetString("playerName"));
+            Launcher.Relaunch();
+            Frames(2);
+            Assert.Equal("Hulk", Live<HeaderMenuListener>().playerName.text);
+        }
+
+        [Fact]
+        public void RewardedVideoCreditsTwentyCoinsOnceAndNothingWithoutAVideo()
+        {
+            Frames(2);
+            Tap("Main_Menu", "showRewardedVideo");
+            Tap("Main_Menu", "showRewardedVideo");
+            Assert.Equal(200, GC.getCoins());
+            try
+            {
+                Monetization.TestVideoReady = true;
+                Tap("Main_Menu", "showRewardedVideo");
+            }
+            finally { Monetization.TestVideoReady = false; }
+            Assert.Equal(220, GC.getCoins());
+            NoExceptions();
+        }
+
+        [Fact]
+        public void MoreGamesYoutubeAndFacebookOpenTheirPages()
+        {
+            Frames(2);
+            Tap("Main_Menu", "moreGamesButtonClicked");
+            Tap("Main_Menu", "openYoutubeChannel");
+            MainMenuListener.OpenFacebookPage();
+            string log = Log.ToString();
+            Assert.Contains("OpenURL: https://play.google.com/store/apps/developer", log);
+            Assert.Contains("OpenURL: https://www.youtube.com/channel/", log);
+            Assert.Contains("OpenURL: https://www.facebook.com/", log);
+            Assert.Contains(UnityEngine.Analytics.Analytics.Events, e => e.name == "moregames");
+        }
+
+        [Fact]
+        public void RestoringPurchasesRestoresNothingWhenNothingWasPaid()
+        {
+            Frames(2);
+            Tap("Main_Menu", "RestorePurchase");
+            Assert.Contains("[store] restore: 0 product(s)", Log.ToString());
+            Assert.True(AdConstants.shouldDisplayAds());
+            Assert.False(GC.IsPlayerUnlocked(5));
+        }
+
+        [Fact]
+        public void FirstPlayStartsTheTutorialMatchOnlyOnce()
+        {
+            Frames(2);
+            Tap("Main_Menu", "CheckTutorial");
+            Assert.Equal(GameConstants.GameMode.TUTORIAL, GC.mode);
+            Assert.Equal(1, GC.isUserPlayingFirstTime());
+            Frames(1);
+            Assert.Equal("Wrestling_Match", Engine.ActiveSceneName);
+            ControllerScript.LoadMainMenuScene();
+            Frames(2);
+            Tap("Main_Menu", "CheckTutorial");
+            Frames(1);
+            Assert.Equal("MainMenuScene", Engine.ActiveSceneName);
+        }
+
+        [Fact]
+        public void BeltMatchSetsTheModeLevelAndTheChampionAsOpponent()
+        {
+            Frames(2);
+            Tap("Main_Menu", "BeltMode");
+            Assert.Equal(GameConstants.GameMode.BELT_MATCH, GC.mode);
+            Assert.Equal(15, GC.MapLevelNo);
+            Assert.Equal(GC.ChampionPlayer(), CanvasManager.Enemies[14, 0]);
+        }
+    }
+}
