@@ -85,6 +85,8 @@ namespace Host
             if (t == typeof(string)) return s;
             if (t.IsEnum) return Enum.Parse(t, s);
             if (t == typeof(bool)) return bool.Parse(s);
+            // A component argument (a ZUI Menu to open ...) is named by its object, shown or hidden.
+            if (typeof(Component).IsAssignableFrom(t)) return Engine.LiveObjects().Select(g => g.GetComponent(t)).FirstOrDefault(c => c != null && c.name == s);
             return System.Convert.ChangeType(s, t, CultureInfo.InvariantCulture);
         }
 

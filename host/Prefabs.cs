@@ -12,10 +12,10 @@ namespace Host
     /// The prefab table: each prefab the scripts instantiate (PrefabsContainer's fields, the
     /// MenusContainer asset's menus, what Resources.Load asks for), built once a launch.
     /// </summary>
-    public static class Prefabs
+    public static partial class Prefabs
     {
         public static MenusContainer Menus;
-        static readonly Dictionary<string, GameObject> made = new Dictionary<string, GameObject>();
+        internal static readonly Dictionary<string, GameObject> made = new Dictionary<string, GameObject>();
         public const int WrestlerCount = 12;
 
         public static void Create()
@@ -23,9 +23,12 @@ namespace Host
             made.Clear();
             made["MainMenuPrefab"] = MainMenu();
             made["HeaderManu"] = Header();
-            made["AlertDialogue"] = Alert();
+            made["AlertMenu"] = Alert();
             made["LoadingMenu"] = Prefab("LoadingMenu", m => m.Add<LoadingMenuManager>(null));
             made["AdController"] = Prefab("AdController", m => m.Add<AdController>(null), false);
+            SelectionPrefabs();
+            CareerPrefabs();
+            MatchPrefabs();
             foreach (FieldInfo f in ContainerFields())
                 if (!made.ContainsKey(f.Name)) made[f.Name] = Prefab(f.Name, _ => { });
             Menus = ScriptableObject.CreateInstance<MenusContainer>();
@@ -43,11 +46,17 @@ namespace Host
             M(UIManager.Menus.Pause, "PauseMenu", none, none, none);
             M(UIManager.Menus.Settings, "SettingsMenu", none, UIManager.Menus.Main_Menu, UIManager.Menus.Header);
             M(UIManager.Menus.Level_Complete, "QuickMatchEndMenuManager", none, none, none);
-            M(UIManager.Menus.AlertMenu, "AlertDialogue", none, none, none);
+            M(UIManager.Menus.AlertMenu, "AlertMenu", none, none, none);
             M(UIManager.Menus.Header, "HeaderManu", none, none, none);
             if (!made.ContainsKey("RumbleMenu")) made["RumbleMenu"] = Prefab("Rumble_Menu", _ => { });
             M(UIManager.Menus.Rumble_Menu, "RumbleMenu", UIManager.Menus.Versus_Menu, UIManager.Menus.Episode_Menu, UIManager.Menus.Header);
         }
+
+        // Each area's prefabs, in its own file: they put what they build into `made`, under the
+        // PrefabsContainer field's name where there is one.
+        static partial void SelectionPrefabs();
+        static partial void CareerPrefabs();
+        static partial void MatchPrefabs();
 
         static IEnumerable<FieldInfo> ContainerFields() =>
             typeof(PrefabsContainer).GetFields().Where(f => f.FieldType == typeof(GameObject) && f.GetCustomAttribute<HideInInspector>() == null);
@@ -89,8 +98,9 @@ namespace Host
             l.soundButton = Button(m, "SoundButton", l, "gameSoundOnOff").GetComponent<Image>();
             l.vibrationIcon = Button(m, "VibrationButton", l, "VibrateOnOff", true).GetComponent<Image>();
             l.beltButton = Button(m, "BeltButton", l, "BeltMode").gameObject;
+            l.beltButton.GetComponent<Button>().onClick.AddPersistentListener(l, "OpenMenu", UIManager.Menus.Versus_Menu.ToString());
             l.MenuPlayers = Obj("MenuPlayers", m);
-            Obj("ZUI", m).Add<ZUIManager>(null);
+            SelectionMenus(m, Obj("ZUI", m).Add<ZUIManager>(null));
         });
 
         static GameObject Header() => Prefab("Header", h =>

@@ -151,6 +151,12 @@ public partial class AiScript : MonoBehaviour
         canAttack = false;
     }
 
+    // Invoked by name: 1 s after the enemy is hit, and 4 s after the fight starts.
+    public void enableHit()
+    {
+        canAttack = true;
+    }
+
     public void Update()
     {
         state = currentState.ToString();

@@ -31,7 +31,7 @@ public class ClashConstants : MonoBehaviour
 
     public static void clashSavetournamentStaticVariablesValue()
     {
-        PlayerPrefs.SetInt("clashSave", 1);
+        PlayerPrefs.SetInt("clashTournamentSave", 1);
         PlayerPrefs.SetInt("clashMatchNumber", matchNumber);        
         clashSaveWinningTeam();   
         PlayerPrefs.Save();

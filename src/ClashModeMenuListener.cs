@@ -115,6 +115,8 @@ public partial class ClashModeMenuListener: MonoBehaviour
 	public void OnShow()
 	{
 		zuiManager = FindObjectOfType<ZUIManager>();
+		// The last result is read back first: after a relaunch the static still holds its default.
+		ClashConstants.clashLoadtournamentStaticVariablesValue();
 		
 		if(ClashConstants.lastMatchWinbyMe == true)
 		{
@@ -126,7 +128,8 @@ public partial class ClashModeMenuListener: MonoBehaviour
 		}
 
       
-
+        // Every loop below, InitializeAvatars' too, depends on teams holding two avatars.
+        PrefabsContainer.instance.gameConstants.TotalPlayers = 2;
         InitializeAvatars();
 		CustomStartMethod();
 	}
@@ -184,9 +187,6 @@ public partial class ClashModeMenuListener: MonoBehaviour
     {
         PrefabsContainer.instance.gameConstants.mode = GameConstants.GameMode.CLASHMODE;
         ClashConstants.clashLoadtournamentStaticVariablesValue();
-
-        // Every loop below depends on teams holding two avatars.
-        PrefabsContainer.instance.gameConstants.TotalPlayers = 2;
 
         for (int i = 0; i < PrefabsContainer.instance.gameConstants.TotalPlayers; i++)
         {

@@ -557,9 +557,9 @@ public partial class ComboSelectionMenuManager : MonoBehaviour
             combosTutorialManager.GetComponent<ComboTutorialManager>().PointInventoryItems();
         }
         int availableCoins = PrefabsContainer.instance.gameConstants.getCoins();
-        // Only combo 0 is free; any other combo is refused with a balance of zero or less, and the
-        // dialog is created once and reused.
-        if (availableCoins <= 0 && comboNumber > 0)
+        // Only combo 0 is free; any other combo is refused when the balance is below its price, and
+        // the dialog is created once and reused.
+        if (availableCoins < PrefabsContainer.instance.gameConstants.CombosPrice && comboNumber > 0)
         {
             if (insufficientAmountDialog == null)
             {

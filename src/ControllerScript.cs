@@ -98,6 +98,7 @@ public class ControllerScript : MonoBehaviour
         if (ControllerScript.totalNumberOfMatchesPlayed() == 0 || ControllerScript.totalNumberOfMatchesPlayed() % 2 != 0) return;
         if (!ControllerScript.hasUserRatedApp())
         {
+            Instantiate(PrefabsContainer.instance.RateUsDialogue);
         }
     }
 
@@ -150,13 +151,13 @@ public class ControllerScript : MonoBehaviour
 
     public static void userHasRatedApp()
     {
-        PlayerPrefs.SetInt("isRatesUS", 1);
+        PlayerPrefs.SetInt("rateus", 1);
         PlayerPrefs.Save();
     }
 
     public static bool hasUserRatedApp()
     {
-        return (1 == PlayerPrefs.GetInt("isRatesUS", 0)) ? true : false;
+        return (1 == PlayerPrefs.GetInt("rateus", 0)) ? true : false;
     }
 
     public static void submitScoreToLeaderBoard(int score, string leaderboard_key)

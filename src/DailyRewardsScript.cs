@@ -33,12 +33,13 @@ public class DailyRewardsScript : MonoBehaviour
     }
 
     /// <summary>
-    /// Missing keys default to now and to PlayDate plus one day, so a first run starts locked for a
-    /// full day. Dates are written and parsed in the current culture's format.
+    /// A missing PlayDate defaults to now and is stored, NextDate to PlayDate plus one day, so a
+    /// first run starts locked for a full day. Dates are written and parsed in the current culture's format.
     /// </summary>
     public void dayCheck()
     {
         stringDate = PlayerPrefs.GetString("PlayDate", DateTime.Now.ToString());
+        PlayerPrefs.SetString("PlayDate", stringDate);
 
         stringNextDate = PlayerPrefs.GetString("NextDate", DateTime.Parse(stringDate).AddDays(1).ToString());
 

@@ -172,6 +172,7 @@ public class EpisodeMenuListener : MonoBehaviour
             PrefabsContainer.instance.gameConstants.shouldEnableProps = false;
             PrefabsContainer.instance.gameConstants.TotalPlayers = 3;
             PrefabsContainer.instance.gameConstants.inRumbleEpisodeLevel = 1;
+            PrefabsContainer.instance.gameConstants.selectedInRumbleEpisode = 1;
 
 
             //Now setting the selected enemies
@@ -210,6 +211,7 @@ public class EpisodeMenuListener : MonoBehaviour
             PrefabsContainer.instance.gameConstants.TotalPlayers = 5;
             PrefabsContainer.instance.gameConstants.shouldEnableProps = false;
             PrefabsContainer.instance.gameConstants.inRumbleEpisodeLevel = 3;
+            PrefabsContainer.instance.gameConstants.selectedInRumbleEpisode = 3;
 
             //Now setting the selected enemies
 

@@ -29,10 +29,10 @@ public class LevelsOfPlayer : MonoBehaviour
             LevelsMap.CompleteLevel(i, PrefabsContainer.instance.gameConstants.GetStarsOfLevel_ForSelectedPlayer(i));
         }
     }
-    // Start is called before the first frame update
+    // The level map shows the selected wrestler's progress from its first frame.
     void Start()
     {
-        
+        SetProgressOfThisPlayer();
     }
 
     // Update is called once per frame

@@ -84,13 +84,13 @@ public class PlayerSelectionListener : MonoBehaviour
   
 
     /// <summary>
-    /// Child 1 of each player entry is its lock icon; entry i asks IsPlayerUnlocked(i + 1).
+    /// Child 1 of each player entry is its lock icon; entry i asks IsPlayerUnlocked(i).
     /// </summary>
     public void ShowLocks_OnLockedItems()
     {
         for (int i = 0; i < players.Length; i++)
         {
-            if (PrefabsContainer.instance.gameConstants.IsPlayerUnlocked(i + 1) == false)
+            if (PrefabsContainer.instance.gameConstants.IsPlayerUnlocked(i) == false)
             {
                 players[i].transform.GetChild(1).gameObject.SetActive(true);
             }
@@ -108,12 +108,14 @@ public class PlayerSelectionListener : MonoBehaviour
     }
 
    /// <summary>
-   /// player is a 1-based number. A player already in any slot is ignored, and so is a locked one.
+   /// player is a 1-based number; it is the one PurchaseItem buys. A player already in any slot is
+   /// ignored, and so is a locked one.
    /// </summary>
    public void SelectPlayer(int player)
     {
         
         int number = player;
+        clickedPlayer = player;
         Debug.Log("Player number = " + number);
 
         for (int i = 0; i < PrefabsContainer.instance.gameConstants.TotalPlayers; i++)
@@ -124,7 +126,6 @@ public class PlayerSelectionListener : MonoBehaviour
             }
         }
 
-        // Checks number - 1, but the log below checks player, which is off by one from this.
         if (PrefabsContainer.instance.gameConstants.IsPlayerUnlocked(number - 1) == false)
         {
             return;
@@ -137,7 +138,7 @@ public class PlayerSelectionListener : MonoBehaviour
         AssignAvatar();
         ChangePlayerNumber();
 
-        if (PrefabsContainer.instance.gameConstants.IsPlayerUnlocked(player) == true)
+        if (PrefabsContainer.instance.gameConstants.IsPlayerUnlocked(player - 1) == true)
         {
             Debug.Log("Player Number " +player +"  is Unlocked and it is selected");
         }
@@ -182,7 +183,7 @@ public class PlayerSelectionListener : MonoBehaviour
 
 
     /// <summary>
-    /// clickedPlayer is read here but never assigned, so it stays 0 and itemNumber - 1 becomes -1.
+    /// Buys the player last clicked in the list (clickedPlayer, 1-based).
     /// </summary>
     public void PurchaseItem()
     {

@@ -270,7 +270,7 @@ public class PlayerSelectionManager : MonoBehaviour
     public void IAP_UnlockAllCharacters()
     {
         // The callback runs only when the purchase reports success.
-        Purchaser.Instance.BuyProductID(Purchaser.Instance.InAppIds_NonConsumable[0], UnlockAllCharacter_Successful);
+        Purchaser.Instance.BuyProductID(Purchaser.Instance.InAppIds_NonConsumable[1], UnlockAllCharacter_Successful);
     }
 
     public void UnlockAllCharacter_Successful()

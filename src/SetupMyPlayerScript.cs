@@ -33,12 +33,12 @@ public class SetupMyPlayerScript : MonoBehaviour {
     int selectedPlayer;
     // Use this for initialization
     void Start () {
-        // SelectedPlayer is 1-based, and index 0 in Players matches player 1.
+        // SelectedPlayer is 1-based, and index 0 in Players (and in IsPlayerUnlocked) matches player 1.
         selectedPlayer = PlayerPrefs.GetInt("SelectedPlayer", 1);
 
         	
 		if(MenuManager.state == MenuManager.MenuState.PLAYER_CREATE){
-            if (PrefabsContainer.instance.gameConstants.IsPlayerUnlocked(selectedPlayer))
+            if (PrefabsContainer.instance.gameConstants.IsPlayerUnlocked(selectedPlayer - 1))
                 SelectPlayer();
             else
             {

@@ -71,6 +71,7 @@ public class VersusMenuListener : MonoBehaviour {
 				// Setting go.layer alone only changes the root; the children need the layer too
 				// for a layer-filtered camera to draw the whole model.
 				SetLayer(go.transform, go.layer);
+				ShowPlayers (PrefabsContainer.instance.gameConstants.GetSelectedPlayer (i), i);
 			}
 		}
 
@@ -112,11 +113,12 @@ public class VersusMenuListener : MonoBehaviour {
 	private void GetEnemiesFromCustomArray(){
 		//deleting all the values
 		selectedEnemies.Clear ();
-		// Both enemies come from fixed cells of CanvasManager.Enemies and are converted to
-		// zero-based prefab indices, e.g. a stored 5 becomes prefab "4".
-		int EnemyAge = CanvasManager.Enemies [1,0];
+		// Both enemies come from the map level's row of CanvasManager.Enemies (the belt match's
+		// champion is written to row 15) and are converted to zero-based prefab indices, e.g. a
+		// stored 5 becomes prefab "4".
+		int EnemyAge = CanvasManager.Enemies [PrefabsContainer.instance.gameConstants.MapLevelNo - 1,0];
 		EnemyAge--;
-		int EnemyType = CanvasManager.Enemies [2,1];
+		int EnemyType = CanvasManager.Enemies [PrefabsContainer.instance.gameConstants.MapLevelNo - 1,1];
 		EnemyType--;
 		selectedEnemies.Add (EnemyAge);
 		selectedEnemies.Add (EnemyType);
@@ -125,6 +127,7 @@ public class VersusMenuListener : MonoBehaviour {
 		for (int i = 0; i < PrefabsContainer.instance.gameConstants.TotalPlayers; i++) {
 			if (i < 2) {
 				PrefabsContainer.instance.gameConstants.SetSelectedEnemy	 (i,selectedEnemies[i]);
+				ShowEnemies (selectedEnemies[i], i);
 
 				GameObject go = Instantiate (Resources.Load<GameObject> (
 					(selectedEnemies[i]).ToString ()

@@ -21,6 +21,7 @@ namespace UnityEngine
     }
     public class RenderTexture : Texture
     {
+        internal RenderTexture() { }
         public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; }
         public bool Create() => true;
         public void Release() { }
@@ -41,6 +42,7 @@ namespace UnityEngine
         public Shader shader;
         public Color color = Color.white;
         public Texture mainTexture;
+        internal Material() { }
         public Material(Shader shader) { this.shader = shader; }
         public Material(Material source) { shader = source.shader; color = source.color; mainTexture = source.mainTexture; name = source.name; }
         public void SetColor(string property, Color c) { if (property == "_Color") color = c; }

@@ -1,0 +1,258 @@
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Assets.Plugins.SmartLevelsMap.Scripts;
+using Host;
+using UnityEngine;
+using UnityEngine.Analytics;
+using UnityEngine.UI;
+using Xunit;
+using static GameConstants.GameMode;
+
+namespace Game.Tests
+{
+    public class CareerTests : GameTest
+    {
+        static void Press(string button)
+        {
+            GameObject b = GameObject.Find(button);
+            Assert.True(b != null, "no active " + button);
+            b.GetComponent<Button>().Press();
+        }
+
+        static void Open(string menu)
+        {
+            Tap("Main_Menu", "OpenMenu", menu);
+            Frames(1);
+        }
+
+        static Text Label(string name) => GameObject.Find(name).GetComponent<Text>();
+        static Sprite Shown(GameObject slot, int i) => slot.transform.GetChild(i).GetComponent<Image>().sprite;
+        static Sprite Avatar(int id) => PrefabsContainer.instance.playerAvatars[id - 1];
+
+        [Fact]
+        public void EpisodesFollowTheStoredProgressAndAMapEpisodeSetsModeTeamSizeAndProps()
+        {
+            Frames(2);
+            GC.RumbleEpisodeNumber = 3;
+            GC.rumbleEpisodeAndInRumbleLevel();
+            Launcher.Relaunch();
+            Frames(2);
+            Open("Episode_Menu");
+            EpisodeMenuListener episodes = Live<EpisodeMenuListener>();
+            Assert.Equal(0.6f, episodes.progressBar.fillAmount, 3);
+            Assert.Equal(new[] { false, false, false, true, true }, episodes.gameObjectlocks.Select(l => l.activeSelf));
+            Assert.Equal(episodes.episodesObjects[2].transform, episodes.SelectedNow.transform.parent);
+            Press("Episode4");
+            Assert.Equal((MAP_MATCH, 2, true, 4, 4), (GC.mode, GC.TotalPlayers, GC.shouldEnableProps, GC.EpisodeNumber, GC.selectedRumbleEpisode));
+            Frames(1);
+            Assert.Equal(UIManager.Menus.Level_Selection, UIManager.instance.currentMenu);
+            NoExceptions();
+        }
+
+        [Fact]
+        public void EachMapEpisodeHasItsTeamSizePropsAndDifficulty()
+        {
+            Frames(2);
+            Open("Episode_Menu");
+            var D = EpisodeMenuListener.difficultyLevel.EASY;
+            var expected = new[] { (1, false, D), (2, false, D + 1), (1, true, D + 2), (2, true, D + 2), (2, false, D + 4) };
+            for (int n = 1; n <= 5; n++)
+            {
+                Live<EpisodeMenuListener>().openMapWidget(n);
+                Assert.Equal((expected[n - 1], MAP_MATCH), ((GC.TotalPlayers, GC.shouldEnableProps, EpisodeMenuListener.state), GC.mode));
+            }
+        }
+
+        [Fact]
+        public void OnlyUnlockedLevelsCanBePickedAndThePickedLevelsOpponentsAreShown()
+        {
+            Frames(2);
+            GC.unlockItem("2_Level_2");
+            Open("Episode_Menu");
+            Press("Episode2");
+            Frames(1);
+            MapManager map = Live<MapManager>();
+            Assert.Equal(new[] { true, true, false }, map.Levels.Take(3).Select(l => l.GetComponent<Button>().interactable));
+            Assert.Equal(new[] { false, false, true }, map.Locks.Take(3).Select(l => l.activeSelf));
+            Press("Level3");
+            Assert.Equal(1, GC.MapLevelNo);
+            Press("Level2");
+            Assert.Equal(2, GC.MapLevelNo);
+            Assert.Contains(Analytics.Events, e => e.name == "LevelNumber" && e.data.TryGetValue("MEDIUM", out object l) && (int)l == 12);
+            Frames(1);
+            Assert.Equal((3, 7), (GC.GetSelectedEnemy(0), GC.GetSelectedEnemy(1))); // CanvasManager.Enemies[1] is { 4, 8 }
+            Assert.NotNull(GameObject.Find("Wrestler3(Clone)"));
+            Assert.NotNull(GameObject.Find("Wrestler7(Clone)"));
+            NoExceptions();
+        }
+
+        [Fact]
+        public void ARumbleLevelSetsRumbleModeItsEnemiesFromTheTableAndSkipsTheVersusScreen()
+        {
+            Frames(2);
+            GC.isPlayingRumbleGame = true;
+            GC.inRumbleEpisodeLevel = 1;
+            GC.rumbleEpisodeAndInRumbleLevel(); // the first rumble level won
+            Open("Episode_Menu");
+            Press("RumbleButton");
+            Frames(1);
+            Assert.Equal(new[] { false, false, true }, Live<RumbleEpisodeMenuManager>().locks.Select(l => l.activeSelf));
+            Press("RumbleLevel3");
+            Assert.True(GC.isPlayingRumbleGame);
+            Assert.Equal((MAP_MATCH, 5, 3, 3), (GC.mode, GC.TotalPlayers, GC.inRumbleEpisodeLevel, GC.selectedInRumbleEpisode));
+            Assert.Equal(new[] { 3, 8, 9, 0, 8 }, Enumerable.Range(0, 5).Select(GC.GetSelectedEnemy));
+            Frames(2);
+            Assert.Equal("Wrestling_Match", Engine.ActiveSceneName);
+            NoExceptions();
+        }
+
+        [Fact]
+        public void TheEpisodeScreensRumbleLevelsRecordTheLevelWithThreeThreeAndFiveEnemies()
+        {
+            Frames(2);
+            Open("Episode_Menu");
+            foreach (int level in new[] { 1, 2, 3 })
+            {
+                Live<EpisodeMenuListener>().openRumbleLevel(level);
+                Assert.Equal((level == 3 ? 5 : 3, level, level), (GC.TotalPlayers, GC.inRumbleEpisodeLevel, GC.selectedInRumbleEpisode));
+            }
+            Assert.Equal(1, GC.GetSelectedEnemy(4));
+        }
+
+        [Fact]
+        public void TheClashBracketIsKeptAcrossLaunchesAndNextAfterAWinShowsTheNextRival()
+        {
+            Frames(2);
+            GC.TotalPlayers = 5; // as a rumble leaves it
+            Open("Clashmode_Menu");
+            ClashModeMenuListener clash = Live<ClashModeMenuListener>();
+            int[,] drawn = (int[,])clash.myTeams.Clone();
+            Assert.Equal(Avatar(drawn[1, 1]), Shown(clash.S16[1], 1));
+            ClashConstants.winClashMatch();
+            Launcher.Relaunch();
+            Frames(2);
+            Open("Clashmode_Menu");
+            clash = Live<ClashModeMenuListener>();
+            Assert.Equal(drawn, clash.myTeams);
+            Assert.Equal((1, 1), (ClashConstants.matchNumber, ClashConstants.clashTournamentSave));
+            int rival = clash.randomTop8Array1[1];
+            Assert.Equal(Avatar(drawn[rival, 0]), Shown(clash.qualifiers[1], 0));
+            Press("NextButton");
+            Frames(1);
+            Assert.Equal(new[] { drawn[rival, 0] - 1, drawn[rival, 1] - 1 }, new[] { GC.GetSelectedEnemy(0), GC.GetSelectedEnemy(1) });
+            Assert.Equal("76 %", Label("enemyStrengthPercentage").text);
+            NoExceptions();
+        }
+
+        [Fact]
+        public void AfterALossNextIsHiddenAndLeavingResetsTheTournamentWithTheKnockoutAlert()
+        {
+            Frames(2);
+            Open("Clashmode_Menu");
+            Press("NextButton");
+            ClashConstants.looseClashMatch();
+            Launcher.Relaunch();
+            Frames(2);
+            Open("Clashmode_Menu");
+            Assert.False(Live<ClashModeMenuListener>().nextBtn.activeSelf);
+            Tap("clashModeMenu", "BackButton");
+            Frames(1);
+            Assert.StartsWith("You have been knockedout", Live<AlertDialogManager>().descriptionLabel.text);
+            Assert.Equal((0, 0, 1), (PlayerPrefs.GetInt("clashMatchNumber"), PlayerPrefs.GetInt("ClashModeStarted"), PlayerPrefs.GetInt("ClashWinner")));
+            NoExceptions();
+        }
+
+        [Fact]
+        public void AfterTheFinalTheChampionShowsAndConfirmingStartsANewTournament()
+        {
+            Frames(2);
+            for (int i = 0; i < 3; i++) ClashConstants.winClashMatch();
+            Open("Clashmode_Menu");
+            ClashModeMenuListener clash = Live<ClashModeMenuListener>();
+            Assert.Equal("YOU", clash.WinnerLabel.text);
+            Assert.Equal(Avatar(GC.GetSelectedPlayer(0)), Shown(clash.Winner, 0));
+            Assert.False(clash.nextBtn.activeSelf);
+            Seconds(3.1f);
+            Assert.StartsWith("Congatulations", Live<AlertDialogManager>().descriptionLabel.text);
+            Tap("AlertDialogue", "okButtonClicked");
+            Assert.Equal(0, ClashConstants.matchNumber);
+            Assert.True(clash.nextBtn.activeSelf);
+            Assert.Equal(clash.defaultAvatar, Shown(clash.Winner, 0));
+            NoExceptions();
+        }
+
+        [Fact]
+        public void TheClashTeamListsAreSavedToFilesInTheDataFolderAndLoadedBack()
+        {
+            Frames(2);
+            ArrayList Teams(int n) => new ArrayList { new tournamentTeam { teamNumber = n, players = new[] { n, n + 1 } } };
+            ClashGameStorage.clashSave(Teams(1));
+            ClashGameStorage.clashS16Save(Teams(2));
+            ClashGameStorage.clashS8Save(Teams(3));
+            ClashGameStorage.clashS4Save(Teams(4));
+            ClashGameStorage.clashFinalSave(Teams(5));
+            Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "clashTeamInfo.dat")));
+            Launcher.Relaunch();
+            ClashGameStorage.clashLoad();
+            ClashGameStorage.clashS16Load();
+            ClashGameStorage.clashS8Load();
+            ClashGameStorage.clashSFLoad();
+            ClashGameStorage.clashFinalLoad();
+            ArrayList[] lists = { ClashConstants.clashPlayingTeams, ClashConstants.clashQuarterFinalTeams, ClashConstants.clashKOTeams, ClashConstants.clashSFTeams, ClashConstants.clashFinalTeams };
+            for (int n = 1; n <= 5; n++)
+            {
+                var team = (tournamentTeam)Assert.Single(lists[n - 1]);
+                Assert.Equal(new[] { n, n, n + 1 }, team.players.Prepend(team.teamNumber));
+            }
+        }
+
+        [Fact]
+        public void TheBeltMatchVersusScreenShowsTeamsStatsAndTheChampionsBeltThenStartsTheMatch()
+        {
+            Frames(2);
+            Press("BeltButton");
+            Frames(1);
+            Assert.Equal(GC.ChampionPlayer() - 1, GC.GetSelectedEnemy(0));
+            Assert.NotNull(GameObject.Find("Wrestler0(Clone)"));
+            Assert.NotNull(GameObject.Find("Wrestler11(Clone)"));
+            Assert.Equal(("Name", "50 %", "70 %"), (Label("playerName").text, Label("playerStrengthPercentage").text, Label("enemyStrengthPercentage").text));
+            Assert.NotNull(GameObject.Find("enemyBelt"));
+            Assert.Null(GameObject.Find("playerBelt"));
+            Press("StartMatch");
+            Assert.Equal((AdConstants.States.OnBecomeActive, false), (AdConstants.currentState, AdConstants.isfirstTime));
+            Frames(1);
+            Assert.Equal("Wrestling_Match", Engine.ActiveSceneName);
+            NoExceptions();
+        }
+
+        [Fact]
+        public void WhenThePlayerHoldsTheTitleTheBeltIsOnThePlayersSide()
+        {
+            Frames(2);
+            PlayerPrefs.SetInt("ChampionPlayer", 1);
+            Press("BeltButton");
+            Frames(1);
+            Assert.NotNull(GameObject.Find("playerBelt"));
+            Assert.Null(GameObject.Find("enemyBelt"));
+            Assert.NotEqual(0, GC.GetSelectedEnemy(0));
+        }
+
+        [Fact]
+        public void TheLevelMapShowsTheSelectedWrestlersCompletedLevelsAndStars()
+        {
+            Frames(2);
+            PlayerPrefs.SetInt("Levels_1", 2);
+            PlayerPrefs.SetInt("Stars_1_1", 3);
+            PlayerPrefs.SetInt("Stars_1_2", 1);
+            PlayerPrefs.SetInt("Levels_2", 5);
+            LevelsMap.CompleteLevel(9, 3); // another wrestler's map, shown before
+            Open("Episode_Menu");
+            Press("Episode1");
+            Frames(1);
+            Assert.Equal(new Dictionary<int, int> { { 1, 3 }, { 2, 1 } }, LevelsMap.CompletedLevels);
+            NoExceptions();
+        }
+    }
+}
