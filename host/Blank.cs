@@ -11,7 +11,8 @@ namespace Host
     /// The blank placeholder for missing art and wiring: where a table leaves a serialized reference
     /// field of an engine or plug-in type unset, the field gets a blank child object carrying that
     /// component (or a blank GameObject, Sprite, AudioClip, Material ...); a null array or list gets
-    /// none, and the null entries of one the table sized get blanks.
+    /// none, and the null entries of one the table sized get blanks. A null string is empty, as
+    /// Unity's serializer leaves it.
     /// </summary>
     public static class Blank
     {
@@ -47,6 +48,8 @@ namespace Host
                             if ((list[i] as UnityEngine.Object) == null) list[i] = Make(ft.GetGenericArguments()[0], $"{f.Name}[{i}]", owner);
                         f.SetValue(target, list);
                     }
+                    else if (ft == typeof(string) && v == null)
+                        f.SetValue(target, "");
                     else if (Fillable(ft) && (v as UnityEngine.Object) == null)
                         f.SetValue(target, Make(ft, f.Name, owner));
                     else if (ft.IsClass && ft.Assembly == Game && ft.IsSerializable && !typeof(UnityEngine.Object).IsAssignableFrom(ft) && v != null)

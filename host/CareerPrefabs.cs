@@ -92,9 +92,9 @@ namespace Host
             made["VersusMenuPrefab"] = Prefab("VersusMenuPrefab", m =>
             {
                 VersusMenuListener l = m.Add<VersusMenuListener>(null);
-                SetSerialized(l, "playerAvatars", new Image[2]);
-                SetSerialized(l, "enemyAvatars", new Image[2]);
-                SetSerialized(l, "Players3D", Enumerable.Range(1, 4).Select(i => Obj("Place" + i, m)).ToList());
+                Set(l, "playerAvatars", new Image[2]);
+                Set(l, "enemyAvatars", new Image[2]);
+                Set(l, "Players3D", Enumerable.Range(1, 4).Select(i => Obj("Place" + i, m)).ToList());
                 l.parentUI3D = Obj("Models", m);
                 Button(m, "StartMatch", l, "StartMatchButtonClicked");
             });
@@ -126,7 +126,5 @@ namespace Host
             return s;
         }
 
-        static void SetSerialized(object target, string field, object value) =>
-            target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(target, value);
     }
 }

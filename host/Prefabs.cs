@@ -26,6 +26,7 @@ namespace Host
             made["AlertMenu"] = Alert();
             made["LoadingMenu"] = Prefab("LoadingMenu", m => m.Add<LoadingMenuManager>(null));
             made["AdController"] = Prefab("AdController", m => m.Add<AdController>(null), false);
+            Wrestlers();
             SelectionPrefabs();
             CareerPrefabs();
             MatchPrefabs();

@@ -8,7 +8,7 @@ using static Host.Tables;
 namespace Host
 {
     /// <summary>The scene table: the root objects each scene holds, with their tags and the game's components.</summary>
-    public static class Scenes
+    public static partial class Scenes
     {
         public static void Build(string name)
         {
@@ -16,6 +16,7 @@ namespace Host
             switch (name)
             {
                 case "MainMenuScene": MainMenu(); break;
+                case "Wrestling_Match": Match(); break;
             }
             foreach (GameObject root in Engine.LiveObjects())
                 if (root.transform.parent == null && !before.Contains(root)) Blank.Fill(root);

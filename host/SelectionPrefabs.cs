@@ -23,8 +23,6 @@ namespace Host
                 foreach (FieldInfo f in s.GetType().GetFields().Where(f => f.FieldType == typeof(Material)))
                     f.SetValue(s, new Material((Shader)null) { name = f.Name });
             }), false);
-            // The fighters the entrance preview dances, drives and rides; the match's table may give them more.
-            for (int i = 0; i < WrestlerCount; i++) made["Wrestler" + i] = Prefab("Wrestler" + i, w => w.Add<Animator>(null), false);
             made["InsufficientAmountDialogue"] = Prefab("InsufficientAmountDialogue", d =>
             {
                 var l = d.Add<InsufficientAmountDialogListener>(null);
@@ -229,7 +227,5 @@ namespace Host
             });
         }
 
-        static void Set(object target, string field, object value) =>
-            target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(target, value);
     }
 }

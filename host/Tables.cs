@@ -43,6 +43,10 @@ namespace Host
             return b;
         }
 
+        /// <summary>Sets a serialized field by name, private ones too, as the inspector does.</summary>
+        public static void Set(object target, string field, object value) =>
+            target.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).SetValue(target, value);
+
         public static Text Label(GameObject parent, string name, string text = "") => Obj(name, parent, ui: true).Add<Text>(t => t.text = text);
     }
 }

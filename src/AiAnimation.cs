@@ -152,6 +152,7 @@ public class AiAnimation : MonoBehaviour
 
     public void Update()
     {
+        animationState = animator.GetCurrentAnimatorStateInfo(0);
         // Re-sent every frame while death is set, so the post-match blend keeps the stored value.
         if (death)
         {
@@ -268,8 +269,6 @@ public class AiAnimation : MonoBehaviour
             return;
 
 
-        // animationState is never assigned in this class, so these IsName checks run against its
-        // default value.
         if (animationState.IsName("walking"))
         {
         }

@@ -63,11 +63,12 @@ public class GameConstants : ScriptableObject
     public int[] Attack_Simple = { 0, 1, 2, 3, 4, 5, 6 };
     public int[] Attack_Combo = { 20, 21, 22, 23, 24, 25, 26, 27, 28, 29 };
     public int[] Attack_GetUp = { 20, 21, 22, 23, 24, 30, 31, 32, 33, 34, 35, 36, 37, 38, 39 }; // one per combo in ComboNames
-    public float[] AttackAllowed_Distance_Simple = { 1.6f, 1.6f, 1.7f, 1.7f, 1.8f, 1.8f, 1.8f, 1.8f, 1.9f, 1.9f, 2f };
-    public float[] Attacking_Distance_Simple = { 0.9f, 0.9f, 1f, 1f, 1.1f, 1.1f, 1.1f, 1.1f, 1.2f, 1.2f, 1.3f };
-    public float[] Attacking_Distance_Combo = { 1f, 1f, 1.1f, 1.1f, 1.2f, 1.2f, 1.2f, 1.3f, 1.3f, 1.3f };
+    // A hit leaves the fighters between 1.25 and 1.6 apart: inside the AI's 1.2 to 2.1 attack range.
+    public float[] AttackAllowed_Distance_Simple = { 1.8f, 1.8f, 1.8f, 1.8f, 1.9f, 1.9f, 1.9f, 1.9f, 2f, 2f, 2f };
+    public float[] Attacking_Distance_Simple = { 1.3f, 1.3f, 1.3f, 1.35f, 1.35f, 1.4f, 1.4f, 1.4f, 1.45f, 1.45f, 1.5f };
+    public float[] Attacking_Distance_Combo = { 1.3f, 1.3f, 1.35f, 1.35f, 1.4f, 1.4f, 1.45f, 1.45f, 1.5f, 1.5f };
     // Also read by combo number (combo menu) and by the AI's draw of 0-8.
-    public float[] Attacking_Distance_ComboGetup = { 1f, 1f, 1.1f, 1.1f, 1.2f, 1.2f, 1.2f, 1.3f, 1.3f, 1.3f, 1.4f, 1.4f, 1.4f, 1.5f, 1.5f };
+    public float[] Attacking_Distance_ComboGetup = { 1.3f, 1.3f, 1.35f, 1.35f, 1.4f, 1.4f, 1.4f, 1.45f, 1.45f, 1.45f, 1.5f, 1.5f, 1.5f, 1.6f, 1.6f };
     public int[] Damage_Simple = { 5, 6, 6, 7, 7, 8, 8, 9, 9, 10 };
     public int[] Damage_Combo = { 15, 15, 16, 16, 17, 17, 18, 18, 20, 20 };
     public int[] Damage_GetUp = { 20, 20, 21, 21, 22, 22, 23, 23, 25, 25 };
@@ -114,7 +115,12 @@ public class GameConstants : ScriptableObject
     }
 
     public int GetSelectedEnemy(int slot) { return selectedEnemies[slot]; }
-    public void SetSelectedEnemy(int slot, int index) { selectedEnemies[slot] = index; }
+    public void SetSelectedEnemy(int slot, int index)
+    {
+        selectedEnemies[slot] = index;
+        // The second enemy as SecondaryEnemyInstantiationScript reads it: a 1-based id.
+        if (slot == 1) ControllerScript.secTeam2 = index + 1;
+    }
 
     // ControllerScript.team1 is a 0-based wrestler index (playerAvatars[team1]).
     public void loadMySelectedTeam() { mySelectedTeam = GetSelectedPlayer(0) - 1; }

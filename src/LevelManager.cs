@@ -47,8 +47,6 @@ public class LevelManager : MonoBehaviour
     {
         instance = this;
         hasInstance = true;
-        if (currentPlayer == null) currentPlayer = player;
-        if (priPlayer == null) priPlayer = player;
 
         // A new match starts with both teams at full life and the first enemy in the ring.
         GameConstants gc = PrefabsContainer.instance.gameConstants;

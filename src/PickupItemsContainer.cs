@@ -34,6 +34,8 @@ public class PickupItemsContainer : MonoBehaviour
             chair.gameObject.SetActive(false);
             table.gameObject.SetActive(false);
             ladder.gameObject.SetActive(false);
+            // Hidden props cannot be fought with.
+            isChairAllowed = isTableAllowed = isLadderAllowed = false;
         }
     }
 

@@ -78,6 +78,7 @@ namespace UnityEngine
         public void WakeUp() { }
     }
 
+    /// <summary>Moves its transform; the ring's floor is the plane y = 0, below which it does not go.</summary>
     public class CharacterController : Collider
     {
         public float height = 2f, radius = 0.5f, slopeLimit = 45f, stepOffset = 0.3f, skinWidth = 0.08f;
@@ -86,7 +87,8 @@ namespace UnityEngine
         public bool isGrounded => transform.position.y <= 0.1f;
         public CollisionFlags Move(Vector3 motion)
         {
-            transform.position += motion;
+            Vector3 p = transform.position + motion;
+            transform.position = new Vector3(p.x, Math.Max(p.y, 0f), p.z);
             velocity = Time.deltaTime > 0 ? motion / Time.deltaTime : Vector3.zero;
             return isGrounded ? CollisionFlags.Below : CollisionFlags.None;
         }
