@@ -49,45 +49,9 @@ namespace Host
                 Button(m, "BackButton", nav, "BackButton");
             });
 
-            made["mapMenu"] = Prefab("mapMenu", m =>
-            {
-                MapManager map = m.Add<MapManager>(null);
-                CanvasManager canvas = m.Add<CanvasManager>(null);
-                m.Add<LevelsOfPlayer>(null);
-                map.characters = new GameObject[0, 2]; // not serialized (2-D); OnEnable sizes it
-                map.scrollRect = Scroll(m, "Map", out map.contentPanel);
-                map.locksContainer = Obj("Locks", m);
-                map.Levels = Enumerable.Range(1, MapLevels).Select(n =>
-                {
-                    Button b = Button(map.contentPanel.gameObject, "Level" + n, canvas, "OpenLevel", n);
-                    b.onClick.AddPersistentListener(map, "NextButton");
-                    Obj("Mask", b.gameObject);
-                    return b.gameObject;
-                }).ToArray();
-                map.Locks = Enumerable.Range(1, MapLevels).Select(n => Obj("Lock" + n, map.locksContainer)).ToArray();
-                map.tlcImage = Obj("TLC", m);
-                map.selectionPointer = Obj("SelectionPointer", m);
-                Button(m, "BackButton", map, "BackButton");
-            });
+            made["mapMenu"] = Prefab("mapMenu", MapScreen);
 
-            made["clashModeMenu"] = Prefab("clashModeMenu", m =>
-            {
-                ClashModeMenuListener l = m.Add<ClashModeMenuListener>(null);
-                GameObject Slot(string name) { GameObject s = Obj(name, m); Obj("A", s).Add<Image>(null); Obj("B", s).Add<Image>(null); return s; }
-                GameObject[] Slots(string name, int count) => Enumerable.Range(1, count).Select(i => Slot(name + i)).ToArray();
-                l.S16 = Slots("S16_", 8);
-                l.qualifiers = Slots("Quarter", 4);
-                l.semiFinalist = Slots("Semi", 4);
-                l.Finalist = Slots("Final", 2);
-                l.Winner = Slot("Winner");
-                l.WinnerLabel = Label(m, "WinnerLabel");
-                // Unity's serializer gives each entry of a serialized array of a plain class an instance.
-                l.myselectedTeams = Enumerable.Range(0, 16).Select(_ => new ClashModeMenuListener.MySelectedTeams()).ToArray();
-                l.defaultColor = Color.grey;
-                l.nextBtn = Button(m, "NextButton", l, "NextButton").gameObject;
-                l.restartButton = Button(m, "RestartButton", l, "RestartTournament").gameObject;
-                Button(m, "BackButton", l, "BackButton");
-            });
+            made["clashModeMenu"] = Prefab("clashModeMenu", ClashScreen);
 
             made["VersusMenuPrefab"] = Prefab("VersusMenuPrefab", m =>
             {
@@ -101,6 +65,48 @@ namespace Host
 
             GameObject[] wrestlers = Many("Wrestler", WrestlerCount);
             for (int i = 0; i < WrestlerCount; i++) Resources.Register(i.ToString(), wrestlers[i]);
+        }
+
+        /// <summary>The map: its level buttons with their locks; also the main menu's level-selection ZUI menu.</summary>
+        static void MapScreen(GameObject m)
+        {
+            MapManager map = m.Add<MapManager>(null);
+            CanvasManager canvas = m.Add<CanvasManager>(null);
+            m.Add<LevelsOfPlayer>(null);
+            map.characters = new GameObject[0, 2]; // not serialized (2-D); OnEnable sizes it
+            map.scrollRect = Scroll(m, "Map", out map.contentPanel);
+            map.locksContainer = Obj("Locks", m);
+            map.Levels = Enumerable.Range(1, MapLevels).Select(n =>
+            {
+                Button b = Button(map.contentPanel.gameObject, "Level" + n, canvas, "OpenLevel", n);
+                b.onClick.AddPersistentListener(map, "NextButton");
+                Obj("Mask", b.gameObject);
+                return b.gameObject;
+            }).ToArray();
+            map.Locks = Enumerable.Range(1, MapLevels).Select(n => Obj("Lock" + n, map.locksContainer)).ToArray();
+            map.tlcImage = Obj("TLC", m);
+            map.selectionPointer = Obj("SelectionPointer", m);
+            Button(m, "BackButton", map, "BackButton");
+        }
+
+        /// <summary>The clash tournament's bracket; also the main menu's clash ZUI menu.</summary>
+        static void ClashScreen(GameObject m)
+        {
+            ClashModeMenuListener l = m.Add<ClashModeMenuListener>(null);
+            GameObject Slot(string name) { GameObject s = Obj(name, m); Obj("A", s).Add<Image>(null); Obj("B", s).Add<Image>(null); return s; }
+            GameObject[] Slots(string name, int count) => Enumerable.Range(1, count).Select(i => Slot(name + i)).ToArray();
+            l.S16 = Slots("S16_", 8);
+            l.qualifiers = Slots("Quarter", 4);
+            l.semiFinalist = Slots("Semi", 4);
+            l.Finalist = Slots("Final", 2);
+            l.Winner = Slot("Winner");
+            l.WinnerLabel = Label(m, "WinnerLabel");
+            // Unity's serializer gives each entry of a serialized array of a plain class an instance.
+            l.myselectedTeams = Enumerable.Range(0, 16).Select(_ => new ClashModeMenuListener.MySelectedTeams()).ToArray();
+            l.defaultColor = Color.grey;
+            l.nextBtn = Button(m, "NextButton", l, "NextButton").gameObject;
+            l.restartButton = Button(m, "RestartButton", l, "RestartTournament").gameObject;
+            Button(m, "BackButton", l, "BackButton");
         }
 
         /// <summary>EpisodeMenuListener's strip: five episodes with their locks, the progress bar and the marker.</summary>

@@ -10,7 +10,7 @@ using UnityEngine.UI;
 namespace Host
 {
     /// <summary>
-    /// The typed commands, one a line: tap, type, axis, touch, frames, show, prefs, quit. Every
+    /// The typed commands, one a line: tap, type, axis, touch, key, frames, show, prefs, quit. Every
     /// Debug line and every command's result is printed.
     /// </summary>
     public static class Commands
@@ -30,6 +30,7 @@ namespace Host
                         Say($"axis {a[1]} {a[2]}");
                         break;
                     case "touch": Say(Touch(a[1], a[2])); break;
+                    case "key": Input.SetKey((KeyCode)Enum.Parse(typeof(KeyCode), a[1], true), a[2] == "down"); Say($"key {a[1]} {a[2]}"); break;
                     case "frames": Engine.Step(int.Parse(a[1])); Say($"frame {Engine.Frame}, time {Time.time:F2} s"); break;
                     case "show": Say(Show()); break;
                     case "prefs": Say(string.Join("\n", PlayerPrefsView())); break;

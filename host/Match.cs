@@ -76,6 +76,7 @@ namespace Host
             GameObject cam = Obj("Main Camera", tag: "MainCamera");
             cam.transform.position = new Vector3(0, 3, -8);
             cam.AddComponent<Camera>();
+            cam.AddComponent<EZCameraShake.CameraShaker>();
             cam.Add<CameraScript>(c =>
             {
                 c.useCamera = CameraScript.CameraUsing.Custom;
@@ -97,8 +98,12 @@ namespace Host
                 AudioSource Crowd(string name) => Obj(name, sounds).Add<AudioSource>(a => { a.clip = new AudioClip { name = name, length = 60 }; a.playOnAwake = false; });
                 s.crowdSoundBG = Crowd("CrowdBG"); s.crowdCheeringVictory = Crowd("CrowdCheer"); s.heartBeatSound = Crowd("HeartBeat");
             });
+            Arena();
             WarmUp();
         }
+
+        // The arena's dressing, effects and developer tools, in their own file.
+        static partial void Arena();
 
         static List<object> Poses(int n) => Enumerable.Range(0, n).Select(i => (object)i).ToList();
 
@@ -117,6 +122,7 @@ namespace Host
             f.transform.localEulerAngles = new Vector3(0, facing, 0);
             f.Add<Animator>(a => { a.runtimeAnimatorController = Prefabs.FightController(tag != "MyPlayer"); a.avatar = new Avatar(); });
             f.AddComponent<CharacterController>();
+            f.Add<SpecialComboScript>(s => s.groundWaveEffect = Prefabs.made["GroundWave"]);
             return f;
         }
 
@@ -164,6 +170,7 @@ namespace Host
                 h.enemyNameLabel = Label(hud, "EnemyName");
                 h.pinCounter = Label(hud, "PinCounter");
                 h.joystick = Obj("Joystick", hud);
+                h.playerComboCircle = Obj("ComboCircle", hud).Add<Image>(i => i.fillAmount = 0); // combo stamina starts empty
                 h.enemySubButtons = new GameObject[5];
             });
             hud.Add<HudScript>(null);
@@ -193,6 +200,7 @@ namespace Host
                 a.enemySubProgress = a.enemySubButtons.Select(b => Obj("Life", b).AddComponent<Image>()).ToArray();
             });
             menu.enemySubButtons = actions.enemySubButtons;
+            Obj("Effects", hud).AddComponent<InGameEffectsMenuManager>();
             Text cash = Label(hud, "CashLabel");
             hud.Add<CashScript>(c => c.cashLabel = cash);
             Obj("Timer", Obj("TimerPanel", hud)).Add<Counter90Second>(null);
@@ -216,12 +224,56 @@ namespace Host
 
     public static partial class Prefabs
     {
+        /// <summary>The match's screens: the knockout summary, the end screens and the pause menu.</summary>
+        static partial void MatchPrefabs()
+        {
+            void Ko(GameObject m)
+            {
+                KOMatchEndMenuListener k = m.Add<KOMatchEndMenuListener>(null);
+                k.results = Label(m, "Results");
+                k.continueButton = Button(m, "ContinueButton", k, "QuitMatchButtonClicked").gameObject;
+                Button(m, "RestartButton", k, "restartButtonClicked");
+            }
+            made["KoMatchSummary"] = Prefab("KoMatchSummary", Ko);
+            Resources.Register("SubMenus/KOMatchEndMenuManager", Prefab("KOMatchEndMenuManager", Ko));
+            Resources.Register("SubMenus/WCMatchEndMenuManager", Prefab("WCMatchEndMenuManager", _ => { }));
+            made["QuickMatchEndMenuManager"] = Prefab("QuickMatchEndMenuManager", m =>
+            {
+                QuickMatchEndMenuManager q = m.Add<QuickMatchEndMenuManager>(null);
+                q.coinLabel = Label(m, "Coins");
+                q.bonusLabel = Label(q.bonusWidget = Obj("BonusWidget", m), "Bonus");
+                foreach (string b in new[] { "ResumeButtonClicked", "EndMatchButtonClicked", "RestartButtonClicked", "MoreGamesButtonCLicked", "Watch_Video" })
+                    Button(m, b, q, b);
+            });
+            made["PauseMenu"] = Prefab("PauseMenu", m =>
+            {
+                PauseMenuListener p = m.Add<PauseMenuListener>(null);
+                foreach (string b in new[] { "ResumeButtonClicked", "EndMatchButtonClicked", "RestartButtonClicked", "MoreGamesButtonClicked", "WatchVideo", "RemoveAds" })
+                    Button(m, b, p, b);
+            });
+            made["GroundWave"] = Prefab("GroundWave", g => g.AddComponent<ParticleSystem>(), false);
+        }
+
         static readonly Dictionary<string, RuntimeAnimatorController> controllers = new Dictionary<string, RuntimeAnimatorController>();
 
         static State S(string name, string condition, float length, bool loop = false, bool any = false, params Type[] behaviours) =>
             new State { name = name, condition = condition, length = length, loop = loop, fromAnyState = any, behaviours = behaviours };
 
         public static RuntimeAnimatorController Controller(string name) => controllers[name];
+
+        // A special combo's clip shakes the camera at its blow; every attack clip sounds its punch
+        // (SpecialComboScript on the fighter).
+        static State Combo(State s)
+        {
+            s.events = new[] { new AnimationEvent { time = 0.6f, functionName = "ShakeComboCamera" } };
+            return s;
+        }
+
+        static State Punch(State s)
+        {
+            s.events = s.events.Append(new AnimationEvent { time = 0.15f, functionName = "soundEffects" }).ToArray();
+            return s;
+        }
 
         /// <summary>The fighters' fight controller; the enemy's death state carries DeathEnemySMB.</summary>
         public static RuntimeAnimatorController FightController(bool enemy) => controllers[enemy ? "EnemyFight" : "PlayerFight"];
@@ -246,7 +298,8 @@ namespace Host
                     S("entry", "entry", 2, true),
                     S("knockdown", "impact&GetUp", 2.5f, false, false, typeof(ImpactSMB), typeof(GetUpSMB)),
                     S("impact", "impact", 0.8f, false, false, typeof(ImpactSMB)),
-                    S("attack", "attack", 1, false, false, typeof(AttackSMB)),
+                    Punch(Combo(S("comboAttack", "attack&AttackBlend>19", 1.5f, false, false, typeof(AttackSMB)))),
+                    Punch(S("attack", "attack", 1, false, false, typeof(AttackSMB))),
                     S("death", "death", 2, true, true, enemy ? new[] { typeof(DeathEnemySMB) } : new Type[0]),
                     S("postMatch", "postMatch", 2, true),
                     S("taunt", "taunt", 2, true, false, typeof(TauntSMB)),

@@ -30,6 +30,7 @@ namespace Host
             SelectionPrefabs();
             CareerPrefabs();
             MatchPrefabs();
+            ArenaPrefabs();
             foreach (FieldInfo f in ContainerFields())
                 if (!made.ContainsKey(f.Name)) made[f.Name] = Prefab(f.Name, _ => { });
             Menus = ScriptableObject.CreateInstance<MenusContainer>();
@@ -67,6 +68,7 @@ namespace Host
         {
             foreach (FieldInfo f in ContainerFields()) f.SetValue(p, made[f.Name]);
             p.Wrestlers = Many("Wrestler", WrestlerCount);
+            p.HitEffects = Many("HitEffect", 2);
             p.mainPlayerPrefab = Many("MenuPlayer", 3);
             p.playerAvatars = Enumerable.Range(0, WrestlerCount).Select(i => new Sprite { name = "Avatar" + i }).ToArray();
             p.playerFullBodyAvatars = Enumerable.Range(0, WrestlerCount).Select(i => new Sprite { name = "FullBody" + i }).ToArray();
@@ -95,13 +97,20 @@ namespace Host
         static GameObject MainMenu() => Prefab("Main_Menu", m =>
         {
             MainMenuListener l = m.Add<MainMenuListener>(null);
-            l.playButton = Button(m, "PlayButton", l, "CheckTutorial").gameObject;
+            Button play = Button(m, "PlayButton", l, "CheckTutorial");
+            play.onClick.AddPersistentListener(l, "CheckAndOpenMenu");
+            l.playButton = play.gameObject;
             l.soundButton = Button(m, "SoundButton", l, "gameSoundOnOff").GetComponent<Image>();
             l.vibrationIcon = Button(m, "VibrationButton", l, "VibrateOnOff", true).GetComponent<Image>();
             l.beltButton = Button(m, "BeltButton", l, "BeltMode").gameObject;
             l.beltButton.GetComponent<Button>().onClick.AddPersistentListener(l, "OpenMenu", UIManager.Menus.Versus_Menu.ToString());
             l.MenuPlayers = Obj("MenuPlayers", m);
             SelectionMenus(m, Obj("ZUI", m).Add<ZUIManager>(null));
+            // The screens the main menu reopens after a clash or map match (CheckAndOpenMenu).
+            l.ClashModeMenu = Obj("ClashModeMenu", m, active: false).Add<Menu>(null);
+            ClashScreen(l.ClashModeMenu.gameObject);
+            l.levelSelectionMenu = Obj("LevelSelectionMenu", m, active: false).Add<Menu>(null);
+            MapScreen(l.levelSelectionMenu.gameObject);
         });
 
         static GameObject Header() => Prefab("Header", h =>

@@ -77,9 +77,9 @@ public partial class HUDMenu : MonoBehaviour
         eLife =PrefabsContainer.instance.gameConstants.enemyLife;
         pLife =  PrefabsContainer.instance.gameConstants.playerLife;
                                                    
-        // Update runs this every frame once the game has started, so each frame adds another
-        // repeating invoke of updateFightersLife at 0.5 s.
-        InvokeRepeating("updateFightersLife",0.5f,0.5f);
+        // One repeating refresh of the bars every 0.5 s, started once the game has started.
+        if (!IsInvoking("updateFightersLife"))
+            InvokeRepeating("updateFightersLife",0.5f,0.5f);
 
         if (countPinTime)
         {

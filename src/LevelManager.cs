@@ -57,6 +57,10 @@ public class LevelManager : MonoBehaviour
         gc.Enemy_CurrentActive = 1;
         gc.CurrentActivePlayer = 1;
         cameraState = GameCameraState.PLAYING;
+        // The fighters' states are static: the last match's knockout must not carry over.
+        playerCombat.currentState = playerCombat.myPlayerState.idle;
+        AiScript.currentState = AiScript.EnemyState.idle;
+        AiScript.enemyCurrentState = AiScript.enemyState.NONE;
     }
 
     void OnDestroy()
@@ -77,9 +81,19 @@ public class LevelManager : MonoBehaviour
         if (by == "player") playerHits++; else enemyHits++;
     }
 
+    /// <summary>A hit landed: counted, and the one hit bleeds on screen.</summary>
     public void AddSuccessfulHit(string by)
     {
-        if (by == "player") playerHitsLanded++; else enemyHitsLanded++;
+        if (by == "player")
+        {
+            playerHitsLanded++;
+            InGameEffectsMenuManager.instance.displayOpponentPlayerBoold();
+        }
+        else
+        {
+            enemyHitsLanded++;
+            InGameEffectsMenuManager.instance.displayOwnPlayerBoold();
+        }
     }
 
     public void Activate_PickupItems() { SetPickupColliders(true); }

@@ -64,8 +64,8 @@ public class PauseMenuListener : MonoBehaviour
 	void QuitMatchConfirm()
 	{
 		PrefabsContainer.instance.gameConstants.winner = ManagerConstants.Winner.AI;
-		// Each mode opens its own end screen with the AI as winner; a mode not listed here shows
-		// no end screen.
+		// Each mode opens its own end screen with the AI as winner; the map, belt, clash and the
+		// other modes share the quick-match one.
 		if (PrefabsContainer.instance.gameConstants.mode == GameConstants.GameMode.QUICK_MATCH || PrefabsContainer.instance.gameConstants.mode == GameConstants.GameMode.DAILY_CHALLENGE)
 		{
 			Instantiate(PrefabsContainer.instance.QuickMatchEndMenuManager);
@@ -85,7 +85,7 @@ public class PauseMenuListener : MonoBehaviour
 		{
 			Instantiate(Resources.Load("SubMenus/KOMatchEndMenuManager"));
 		}
-        else if (PrefabsContainer.instance.gameConstants.mode == GameConstants.GameMode.MAP_MATCH || PrefabsContainer.instance.gameConstants.mode == GameConstants.GameMode.BELT_MATCH || PrefabsContainer.instance.gameConstants.mode == GameConstants.GameMode.CLASHMODE)
+        else
         {
             Instantiate(PrefabsContainer.instance.QuickMatchEndMenuManager);
         }
@@ -119,8 +119,10 @@ public class PauseMenuListener : MonoBehaviour
 	{
 		PrefabsContainer.instance.gameConstants.rewardCurrentState = GameConstants.AdRewardStates.Pause;
 		GameObject ui = GameObject.FindGameObjectWithTag("UI");
-		// Both handlers are removed by whichever callback fires first, so one watch gives at most
-		// one 20-coin reward.
+		// Each handler is subscribed once however often this is tapped; both are removed by whichever
+		// callback fires first, so one watch gives at most one 20-coin reward.
+		AdController.gaveRewardMethod -= GaveReward;
+		AdController.noRewardedVideoMethod -= OpenAlert;
 		AdController.gaveRewardMethod += GaveReward;
 		AdController.noRewardedVideoMethod += OpenAlert;
 		if (ui != null)

@@ -109,6 +109,8 @@ public class QuickMatchEndMenuManager : MonoBehaviour {
         MenuManager.state = MenuManager.MenuState.LINEUP_MENU;
         checkMoneyIntheBankMode();
         ControllerScript.LoadMainMenuScene();
+        // The main menu reopens the clash or map screen (MainMenuListener.CheckAndOpenMenu).
+        PrefabsContainer.instance.gameConstants.shouldCheckBetweenMenus = true;
         if (PrefabsContainer.instance.gameConstants.mode == GameConstants.GameMode.CLASHMODE)
             MenuManager.state = MenuManager.MenuState.CLASH_MENU;
         else
@@ -180,8 +182,10 @@ public class QuickMatchEndMenuManager : MonoBehaviour {
         //rewarded video for 20 coins
         PrefabsContainer.instance.gameConstants.rewardCurrentState = GameConstants.AdRewardStates.MatchEnd;
         GameObject gm = GameObject.FindGameObjectWithTag("UI");
-        // Both handlers are added on every tap and removed by whichever callback fires, so neither
-        // stays subscribed after one outcome.
+        // Each handler is subscribed once however often this is tapped, and removed by whichever
+        // callback fires, so neither stays subscribed after one outcome.
+        AdController.gaveRewardMethod -= GaveReward;
+        AdController.noRewardedVideoMethod -= OpenAlert;
         AdController.gaveRewardMethod += GaveReward;
         AdController.noRewardedVideoMethod += OpenAlert;
         if (gm != null)

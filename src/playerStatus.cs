@@ -36,6 +36,9 @@ public class playerStatus : MonoBehaviour
         gc.Players_Life[gc.CurrentActivePlayer - 1] -= amount;
         gc.playerLife = Mathf.Max(0, gc.Players_Life[gc.CurrentActivePlayer - 1]);
         LevelManager.instance.AddSuccessfulHit("enemy");
+        // Under a quarter of life the screen shows the player is weak.
+        if (gc.playerLife < 25) InGameEffectsMenuManager.instance.displayOwnLowPowerSprite();
+        else InGameEffectsMenuManager.instance.hideOwnLowPowerSprite();
         if (gc.playerLife <= 0)
         {
             isDead = true;

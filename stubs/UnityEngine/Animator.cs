@@ -240,11 +240,20 @@ namespace UnityEngine
                 Enter(Find(state.next) ?? def);
         }
 
+        // The event's parameter of the type the receiving method takes, as the engine passes it.
         void SendEvent(AnimationEvent e)
         {
-            object arg = e.stringParameter ?? (object)(e.intParameter != 0 ? e.intParameter : e.floatParameter != 0 ? (object)e.floatParameter : null);
-            if (!Engine.SendMessage(go, e.functionName, arg))
-                Debug.LogError($"AnimationEvent '{e.functionName}' on animation '{current?.name}' has no receiver!");
+            bool found = false;
+            foreach (MonoBehaviour mb in GetComponents<MonoBehaviour>())
+            {
+                var m = mb.GetType().GetMethod(e.functionName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
+                if (m == null || m.GetParameters().Length > 1) continue;
+                found = true;
+                Type p = m.GetParameters().Length == 1 ? m.GetParameters()[0].ParameterType : null;
+                object arg = p == typeof(int) ? e.intParameter : p == typeof(float) ? e.floatParameter : p == typeof(string) ? (object)e.stringParameter : p == typeof(AnimationEvent) ? e : null;
+                Guard(() => m.Invoke(mb, p == null ? null : new[] { arg }));
+            }
+            if (!found) Debug.LogError($"AnimationEvent '{e.functionName}' on animation '{current?.name}' has no receiver!");
         }
     }
 }

@@ -127,20 +127,20 @@ namespace UnityEngine
         public System.Collections.IEnumerator GetEnumerator() => clips.Select(c => this[c.name]).GetEnumerator();
     }
 
+    /// <summary>Plays from the start if playOnAwake (the engine starts it), until Stop; emits nothing.</summary>
     public class ParticleSystem : Component
     {
-        [NonSerialized] bool playing;
+        [NonSerialized] bool? playing;
         public bool playOnAwake = true;
-        public bool isPlaying => playing;
-        public bool isStopped => !playing;
-        public bool IsAlive(bool withChildren = true) => playing;
+        public bool isPlaying => playing ?? playOnAwake;
+        public bool isStopped => !isPlaying;
+        public bool IsAlive(bool withChildren = true) => isPlaying;
         public void Play(bool withChildren = true) => playing = true;
         public void Stop(bool withChildren = true) => playing = false;
         public void Pause(bool withChildren = true) => playing = false;
         public void Clear(bool withChildren = true) { }
         public void Simulate(float t) { }
         public void Emit(int count) { }
-        void Awake() { if (playOnAwake) playing = true; }
     }
 
     /// <summary>JsonUtility: the public and [SerializeField] fields of a plain object, as JSON.</summary>

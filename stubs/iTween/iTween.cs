@@ -1,7 +1,8 @@
 // Stand-in for the iTween plug-in (global class iTween): a tween jumps at once to its end value,
 // then calls its "onupdate" method (with the end value) and, unless it loops, its "oncomplete"
 // method by name, SendMessage-style, on the "...target" object or the tweened one. Hash keys are
-// matched whatever their case; time, delay and easing are not waited out.
+// matched whatever their case; time, delay and easing are not waited out, but a looping RotateBy
+// keeps turning.
 using System;
 using System.Collections;
 using UnityEngine;
@@ -41,12 +42,21 @@ public class iTween : MonoBehaviour
         Finish(target, args, null);
     }
 
-    /// <summary>Turns by the amount (or x, y, z) given in full turns, in local space.</summary>
+    /// <summary>
+    /// Turns by the amount (or x, y, z) given in full turns, in local space; a looping one keeps
+    /// turning that much every "time" seconds (1 if not given), as a tween on the object.
+    /// </summary>
     public static void RotateBy(GameObject target, Hashtable args)
     {
-        target.transform.Rotate(Vector(args, "amount", Vector3.zero) * 360f);
+        Vector3 turns = Vector(args, "amount", Vector3.zero);
+        if (Loops(args)) { target.AddComponent<iTween>().degreesPerSecond = turns * 360f / Convert.ToSingle(args["time"] ?? 1f); return; }
+        target.transform.Rotate(turns * 360f);
         Finish(target, args, null);
     }
+
+    [NonSerialized] Vector3 degreesPerSecond;
+    void Update() => transform.Rotate(degreesPerSecond * Time.deltaTime);
+    static bool Loops(Hashtable args) => args["looptype"] != null && args["looptype"].ToString() != "none";
 
     /// <summary>Runs from "from" to "to": onupdate gets the "to" value.</summary>
     public static void ValueTo(GameObject target, Hashtable args) => Finish(target, args, args["to"]);
@@ -76,8 +86,7 @@ public class iTween : MonoBehaviour
     static void Finish(GameObject target, Hashtable args, object value)
     {
         Call(target, args, "onupdate", value ?? args["onupdateparams"]);
-        object loop = args["looptype"];
-        if (loop == null || loop.ToString() == "none") Call(target, args, "oncomplete", args["oncompleteparams"]);
+        if (!Loops(args)) Call(target, args, "oncomplete", args["oncompleteparams"]);
     }
 
     static void Call(GameObject target, Hashtable args, string key, object value)

@@ -26,8 +26,35 @@ namespace Game.Tests
         protected static void Seconds(float s) => Engine.StepSeconds(s);
         protected static void Tap(string obj, string method, string arg = null) =>
             Assert.StartsWith("tapped", Commands.Tap(obj, method, arg));
+        /// <summary>Runs frames until the condition holds, for at most the given seconds of scaled time; says whether it held.</summary>
+        protected static bool Within(float seconds, System.Func<bool> condition)
+        {
+            for (float end = Time.time + seconds; Time.time < end || Time.timeScale == 0; Frames(1))
+                if (condition()) return true;
+            return condition();
+        }
         protected static T Live<T>() where T : UnityEngine.Object => UnityEngine.Object.FindObjectOfType<T>();
         protected static void NoExceptions() => Assert.True(Engine.Exceptions.Count == 0, string.Join("\n", Engine.Exceptions));
+
+        /// <summary>Loads the match as the versus screen does, for a team of the given size.</summary>
+        protected static void LoadMatch(int teamSize = 1, GameConstants.GameMode mode = GameConstants.GameMode.MAP_MATCH)
+        {
+            Frames(2);
+            GC.mode = mode;
+            GC.TotalPlayers = teamSize;
+            for (int i = 0; i < teamSize; i++) GC.SetSelectedEnemy(i, 6 + i);
+            ControllerScript.LoadGamePlayScene();
+            Frames(2);
+        }
+
+        /// <summary>Loads the match and skips the entrance with the warm-up's start button (twice, as a player taps it).</summary>
+        protected static void StartFight(int teamSize = 1, GameConstants.GameMode mode = GameConstants.GameMode.MAP_MATCH)
+        {
+            LoadMatch(teamSize, mode);
+            Tap("WarmUpPlayersMenu", "startMatchButtonClicked");
+            Tap("WarmUpPlayersMenu", "startMatchButtonClicked");
+            Seconds(4);
+        }
 
         public void Dispose()
         {

@@ -1,0 +1,201 @@
+using System.Linq;
+using Host;
+using UnityEngine;
+using UnityEngine.Monetization;
+using UnityEngine.Purchasing;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>The fight to its end: attacks, the AI, knockout and pin, pause and the end screens.</summary>
+    public class FightTests : GameTest
+    {
+        /// <summary>Taps the jab button once both fighters are idle and the cooldown allows it.</summary>
+        static void Punch()
+        {
+            Assert.True(Within(10, () => ActionSwipeListener.instance.canAttack && AiScript.currentState == AiScript.EnemyState.idle
+                && playerCombat.currentState == playerCombat.myPlayerState.idle));
+            Tap("HUD", "Button_Jab_Cross");
+        }
+
+        static void KnockOutEnemy()
+        {
+            GC.Enemies_Life[0] = 1;
+            Punch();
+            Assert.True(Within(20, () => GameObject.Find("KoMatchSummary(Clone)") != null));
+        }
+
+        static void KnockOutPlayer()
+        {
+            GC.Players_Life[0] = 1;
+            Assert.True(Within(30, () => GameObject.Find("KoMatchSummary(Clone)") != null));
+        }
+
+        [Fact]
+        public void AnAttackButtonHitsTheEnemyForTheMovesDamageAndCostsStamina()
+        {
+            StartFight();
+            Tap("HUD", "Button_Jab_Cross");
+            Seconds(0.6f);
+            // A jab (move 1) or a swipe (move 4): the stamina left after the move's cost, times the
+            // move's damage, times strength, times 1.5.
+            float stamina = 100 - 5 * (100 - GC.PLAYER_STAMINA_VALUE) / 100;
+            float[] expected = new[] { 1, 4 }.Select(m => 100 - stamina * GC.Damage_Simple[m] / 100 * GC.PLAYER_STRENGTH_VALUE / 100 * 1.5f).ToArray();
+            Assert.Contains(expected, e => Mathf.Abs(e - GC.enemyLife) < 0.01f);
+            Assert.Equal(GC.enemyLife / 100f, HUDMenu.Share.enemyLifeBar.fillAmount, 3);
+            Assert.True(playerStatus.instance.stamina < 100);
+            NoExceptions();
+        }
+
+        [Fact]
+        public void AComboPlaysRestsAllComboButtonsAndTheyLockAtLowEnemyLife()
+        {
+            StartFight();
+            ActionSwipeListener hud = ActionSwipeListener.instance;
+            Tap("HUD", "AttackComboOf", "0");
+            Assert.True(Within(2, () => Log.ToString().Contains("ShakeOnce")));
+            Assert.True(GC.enemyLife < 100);
+            Assert.Contains("Vibrate 20 ms", Log.ToString());
+            Assert.All(hud.comboBtns, b => Assert.False(b.interactable));
+            Seconds(6);
+            Assert.All(hud.comboBtns, b => Assert.True(b.interactable));
+            GC.Enemies_Life[0] = 19;
+            Punch();
+            Seconds(1);
+            Assert.All(hud.comboBtns, b => Assert.False(b.interactable));
+            NoExceptions();
+        }
+
+        [Fact]
+        public void TheAiAttacksByDistanceAndCooldownAndBothReturnToIdle()
+        {
+            StartFight();
+            Assert.True(Within(10, () => GC.playerLife < 100));
+            Assert.True(AiScript.instance.stamina < 100);
+            Assert.True(Within(3, () => AiScript.currentState == AiScript.EnemyState.idle && playerCombat.currentState == playerCombat.myPlayerState.idle));
+            NoExceptions();
+        }
+
+        [Fact]
+        public void AKnockoutIsPinnedAndAWinPaysTheWinCoinsAndRecordsTheMatch()
+        {
+            StartFight();
+            GC.Enemies_Life[0] = 1;
+            Punch();
+            Assert.True(Within(5, () => HUDMenu.Share.pinCounter.text == "1"));
+            Assert.Equal(ManagerConstants.Winner.PLAYER, GC.winner);
+            Assert.True(Within(3, () => HUDMenu.Share.pinCounter.text == "3"));
+            Assert.True(Within(5, () => GameObject.Find("KoMatchSummary(Clone)") != null));
+            Tap("KoMatchSummary", "QuitMatchButtonClicked");
+            Frames(2);
+            Assert.Equal(250, GC.getCoins());
+            Assert.Equal(1, GC.totalNumberOfMatchesPlayed());
+            Assert.Equal(1, GC.totalNumberOfMatchesWon());
+            NoExceptions();
+        }
+
+        [Fact]
+        public void ALostMatchAddsNothingAndADailyChallengeWinAddsItsCash()
+        {
+            StartFight();
+            KnockOutPlayer();
+            Assert.Equal(ManagerConstants.Winner.AI, GC.winner);
+            Tap("KoMatchSummary", "QuitMatchButtonClicked");
+            Frames(2);
+            Assert.Equal(200, GC.getCoins());
+            Assert.Equal(0, GC.totalNumberOfMatchesWon());
+
+            Launcher.Relaunch();
+            StartFight(1, GameConstants.GameMode.DAILY_CHALLENGE);
+            Punch();
+            Seconds(1);
+            Assert.Equal(10, CashScript.instance.cashValue);
+            KnockOutEnemy();
+            Tap("KoMatchSummary", "QuitMatchButtonClicked");
+            Frames(2);
+            Assert.Equal(200 + GC.CoinsEarnQuickMatchWin + 10 * 2, GC.getCoins());
+            NoExceptions();
+        }
+
+        [Fact]
+        public void PauseStopsTimeAndItsResumeRestartRemoveAdsVideoAndQuitWork()
+        {
+            StartFight();
+            Tap("HUD", "pauseButtonClicked");
+            Frames(1);
+            Assert.Equal(0, Time.timeScale);
+            Tap("PauseMenu", "ResumeButtonClicked");
+            Assert.Equal(1, Time.timeScale);
+            Frames(1);
+            Tap("HUD", "pauseButtonClicked");
+            Frames(1);
+            Tap("PauseMenu", "RemoveAds");
+            Assert.True(AdConstants.shouldDisplayAds());
+            Tap("PauseMenu", "WatchVideo");
+            Frames(1);
+            Assert.Equal("No Video Available at this moment", AlertDialogManager.descriptionText);
+            Assert.Equal(200, GC.getCoins());
+            Tap("AlertDialogue", "closeButtonClicked");
+            Tap("PauseMenu", "EndMatchButtonClicked");
+            Frames(1);
+            Tap("AlertDialogue", "okButtonClicked");
+            Frames(1);
+            Assert.Equal(ManagerConstants.Winner.AI, GC.winner);
+            Assert.NotNull(GameObject.Find("QuickMatchEndMenuManager(Clone)"));
+            NoExceptions();
+        }
+
+        [Fact]
+        public void EndScreensReturnToTheMapOrMainMenuOrReplayAndOfferRateUsEverySecondMatch()
+        {
+            GC.UserPlayed();
+            StartFight();
+            KnockOutEnemy();
+            Tap("KoMatchSummary", "QuitMatchButtonClicked");
+            Frames(1);
+            Tap("QuickMatchEndMenuManager", "ResumeButtonClicked");
+            Frames(3);
+            Assert.Equal("MainMenuScene", Engine.ActiveSceneName);
+            Assert.NotNull(GameObject.Find("LevelSelectionMenu"));
+
+            StartFight();
+            KnockOutPlayer();
+            Tap("KoMatchSummary", "QuitMatchButtonClicked");
+            Frames(1);
+            Assert.NotNull(GameObject.Find("RateUsDialogue(Clone)"));
+            Tap("QuickMatchEndMenuManager", "RestartButtonClicked");
+            Frames(2);
+            Assert.Equal("Wrestling_Match", Engine.ActiveSceneName);
+            Assert.NotNull(GameObject.Find("WarmUpPlayersMenu"));
+
+            PlayerPrefs.SetInt("rateus", 1);
+            Tap("WarmUpPlayersMenu", "startMatchButtonClicked");
+            Tap("WarmUpPlayersMenu", "startMatchButtonClicked");
+            Seconds(4);
+            KnockOutPlayer();
+            Tap("KoMatchSummary", "QuitMatchButtonClicked");
+            Frames(1);
+            Assert.Null(GameObject.Find("RateUsDialogue(Clone)"));
+            Tap("QuickMatchEndMenuManager", "EndMatchButtonClicked");
+            Frames(2);
+            Assert.Equal("MainMenuScene", Engine.ActiveSceneName);
+            NoExceptions();
+        }
+
+        [Fact]
+        public void HitsShowTheBloodOverlaysAndLowLifeTheLowPowerOne()
+        {
+            StartFight();
+            InGameEffectsMenuManager fx = InGameEffectsMenuManager.instance;
+            Tap("HUD", "Button_Jab_Cross");
+            Seconds(0.3f);
+            Assert.True(fx.opponentPlayerBlood.activeSelf);
+            Seconds(0.5f);
+            Assert.False(fx.opponentPlayerBlood.activeSelf);
+            GC.Players_Life[0] = 26;
+            Seconds(8);
+            Assert.True(fx.ownPlayerLowPowerBlood.activeSelf);
+            NoExceptions();
+        }
+    }
+}
