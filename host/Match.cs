@@ -18,9 +18,9 @@ namespace Host
             lm.gameObject.AddComponent<AiSubstituteManager>();
 
             GameObject items = Obj("PickupItems");
-            GameObject Prop(string name, Vector3 at)
+            GameObject Prop(string name, Vector3 at, GameObject parent)
             {
-                GameObject p = Obj(name, items, tag: "PickUp");
+                GameObject p = Obj(name, parent, tag: "PickUp");
                 p.transform.position = at;
                 p.AddComponent<Rigidbody>().mass = name == "Chair" ? 5 : 20;
                 p.AddComponent<BoxCollider>();
@@ -28,8 +28,15 @@ namespace Host
                 Obj("Focus", p);
                 return p;
             }
-            GameObject chair = Prop("Chair", new Vector3(3, 0, 2)), table = Prop("Table", new Vector3(-3, 0, 2)), ladderProp = Prop("Ladder", new Vector3(3, 0, -2));
-            items.Add<PickupItemsContainer>(c => { c.chair = chair; c.table = table; c.ladder = ladderProp; c.isChairAllowed = c.isTableAllowed = c.isLadderAllowed = true; });
+            GameObject chair = Prop("Chair", new Vector3(3, 0, 2), items), table = Prop("Table", new Vector3(-3, 0, 2), items);
+            // The ladder comes with the markers showing where to stand it (the stair start, shown
+            // after a knockout) and their guide text.
+            GameObject ladderSet = Obj("LadderSet", items), ladderProp = Prop("Ladder", new Vector3(3, 0, -2), ladderSet);
+            GameObject stairStart = Obj("Markers", ladderSet, tag: "StairStart");
+            stairStart.transform.position = new Vector3(0, 0, -1.5f);
+            stairStart.AddComponent<BoxCollider>().isTrigger = true;
+            ladderSet.Add<MarkerManager>(m => m.markers = stairStart);
+            items.Add<PickupItemsContainer>(c => { c.chair = chair; c.table = table; c.ladder = ladderSet; c.isChairAllowed = c.isTableAllowed = c.isLadderAllowed = true; });
 
             // Both teams; hidden behind the entrance riders until the fight starts.
             GameObject manager = Obj("PlayerManager", tag: "MainPlayer");
@@ -48,7 +55,7 @@ namespace Host
             playerCollider.Add<ChairController>(c => { c.pickupChair = chair; c.ladder = ladderProp; });
 
             enemy.Add<EnemyInstantiationScript>(s => { s.enemiesTransforms = Poses(5).Select(p => new EnemyInstantiationScript.EnemyTransform { scale = Vector3.one }).ToList(); s.anim = enemy.GetComponent<Animator>(); });
-            enemy.Add<AiScript>(a => { a.player = player; a.staminaRecuperationFactor = 5; });
+            enemy.Add<AiScript>(a => { a.player = player; a.staminaRecuperationFactor = 5; a.timeForNextWeapon = 20; }); // the first weapon run is weighed after 20 s
             enemy.Add<AiAnimation>(a => { a.animator = enemy.GetComponent<Animator>(); a.enemyContainer = enemyContainer; });
             enemy.Add<AiMovement>(m => { m.anim = enemy.GetComponent<Animator>(); m.death_Weapon = ladderProp; m.idleTime = new Vector2(2, 4); m.leftTime = m.rightTime = m.forwardTime = new Vector2(1, 2); });
             enemy.Add<AiWeaponController>(null);
@@ -68,7 +75,12 @@ namespace Host
             GameObject ring = Obj("Ring", tag: "RingCenter");
             lm.playerManager = manager; lm.player = lm.currentPlayer = lm.priPlayer = player; lm.enemy = enemy; lm.substitutePlayer = bench;
             lm.ringOrigin = ring; lm.pickupItems = new[] { chair, table, ladderProp };
+            // The standing ladder, with the briefcase hanging above it.
             lm.ladder = Obj("LadderStand", active: false);
+            GameObject briefcase = Obj("Briefcase", lm.ladder);
+            briefcase.transform.localPosition = new Vector3(0, 3, 0);
+            briefcase.AddComponent<BoxCollider>().isTrigger = true;
+            briefcase.AddComponent<TitleRewardController>();
             Obj("Wall", tag: "wall").AddComponent<BoxCollider>();
             Obj("CameraObject", tag: "CameraObject");
             Obj("MovementFocus", tag: "MovementFocus").AddComponent<MovementCameraFocus>();
@@ -99,11 +111,16 @@ namespace Host
                 s.crowdSoundBG = Crowd("CrowdBG"); s.crowdCheeringVictory = Crowd("CrowdCheer"); s.heartBeatSound = Crowd("HeartBeat");
             });
             Arena();
+            Rumble();
+            Tutorial();
             WarmUp();
         }
 
-        // The arena's dressing, effects and developer tools, in their own file.
+        // The arena's dressing, effects and developer tools; the rumble's and the tutorial's
+        // objects: each in its own file.
         static partial void Arena();
+        static partial void Rumble();
+        static partial void Tutorial();
 
         static List<object> Poses(int n) => Enumerable.Range(0, n).Select(i => (object)i).ToList();
 
@@ -169,6 +186,7 @@ namespace Host
                 h.playerNameLabel = Label(hud, "PlayerName");
                 h.enemyNameLabel = Label(hud, "EnemyName");
                 h.pinCounter = Label(hud, "PinCounter");
+                h.messageText = Label(hud, "Message");
                 h.joystick = Obj("Joystick", hud);
                 h.playerComboCircle = Obj("ComboCircle", hud).Add<Image>(i => i.fillAmount = 0); // combo stamina starts empty
                 h.enemySubButtons = new GameObject[5];

@@ -580,6 +580,7 @@ public partial class ActionSwipeListener : MonoBehaviour
         yield return new WaitForSeconds(0.1f);
 
         PrefabsContainer.instance.gameConstants.CurrentActivePlayer = PrefabsContainer.instance.gameConstants.SelectedSubstitute;
+        PrefabsContainer.instance.gameConstants.playerLife = PrefabsContainer.instance.gameConstants.Players_Life[PrefabsContainer.instance.gameConstants.CurrentActivePlayer - 1];
 
         LevelManager.instance.currentPlayer.transform.localPosition = SubstitutePlayerManager.instance.subPositioner.transform.localPosition;
         LevelManager.instance.currentPlayer.transform.eulerAngles = SubstitutePlayerManager.instance.subPositioner.transform.eulerAngles;
@@ -597,6 +598,7 @@ public partial class ActionSwipeListener : MonoBehaviour
         else
         {
             playerCombat.currentState = playerCombat.myPlayerState.idle;
+            PrefabsContainer.instance.gameConstants.isSubsituted = PrefabsContainer.instance.gameConstants.substitueInProgress = false;
         }
         // These two after it's complete
         yield return new WaitForSeconds(1f);
@@ -903,7 +905,7 @@ public partial class ActionSwipeListener : MonoBehaviour
         {
             if (kickButtonPressed > 1)
             {
-                SendMessage("CutPunchesPerformed");
+                SendMessage("KicksPerformed");
             }
             else
             {

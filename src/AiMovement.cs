@@ -270,6 +270,7 @@ public partial class AiMovement : MonoBehaviour
         death_MoveToWeapon = false;
         moveUp = true;
         AiAnimation.Share.animator.SetBool("Climb", true);
+        TitleRewardController.instance.EnableCollider();
     }
 
     /// <summary>

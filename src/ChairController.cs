@@ -281,6 +281,8 @@ public partial class ChairController : MonoBehaviour {
 
         playerMovement._instance.moveUp = true;
         playerAnimation.Share.playAnimation(playerAnimation.ANIMATIONS.CLIMB);
+        // The briefcase's trigger is off until a climb starts.
+        TitleRewardController.instance.EnableCollider();
 
     }
 
@@ -327,6 +329,7 @@ public partial class ChairController : MonoBehaviour {
         PrefabsContainer.instance.gameConstants.weaponEnabled = true;
         pickupChair = tempCollided_GO.gameObject;
         p_rbody = pickupChair.GetComponent<Rigidbody>();
+        p_collider = pickupChair.GetComponent<BoxCollider>();
         p_rbody.isKinematic = true;
         // If the enemy is closer than 2.4 it jumps back to leave room for the swing.
         if(playerMovement._instance.distanceFromEnemy < 2.4f)
@@ -341,8 +344,8 @@ public partial class ChairController : MonoBehaviour {
 
     void AssignPosition()
     {
-        // If the grip is missing, the grip is searched for by tag and this retries; with no
-        // ChairGrip tag in the scene the recursion never ends.
+        // If the grip is missing, the grip is searched for by tag and this retries once; with no
+        // active ChairGrip the item is left where it is.
         if (pickupChair && chairGrip)
         {
             pickupChair.transform.parent = chairGrip.transform;
@@ -352,7 +355,8 @@ public partial class ChairController : MonoBehaviour {
         else
         {
             setHandsForChair();
-            AssignPosition();
+            if (pickupChair && chairGrip)
+                AssignPosition();
         }
     }
 
@@ -448,7 +452,7 @@ public partial class ChairController : MonoBehaviour {
 
     public void DropChair()
     {
-        // DropChair relies on p_rbody and p_collider already cached by a pickup or throw.
+        // DropChair relies on p_rbody and p_collider cached by the pickup.
         p_rbody.useGravity = true;
         p_collider.isTrigger = false;
         p_rbody.isKinematic = false;

@@ -95,10 +95,9 @@ public class EnemyInstantiationScript : MonoBehaviour {
                         InstantiateSubstituteEnemies(enemiesTransforms[i], player, i); //Instantiate And Keep Some Dummies Hidden
                     }
 
-                    for (int i = 1; i < PrefabsContainer.instance.gameConstants.TotalPlayers; i++)
-                    {
-                        Enemies[i].gameObject.SetActive(false);       //Only Showing First Dummy
-                    }
+                    // The first enemy is in the ring, so its copy waits hidden while the others fight
+                    // beside it (BGEnemiesFightManager); beaten ones come back fallen (SubstituteEnemyManager).
+                    Enemies[0].gameObject.SetActive(false);
 
                     this.transform.parent.gameObject.GetComponent<RampRumbleManager>().rumbleEnemiesDummies = Enemies;
 

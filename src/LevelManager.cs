@@ -125,7 +125,7 @@ public class LevelManager : MonoBehaviour
 
     /// <summary>
     /// A fighter is out: the winner is decided, the controls go, and the winner walks over for the
-    /// pin (or, when the level has a ladder and the enemy won, climbs for the briefcase).
+    /// pin (or, when the level has a ladder, climbs for the briefcase).
     /// </summary>
     public void ManageOnDeath()
     {
@@ -141,9 +141,15 @@ public class LevelManager : MonoBehaviour
         ActionSwipeListener.instance.ActionButtons.SetActive(false);
         if (CameraScript.instance) CameraScript.instance.OnGameEnd();
 
-        if (playerWon)
+        // With the ladder in the ring the winner climbs for the briefcase instead of pinning: the
+        // player picks the ladder up itself once the enemy is down (ChairController, MarkerManager),
+        // the AI is sent for it.
+        bool title = ladder != null && PickupItemsContainer.instance.isLadderAllowed;
+        if (playerWon && title)
+            AiScript.currentState = AiScript.EnemyState.death;
+        else if (playerWon)
             currentPlayer.GetComponent<playerMovement>().moveForPin = true;
-        else if (ladder != null && PickupItemsContainer.instance.isLadderAllowed)
+        else if (title)
             AiMovement._instance.StartAfterDeath();
         else
             AiMovement._instance.moveTowardsPlayer = true;

@@ -183,8 +183,8 @@ public class TutorialMenuManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Private with no caller in this class; Invoke or a message by name would need this exact
-    /// name.
+    /// Sent by name by the ActionSwipeListener beside this when the kick button's second press
+    /// lands (AttackSwipeRight).
     /// </summary>
     void KicksPerformed()
     {
@@ -294,9 +294,8 @@ public class TutorialMenuManager : MonoBehaviour
         animateLabel();
         SetAllButton_Inactive();
         attacks[4] = true;
-        // Ending the combo ends the tutorial; switch and weapon steps are reached only if called
-        // from outside.
-        Invoke("endOfTutorialMessage", 2f);
+        // After the combo come the weapon and then the substitution step.
+        Invoke("StartForWeapon", 2f);
     }
 
     void StartForSwitch()
@@ -394,7 +393,7 @@ public class TutorialMenuManager : MonoBehaviour
         comboButton.gameObject.SetActive(false);
         switchButton.gameObject.SetActive(false);
         attacks[6] = true;
-        Invoke("endOfTutorialMessage", delayBetweenNextAction);
+        Invoke("StartForSwitch", delayBetweenNextAction);
     }
 
     /// <summary>

@@ -429,6 +429,7 @@ public partial class playerMovement : MonoBehaviour
         }
 
         canLerp = true;
+        EventManager.TriggerEvent(EventManager.instance.OnTransfromEnd);
     }
 
     /// <summary>

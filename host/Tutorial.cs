@@ -1,0 +1,61 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using static Host.Tables;
+
+namespace Host
+{
+    /// <summary>
+    /// The tutorial's overlay in the match scene: its instruction bar, the buttons each step shows
+    /// (wired to its own ActionSwipeListener, which sends the steps' messages to the
+    /// TutorialMenuManager beside it) and their pointers. Only in a tutorial match: elsewhere its
+    /// ActionSwipeListener would take the HUD's place.
+    /// </summary>
+    public static partial class Scenes
+    {
+        static partial void Tutorial()
+        {
+            if (PrefabsContainer.instance.gameConstants.mode != GameConstants.GameMode.TUTORIAL) return;
+            GameObject t = Obj("TutorialManager", tag: "TutorialManager", ui: true);
+            ActionSwipeListener actions = t.Add<ActionSwipeListener>(null);
+            GameObject Step(string name, string method)
+            {
+                Button b = Button(t, name, actions, method);
+                Obj("Pointer", b.gameObject);
+                return b.gameObject;
+            }
+            t.Add<TutorialMenuManager>(m =>
+            {
+                m.InstructionBar = Obj("InstructionBar", t);
+                m.instructionLabel = Label(m.InstructionBar, "Instruction");
+                m.closeButton = Button(t, "CloseButton", m, "closeButtonCliced").gameObject;
+                m.punchesButton = Step("PunchesButton", "PunchesButton");
+                m.kicksButton = Step("KicksButton", "ButtonHook_Left_Right");
+                m.cutPunchesButton = Step("CrossButton", "AttackCross");
+                m.doublePunchButton = Step("DoublePunchButton", "Button_DoublePunch");
+                m.comboButton = Step("ComboButton", "AttackCombo");
+                m.pointer_punchesButton = m.punchesButton.transform.GetChild(0).gameObject;
+                m.pointer_kicksButton = m.kicksButton.transform.GetChild(0).gameObject;
+                m.pointer_cutPunchesButton = m.cutPunchesButton.transform.GetChild(0).gameObject;
+                m.pointer_doublePunchButton = m.doublePunchButton.transform.GetChild(0).gameObject;
+                m.pointer_comboButton = m.comboButton.transform.GetChild(0).gameObject;
+                m.arrow = Obj("WeaponArrow", t);
+
+                // The bench buttons: each named by the team slot it calls in, as the HUD's are.
+                m.switchButton = actions.substituteButton = Obj("SwitchButtons", t);
+                actions.substituteButtons = Enumerable.Range(1, 5).Select(i =>
+                {
+                    Button b = Button(m.switchButton, i.ToString(), actions, "Substitute");
+                    b.onClick.persistentCalls[0].argument = b.gameObject;
+                    b.onClick.persistentCalls[0].hasArgument = true;
+                    Obj("Avatar", b.gameObject).AddComponent<Image>();
+                    Obj("Life", Obj("LifeBack", b.gameObject)).AddComponent<Image>();
+                    return b.gameObject;
+                }).ToArray();
+                actions.subAvatar = actions.substituteButtons.Select(b => b.transform.GetChild(0).GetComponent<Image>()).ToArray();
+                actions.subProgress = actions.substituteButtons.Select(b => b.transform.GetChild(1).GetChild(0).GetComponent<Image>()).ToArray();
+                m.pointer_switchButton = Obj("Pointer", m.switchButton);
+            });
+        }
+    }
+}

@@ -1,0 +1,148 @@
+using System.Collections.Generic;
+using System.Linq;
+using Host;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>The rumble (enemies one after another down the ramp) and the tutorial match.</summary>
+    public class RumbleTutorialTests : GameTest
+    {
+        /// <summary>Loads a rumble level as its menu button sets it up and starts it when the start button shows.</summary>
+        static void Rumble(int level)
+        {
+            Frames(2);
+            GC.isPlayingRumbleGame = true;
+            GC.rumbleEnemyFighterCount = GC.TotalKilledInRumble = 0;
+            GC.inRumbleEpisodeLevel = GC.selectedInRumbleEpisode = level;
+            LoadMatch(3);
+            Seconds(4);
+            Tap("WarmUpPlayersMenu", "startMatchButtonClicked");
+            Seconds(3);
+        }
+
+        static bool In(GameObject g, string state) => new[] { 1, 2, 3 }.Any(i => g.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName(state + i));
+
+        static void KnockOut()
+        {
+            GC.Enemies_Life[GC.Enemy_CurrentActive - 1] = 1;
+            Assert.True(Within(5, () =>
+            {
+                if (AiScript.currentState == AiScript.EnemyState.idle && playerCombat.currentState == playerCombat.myPlayerState.idle)
+                    Tap("HUD", "Button_Jab_Cross");
+                return GC.enemyLife <= 0;
+            }));
+        }
+
+        [Fact]
+        public void RumbleEnemiesComeDownTheRampOneAfterAnotherAndTheThirdKnockoutEndsTheMatch()
+        {
+            Rumble(1);
+            RampRumbleManager ramp = Live<RampRumbleManager>();
+            List<GameObject> dummies = ramp.rumbleEnemiesDummies;
+            // The first enemy is in the ring; the two waiting fight beside it. A rumble takes the
+            // barrier away and parks the enemies' car; level 1 has no timer.
+            Assert.False(dummies[0].activeSelf);
+            Assert.True(Within(6, () => In(dummies[2], "dummyPlayerAttack") && In(dummies[1], "dummyEnemyImpact")));
+            Assert.True(GameObject.Find("RumbleCar") != null && GameObject.Find("RampBarrier") == null && GameObject.Find("TimerPanel") == null);
+            for (int k = 1; k <= 2; k++)
+            {
+                Assert.True(Within(6, () => !ramp.rampCutScene.activeSelf));
+                KnockOut();
+                // Its copy rides down the ramp in the cut scene.
+                GameObject Rider() => ramp.rampCutScene.activeSelf ? ramp.rampCutScene.GetComponentInChildren<EntranceEnemyInstantiate>().Enemies.SingleOrDefault(e => e.activeSelf) : null;
+                Assert.True(Within(2, () => Rider() != null));
+                Assert.Equal("Avatar" + (6 + k), Rider().GetComponent<Animator>().avatar.name);
+                Assert.True(Within(2, () => GC.Enemy_CurrentActive == k + 1));
+                Assert.True(LevelManager.instance.Enemies[k].activeSelf && !LevelManager.instance.Enemies[k - 1].activeSelf);
+                Assert.True(Within(3, () => dummies[k - 1].GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("DummyFall")));
+                // The new enemy runs at the player (no root motion here: it is put within reach).
+                Transform player = LevelManager.instance.player.transform;
+                LevelManager.instance.enemy.transform.position = player.position + player.forward * 1.5f;
+                Assert.True(Within(2, () => !GC.enemyInSubstitute && AiScript.currentState == AiScript.EnemyState.idle));
+                Assert.Equal(100, GC.enemyLife);
+            }
+            KnockOut();
+            Assert.True(Within(30, () => Live<KOMatchEndMenuListener>() != null));
+            Assert.Equal(ManagerConstants.Winner.PLAYER, GC.winner);
+            Assert.Equal(3, GC.Enemy_CurrentActive);
+            NoExceptions();
+        }
+
+        [Fact]
+        public void RumbleLevelTwoCountsDownTwoMinutesAndEndsTheMatchAtZero()
+        {
+            Rumble(2);
+            Text timer = Live<Counter90Second>().GetComponent<Text>();
+            Assert.InRange(int.Parse(timer.text), 110, 113);
+            GC.Players_Life[0] = 10000; // the enemy must not win first
+            Assert.True(Within(120, () => timer.text == "0"));
+            Assert.True(Within(30, () => Live<KOMatchEndMenuListener>() != null));
+            Assert.Equal(ManagerConstants.Winner.PLAYER, GC.winner);
+            NoExceptions();
+        }
+
+        static TutorialMenuManager Tutorial => Live<TutorialMenuManager>();
+
+        /// <summary>The tutorial match up to the fight, skipping the warm-up with its start button.</summary>
+        static void StartTutorial(bool fromMenu)
+        {
+            Frames(2);
+            if (fromMenu) Tap("Main_Menu", "CheckTutorial"); else ControllerScript.displayTutorial();
+            Frames(2);
+            Assert.Equal(GameConstants.GameMode.TUTORIAL, GC.mode);
+            Seconds(4);
+            Assert.Equal(" Tap button to Perform a Jab or Hook", Tutorial.instructionLabel.text);
+            Tap("WarmUpPlayersMenu", "startMatchButtonClicked");
+            Tap("WarmUpPlayersMenu", "startMatchButtonClicked");
+            Seconds(3);
+        }
+
+        static void Click(GameObject button) => button.GetComponent<Button>().onClick.Invoke();
+
+        /// <summary>Presses the step's button as often as asked, each time both fighters are ready; then waits for the next step.</summary>
+        static void Step(GameObject button, int presses, string next)
+        {
+            Assert.True(button.activeInHierarchy);
+            for (int i = 0; i < presses; i++)
+            {
+                Assert.True(Within(3, () => AiScript.currentState == AiScript.EnemyState.idle && playerCombat.currentState == playerCombat.myPlayerState.idle));
+                Click(button);
+            }
+            Assert.True(Within(3, () => Tutorial.instructionLabel.text == "Great!!!"));
+            Assert.True(Within(4, () => Tutorial.instructionLabel.text == next));
+        }
+
+        [Fact]
+        public void FirstPlayRunsTheTutorialStepByStepThenUnlocksItAndReturnsToTheMainMenuForGood()
+        {
+            StartTutorial(fromMenu: true);
+            TutorialMenuManager t = Tutorial;
+            Step(t.punchesButton, 4, "Tap this button to Perform Kick");
+            Step(t.kicksButton, 2, "Tap, To Perform a Cross Punch!");
+            Step(t.cutPunchesButton, 1, "Tap, To Perform Combo!");
+            Step(t.comboButton, 1, "Use Joystick to Move towards any weapon to attack with");
+            Commands.Touch("PlayerCollider", "Chair");
+            Assert.Equal("Tap Button to attack with this Weapon", t.instructionLabel.text);
+            Assert.True(t.arrow.activeSelf && GC.inTutorialAttackWithWeapon);
+            Assert.True(Within(3, () => AiScript.currentState == AiScript.EnemyState.idle && playerCombat.currentState == playerCombat.myPlayerState.idle));
+            Click(t.punchesButton); // the weapon goes with any attack button
+            Assert.True(Within(6, () => t.instructionLabel.text == "Tap button To Substitute!"));
+            Click(t.switchButton.transform.Find("2").gameObject);
+            Assert.Equal("Great! You called to Substitute the player", t.instructionLabel.text);
+            Assert.True(GC.inTutotialSubstitute);
+            Assert.True(Within(9, () => t.tutorialEnded));
+            Assert.Equal(new[] { true, true, true, false, true, true, true }, t.attacks);
+            Assert.True(Within(5, () => Engine.ActiveSceneName == "MainMenuScene"));
+            Assert.True(GC.isItemUnlocked("Tutorial"));
+            Launcher.Relaunch();
+            Frames(2);
+            Tap("Main_Menu", "CheckTutorial");
+            Frames(2);
+            Assert.Equal("MainMenuScene", Engine.ActiveSceneName);
+            Assert.True(GC.isItemUnlocked("Tutorial"));
+        }
+    }
+}
