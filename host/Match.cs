@@ -202,17 +202,7 @@ namespace Host
                 a.comboFillbars = a.comboBtns.Select(b => Obj("Fill", b.gameObject).AddComponent<Image>()).ToArray();
                 GameObject subs = Obj("substituteButton", hud);
                 Set(a, "substituteButton", subs);
-                a.substituteButtons = Enumerable.Range(1, 5).Select(i =>
-                {
-                    Button b = Button(subs, i.ToString(), a, "Substitute");
-                    b.onClick.persistentCalls[0].argument = b.gameObject;
-                    b.onClick.persistentCalls[0].hasArgument = true;
-                    Obj("Avatar", b.gameObject).AddComponent<Image>();
-                    Obj("Life", Obj("LifeBack", b.gameObject)).AddComponent<Image>();
-                    return b.gameObject;
-                }).ToArray();
-                a.subAvatar = a.substituteButtons.Select(b => b.transform.GetChild(0).GetComponent<Image>()).ToArray();
-                a.subProgress = a.substituteButtons.Select(b => b.transform.GetChild(1).GetChild(0).GetComponent<Image>()).ToArray();
+                BenchButtons(subs, a);
                 a.enemySubButtons = Enumerable.Range(1, 5).Select(i => Obj("EnemySub" + i, hud)).ToArray();
                 a.enemyAvatars = a.enemySubButtons.Select(b => Obj("Avatar", b).AddComponent<Image>()).ToArray();
                 a.enemySubProgress = a.enemySubButtons.Select(b => Obj("Life", b).AddComponent<Image>()).ToArray();
@@ -222,6 +212,22 @@ namespace Host
             Text cash = Label(hud, "CashLabel");
             hud.Add<CashScript>(c => c.cashLabel = cash);
             Obj("Timer", Obj("TimerPanel", hud)).Add<Counter90Second>(null);
+        }
+
+        /// <summary>The five bench buttons, named by the team slot each calls in, with its avatar and life.</summary>
+        static void BenchButtons(GameObject parent, ActionSwipeListener a)
+        {
+            a.substituteButtons = Enumerable.Range(1, 5).Select(i =>
+            {
+                Button b = Button(parent, i.ToString(), a, "Substitute");
+                b.onClick.persistentCalls[0].argument = b.gameObject;
+                b.onClick.persistentCalls[0].hasArgument = true;
+                Obj("Avatar", b.gameObject).AddComponent<Image>();
+                Obj("Life", Obj("LifeBack", b.gameObject)).AddComponent<Image>();
+                return b.gameObject;
+            }).ToArray();
+            a.subAvatar = a.substituteButtons.Select(b => b.transform.GetChild(0).GetComponent<Image>()).ToArray();
+            a.subProgress = a.substituteButtons.Select(b => b.transform.GetChild(1).GetChild(0).GetComponent<Image>()).ToArray();
         }
 
         /// <summary>The entrance overlay: names, avatars and the start button; made last, as its Start hides the fighters.</summary>

@@ -43,17 +43,7 @@ namespace Host
 
                 // The bench buttons: each named by the team slot it calls in, as the HUD's are.
                 m.switchButton = actions.substituteButton = Obj("SwitchButtons", t);
-                actions.substituteButtons = Enumerable.Range(1, 5).Select(i =>
-                {
-                    Button b = Button(m.switchButton, i.ToString(), actions, "Substitute");
-                    b.onClick.persistentCalls[0].argument = b.gameObject;
-                    b.onClick.persistentCalls[0].hasArgument = true;
-                    Obj("Avatar", b.gameObject).AddComponent<Image>();
-                    Obj("Life", Obj("LifeBack", b.gameObject)).AddComponent<Image>();
-                    return b.gameObject;
-                }).ToArray();
-                actions.subAvatar = actions.substituteButtons.Select(b => b.transform.GetChild(0).GetComponent<Image>()).ToArray();
-                actions.subProgress = actions.substituteButtons.Select(b => b.transform.GetChild(1).GetChild(0).GetComponent<Image>()).ToArray();
+                BenchButtons(m.switchButton, actions);
                 m.pointer_switchButton = Obj("Pointer", m.switchButton);
             });
         }

@@ -18,6 +18,7 @@ namespace Game.Tests
         {
             Environment.SetEnvironmentVariable("GAME_DATA_DIR", dataDir);
             Engine.Out = Log;
+            UnityEngine.Random.InitState(7); // the same draws every run
             Launcher.Boot();
         }
 
