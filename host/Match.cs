@@ -340,6 +340,7 @@ namespace Host
             Table("EntranceController", entrance.ToArray());
             Table("Wrestler_OC", S("idle", null, 2, true), S("ringEntry", "ringEntry", 1, true), S("taunt", "taunt", 2, true, false, typeof(TauntSMB)));
             Table("WrestlerDefault", S("idle", null, 2, true));
+            Table("MenuAnimationController", S("idle", null, 2, true, false, typeof(MenuIdleSMB)));
         }
 
         /// <summary>

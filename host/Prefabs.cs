@@ -105,6 +105,14 @@ namespace Host
             l.beltButton = Button(m, "BeltButton", l, "BeltMode").gameObject;
             l.beltButton.GetComponent<Button>().onClick.AddPersistentListener(l, "OpenMenu", UIManager.Menus.Versus_Menu.ToString());
             l.MenuPlayers = Obj("MenuPlayers", m);
+            // The menu's camera (back from the combo screen it glides from the combo view to its
+            // own) and the current player shown at twice size on its spot.
+            GameObject cam = Obj("MenuCamera", m);
+            cam.transform.position = new Vector3(0, 1, -5);
+            cam.AddComponent<Camera>();
+            cam.AddComponent<CameraAdjustments>();
+            GameObject current = Obj("CurrentPlayer", m);
+            current.Add<MainMenuCurrentPlayer>(c => { c.pos = Obj("Spot", current).transform; c.pos.position = new Vector3(-2, 0, 0); });
             SelectionMenus(m, Obj("ZUI", m).Add<ZUIManager>(null));
             // The screens the main menu reopens after a clash or map match (CheckAndOpenMenu).
             l.ClashModeMenu = Obj("ClashModeMenu", m, active: false).Add<Menu>(null);

@@ -17,12 +17,17 @@ namespace Host
         {
             made["PlayerSelectionMenuPrefab"] = Prefab("PlayerSelectionMenuPrefab", Grid);
             made["EntranceSelectionMenu"] = Prefab("EntranceSelectionMenu", e => Entrance(e));
-            made["MenuPlayer0"] = Prefab("MenuPlayer0", p => p.Add<SetupMyPlayerScript>(s =>
+            made["MenuPlayer0"] = Prefab("MenuPlayer0", p =>
             {
-                s.Players = Enumerable.Range(1, WrestlerCount).Select(i => Obj("Wrestler" + i, p)).ToArray();
-                foreach (FieldInfo f in s.GetType().GetFields().Where(f => f.FieldType == typeof(Material)))
-                    f.SetValue(s, new Material((Shader)null) { name = f.Name });
-            }), false);
+                p.Add<SetupMyPlayerScript>(s =>
+                {
+                    s.Players = Enumerable.Range(1, WrestlerCount).Select(i => Obj("Wrestler" + i, p)).ToArray();
+                    foreach (FieldInfo f in s.GetType().GetFields().Where(f => f.FieldType == typeof(Material)))
+                        f.SetValue(s, new Material((Shader)null) { name = f.Name });
+                });
+                // The team's second wrestler beside the first, in the menu controller's idle.
+                Obj("Sec_Player_Menu", p).Add<SecondaryPlayerInstantiationScript>(s => { s.playerPosition = new Vector3(1.5f, 0, 0); s.playerScale = Vector3.one; });
+            }, false);
             made["InsufficientAmountDialogue"] = Prefab("InsufficientAmountDialogue", d =>
             {
                 var l = d.Add<InsufficientAmountDialogListener>(null);
@@ -194,6 +199,7 @@ namespace Host
                     new RuntimeAnimatorController.State { name = "Impact", condition = "Impact_", length = 2f } }
             };
             s.player1 = Obj("Player", c).Add<Animator>(a => a.runtimeAnimatorController = preview).transform;
+            Obj("ComboTarget", c, tag: "ComboTarget").transform.position = new Vector3(2, 1, -2); // the camera's combo view
             s.player2 = Obj("Enemy", c).Add<Animator>(a => { a.runtimeAnimatorController = preview; a.transform.position = new Vector3(0, 0, 3); }).transform;
             s.combosPanel = Obj("CombosPanel", c);
             s.combosPanel.Add<Animator>(null);

@@ -17,7 +17,7 @@ namespace UnityEngine.Advertisements
 
 namespace UnityEngine.Monetization
 {
-    public enum ShowResult { Finished, Skipped, Failed }
+    public enum ShowResult { Finished, Failed }
 
     public static class Monetization
     {

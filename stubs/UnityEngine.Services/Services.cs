@@ -1,13 +1,13 @@
 // Stand-ins for Unity's services and the namespaces the scripts import: Analytics records the
-// events it is given and prints them; VideoPlayer is prepared at once and keeps its state; the
-// Timeline's PlayableDirector keeps whether it plays.
+// events it is given and prints them; VideoPlayer is prepared at once; nothing plays the
+// Timeline's PlayableDirector.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine.Analytics
 {
-    public enum AnalyticsResult { Ok, NotInitialized, AnalyticsDisabled }
+    public enum AnalyticsResult { Ok }
     public static class Analytics
     {
         /// <summary>Every event sent, in order: its name and parameters.</summary>
@@ -24,50 +24,32 @@ namespace UnityEngine.Analytics
 
 namespace UnityEngine.Video
 {
-    public enum VideoRenderMode { CameraFarPlane, CameraNearPlane, RenderTexture, MaterialOverride, APIOnly }
-    public enum VideoSource { VideoClip, Url }
-    public class VideoClip : Object { public double length = 3; }
     public class VideoPlayer : Behaviour
     {
         public delegate void EventHandler(VideoPlayer source);
-        public VideoClip clip;
-        public string url;
-        public VideoSource source;
-        public VideoRenderMode renderMode;
         public RenderTexture targetTexture;
-        public bool isLooping, playOnAwake = true;
-        [NonSerialized] bool prepared, playing;
+        [NonSerialized] bool prepared;
         public event EventHandler prepareCompleted;
-        public event EventHandler loopPointReached;
         public bool isPrepared => prepared;
-        public bool isPlaying => playing;
         public Texture texture => prepared ? targetTexture ?? (Texture)new Texture2D(1920, 1080) : null;
         public void Prepare() { prepared = true; prepareCompleted?.Invoke(this); }
-        public void Play() { if (!prepared) Prepare(); playing = true; }
-        public void Pause() => playing = false;
-        public void Stop() { playing = false; prepared = false; }
+        public void Play() { if (!prepared) Prepare(); }
     }
 }
 
 namespace UnityEngine.Playables
 {
-    public class PlayableAsset : Object { }
     public class PlayableDirector : Behaviour
     {
-        public PlayableAsset playableAsset;
-        public double duration = 1, time;
-        [NonSerialized] bool playing;
-        public bool isPlaying => playing;
-        public void Play() { playing = true; time = 0; }
-        public void Stop() => playing = false;
-        public void Pause() => playing = false;
+        /// <summary>Nothing plays a timeline here, so there is nothing to stop.</summary>
+        public void Stop() { }
     }
 }
 
 namespace UnityEngine.Animations
 {
     /// <summary>Imported by EntranceMover; nothing of it is called.</summary>
-    public enum Axis { None = 0, X = 1, Y = 2, Z = 4 }
+    public enum Axis { }
 }
 
 namespace UnityEngine.Networking

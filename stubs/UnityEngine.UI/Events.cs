@@ -10,7 +10,6 @@ namespace UnityEngine.Events
 {
     public delegate void UnityAction();
     public delegate void UnityAction<T0>(T0 arg0);
-    public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
 
     [Serializable]
     public class PersistentCall
@@ -28,9 +27,6 @@ namespace UnityEngine.Events
         /// <summary>Wires a call as the inspector would: a method of target, by name, with an optional fixed argument.</summary>
         public void AddPersistentListener(Object target, string methodName, object argument = null, bool hasArgument = false) =>
             persistentCalls.Add(new PersistentCall { target = target, methodName = methodName, argument = argument, hasArgument = hasArgument || argument != null });
-        public int GetPersistentEventCount() => persistentCalls.Count;
-        public string GetPersistentMethodName(int index) => persistentCalls[index].methodName;
-        public Object GetPersistentTarget(int index) => persistentCalls[index].target;
 
         protected void InvokePersistent(object[] dynamicArgs)
         {
@@ -55,7 +51,6 @@ namespace UnityEngine.Events
         [NonSerialized] List<UnityAction> listeners = new List<UnityAction>();
         public void AddListener(UnityAction call) => listeners.Add(call);
         public void RemoveListener(UnityAction call) => listeners.Remove(call);
-        public void RemoveAllListeners() => listeners.Clear();
         public void Invoke()
         {
             InvokePersistent(new object[0]);
@@ -67,9 +62,6 @@ namespace UnityEngine.Events
     public class UnityEvent<T0> : UnityEventBase
     {
         [NonSerialized] List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
-        public void AddListener(UnityAction<T0> call) => listeners.Add(call);
-        public void RemoveListener(UnityAction<T0> call) => listeners.Remove(call);
-        public void RemoveAllListeners() => listeners.Clear();
         public void Invoke(T0 arg0)
         {
             InvokePersistent(new object[] { arg0 });
@@ -81,10 +73,5 @@ namespace UnityEngine.Events
 namespace UnityEngine.EventSystems
 {
     /// <summary>The scene's UI event system; touches are not read, buttons are pressed by the host's commands.</summary>
-    public class EventSystem : MonoBehaviour
-    {
-        public static EventSystem current { get; set; }
-        public GameObject currentSelectedGameObject { get; private set; }
-        public void SetSelectedGameObject(GameObject selected) => currentSelectedGameObject = selected;
-    }
+    public class EventSystem : MonoBehaviour { }
 }

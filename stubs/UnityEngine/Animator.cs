@@ -1,7 +1,6 @@
 // Stand-in for UnityEngine.Animator and StateMachineBehaviour. No clip plays and there is no root
 // motion: the Animator keeps its parameters and runs the controller table that the host gives
-// (RuntimeAnimatorController.states): a state is entered when its condition holds (or by
-// Play/CrossFade), its behaviours get OnStateEnter, OnStateUpdate each frame with normalizedTime
+// (RuntimeAnimatorController.states): a state is entered when its condition holds, its behaviours get OnStateEnter, OnStateUpdate each frame with normalizedTime
 // rising over the state's length, and OnStateExit; then the next (or default) state comes back.
 // A clip event listed in the table is sent by name at its time, as the clip would.
 using System;
@@ -16,7 +15,6 @@ namespace UnityEngine
     {
         public float length = 1f;
         public bool legacy;
-        public AnimationEvent[] events = new AnimationEvent[0];
     }
     public class AnimationEvent
     {
@@ -31,9 +29,8 @@ namespace UnityEngine
         public AnimationClip clip;
         public float weight;
     }
-    public class Avatar : Object { public bool isHuman = true; public bool isValid = true; }
-    public enum HumanBodyBones { Hips, Spine, Chest, Neck, Head, LeftShoulder, RightShoulder, LeftUpperArm, RightUpperArm, LeftHand, RightHand, LeftFoot, RightFoot, LeftUpperLeg, RightUpperLeg }
-    public enum AnimatorCullingMode { AlwaysAnimate, CullUpdateTransforms, CullCompletely }
+    public class Avatar : Object { }
+    public enum HumanBodyBones { Spine, Head, LeftShoulder, RightShoulder, LeftUpperLeg, RightUpperLeg }
 
     public class RuntimeAnimatorController : Object
     {
@@ -56,37 +53,17 @@ namespace UnityEngine
         }
         public State[] states = new State[0];
         public string defaultState;
-        public AnimationClip[] animationClips => states.Select(s => new AnimationClip { name = s.name, length = s.length }).ToArray();
     }
 
-    public class AnimatorOverrideController : RuntimeAnimatorController
-    {
-        RuntimeAnimatorController m_Base;
-        public AnimatorOverrideController() { }
-        public AnimatorOverrideController(RuntimeAnimatorController controller) { runtimeAnimatorController = controller; }
-        public RuntimeAnimatorController runtimeAnimatorController
-        {
-            get => m_Base;
-            set { m_Base = value; states = value?.states ?? new State[0]; defaultState = value?.defaultState; }
-        }
-        readonly Dictionary<string, AnimationClip> overrides = new Dictionary<string, AnimationClip>();
-        public AnimationClip this[string name] { get => overrides.TryGetValue(name, out var c) ? c : null; set => overrides[name] = value; }
-    }
+    public class AnimatorOverrideController : RuntimeAnimatorController { }
 
     public struct AnimatorStateInfo
     {
         internal string stateName;
-        internal float time, stateLength, stateSpeed;
-        internal bool looping;
+        internal float time, stateLength;
         public bool IsName(string name) => stateName != null && (name == stateName || name == "Base Layer." + stateName);
-        public bool IsTag(string tag) => false;
         public float normalizedTime => stateLength > 0 ? time / stateLength : 0f;
         public float length => stateLength;
-        public float speed => stateSpeed;
-        public bool loop => looping;
-        public int shortNameHash => Animator.StringToHash(stateName ?? "");
-        public int fullPathHash => Animator.StringToHash("Base Layer." + stateName);
-        public int nameHash => fullPathHash;
     }
 
     public class StateMachineBehaviour : ScriptableObject
@@ -94,19 +71,13 @@ namespace UnityEngine
         public virtual void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
         public virtual void OnStateUpdate(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
         public virtual void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
-        public virtual void OnStateMove(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
-        public virtual void OnStateIK(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
-        public virtual void OnStateMachineEnter(Animator animator, int stateMachinePathHash) { }
-        public virtual void OnStateMachineExit(Animator animator, int stateMachinePathHash) { }
     }
 
     public class Animator : Behaviour
     {
         public RuntimeAnimatorController runtimeAnimatorController;
         public Avatar avatar;
-        public bool applyRootMotion;
         public float speed = 1f;
-        public AnimatorCullingMode cullingMode;
         public bool fireEvents = true;
 
         [NonSerialized] readonly Dictionary<string, float> floats = new Dictionary<string, float>();
@@ -114,41 +85,25 @@ namespace UnityEngine
         [NonSerialized] readonly HashSet<string> triggers = new HashSet<string>();
         [NonSerialized] RuntimeAnimatorController.State current;
         [NonSerialized] float stateTime;
-        [NonSerialized] string pendingPlay;
         [NonSerialized] RuntimeAnimatorController built;
         [NonSerialized] Dictionary<RuntimeAnimatorController.State, StateMachineBehaviour[]> behaviours = new Dictionary<RuntimeAnimatorController.State, StateMachineBehaviour[]>();
-
-        public static int StringToHash(string name) => name.GetHashCode();
-        public bool isInitialized => runtimeAnimatorController != null;
-        public bool isHuman => avatar != null && avatar.isHuman;
-        public int layerCount => 1;
 
         public void SetBool(string name, bool value) => bools[name] = value;
         public bool GetBool(string name) => bools.TryGetValue(name, out bool v) && v;
         public void SetFloat(string name, float value) => floats[name] = value;
-        public void SetFloat(string name, float value, float dampTime, float deltaTime) => floats[name] = value;
         public float GetFloat(string name) => floats.TryGetValue(name, out float v) ? v : 0f;
-        public void SetInteger(string name, int value) => floats[name] = value;
-        public int GetInteger(string name) => (int)GetFloat(name);
         public void SetTrigger(string name) => triggers.Add(name);
         public void ResetTrigger(string name) => triggers.Remove(name);
-        public void SetLayerWeight(int layer, float weight) { }
 
-        public void Play(string stateName, int layer = -1, float normalizedTime = 0f) => pendingPlay = stateName;
-        public void CrossFade(string stateName, float transitionDuration, int layer = -1, float normalizedTime = 0f) => pendingPlay = stateName;
-        public void CrossFadeInFixedTime(string stateName, float transitionDuration, int layer = -1) => pendingPlay = stateName;
         public void Rebind()
         {
             floats.Clear(); bools.Clear(); triggers.Clear();
-            current = null; stateTime = 0; pendingPlay = null;
+            current = null; stateTime = 0;
         }
-        public void Update(float deltaTime) => Tick(deltaTime);
-        public bool IsInTransition(int layer) => false;
 
         AnimatorStateInfo Info(RuntimeAnimatorController.State s) => s == null ? default :
-            new AnimatorStateInfo { stateName = s.name, time = stateTime, stateLength = s.length, stateSpeed = speed, looping = s.loop };
+            new AnimatorStateInfo { stateName = s.name, time = stateTime, stateLength = s.length };
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) => Info(current);
-        public AnimatorStateInfo GetNextAnimatorStateInfo(int layer) => default;
         public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layer) => current == null ? new AnimatorClipInfo[0]
             : new[] { new AnimatorClipInfo { clip = new AnimationClip { name = current.name, length = current.length }, weight = 1 } };
 
@@ -162,9 +117,6 @@ namespace UnityEngine
             b.transform.SetParent(transform, false);
             return b.transform;
         }
-
-        public T GetBehaviour<T>() where T : StateMachineBehaviour => GetBehaviours<T>().FirstOrDefault();
-        public T[] GetBehaviours<T>() where T : StateMachineBehaviour { EnsureBuilt(); return behaviours.Values.SelectMany(b => b).OfType<T>().ToArray(); }
 
         internal void OnEnableInternal() { current = null; stateTime = 0; }
 
@@ -214,12 +166,6 @@ namespace UnityEngine
             EnsureBuilt();
             if (built == null || go == null) return;
             RuntimeAnimatorController.State def = Find(built.defaultState) ?? built.states.FirstOrDefault();
-            if (pendingPlay != null)
-            {
-                var target = Find(pendingPlay);
-                pendingPlay = null;
-                if (target != null) Enter(target);
-            }
             if (current == null) Enter(def);
             else
             {

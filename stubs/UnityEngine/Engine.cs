@@ -36,7 +36,7 @@ namespace UnityEngine
 
         class InvokeEntry { public MonoBehaviour target; public string method; public float due; public float repeat; }
 
-        internal static void Register(GameObject go) { if (!go.isAsset) { go.sceneName = ActiveSceneName; live.Add(go); } }
+        internal static void Register(GameObject go) { if (!go.isAsset) live.Add(go); }
         public static IEnumerable<GameObject> LiveObjects() => live.Where(g => !g.destroyed).ToList();
 
         /// <summary>Runs make with Awake/OnEnable held back, then wakes what it built.</summary>

@@ -18,15 +18,11 @@ namespace UnityEngine
         internal static float levelLoadTime;
         public static float timeScale { get => scale; set => scale = Math.Max(0f, value); }
         public static float deltaTime => inFixed ? fixedDeltaTime : Engine.FrameStep * scale;
-        public static float unscaledDeltaTime => Engine.FrameStep;
-        public static float smoothDeltaTime => deltaTime;
         public static float time => inFixed ? fixedT : scaled;
-        public static float unscaledTime => unscaled;
         public static float realtimeSinceStartup => unscaled;
         public static float timeSinceLevelLoad => scaled - levelLoadTime;
         public static float fixedTime => fixedT;
         public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static int frameCount => Engine.Frame;
         internal static void Advance() { scaled += Engine.FrameStep * scale; unscaled += Engine.FrameStep; }
         internal static void BeginFixed() { fixedT += fixedDeltaTime; inFixed = true; }
         internal static void EndFixed() { inFixed = false; }
@@ -36,20 +32,11 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => Engine.Out.WriteLine(message);
-        public static void Log(object message, Object context) => Log(message);
-        public static void LogFormat(string format, params object[] args) => Log(string.Format(format, args));
         public static void LogWarning(object message) => Engine.Out.WriteLine("Warning: " + message);
-        public static void LogWarning(object message, Object context) => LogWarning(message);
         public static void LogError(object message) => Engine.Out.WriteLine("Error: " + message);
-        public static void LogError(object message, Object context) => LogError(message);
         public static void LogException(Exception e) => Engine.LogException(e);
         public static void DrawRay(Vector3 start, Vector3 dir, Color color = default, float duration = 0f) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color = default, float duration = 0f) { }
-        public static bool isDebugBuild => true;
     }
-
-    public enum RuntimePlatform { Android, IPhonePlayer, LinuxPlayer }
-    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
 
     public static class Application
     {
@@ -64,14 +51,7 @@ namespace UnityEngine
                 return dir;
             }
         }
-        public static string dataPath => persistentDataPath;
         public static int targetFrameRate { get; set; } = -1;
-        public static bool isPlaying => true;
-        public static bool isMobilePlatform => true;
-        public static RuntimePlatform platform => RuntimePlatform.Android;
-        public static string version => "1.0";
-        public static string identifier => "com.example.wrestling";
-        public static NetworkReachability internetReachability => NetworkReachability.NotReachable;
         public static void OpenURL(string url) => Engine.Out.WriteLine("OpenURL: " + url);
         public static void Quit()
         {
@@ -80,20 +60,13 @@ namespace UnityEngine
             Engine.QuitRequested = true;
         }
         [Obsolete] public static string loadedLevelName => Engine.ActiveSceneName;
-        [Obsolete] public static int loadedLevel => Array.IndexOf(Engine.BuildScenes, Engine.ActiveSceneName);
-        [Obsolete] public static void LoadLevel(string name) => Engine.RequestScene(name);
-        [Obsolete] public static void LoadLevel(int index) => Engine.RequestScene(Engine.BuildScenes[index]);
         [Obsolete] public static AsyncOperation LoadLevelAsync(string name) => Engine.RequestScene(name);
-        [Obsolete] public static AsyncOperation LoadLevelAsync(int index) => Engine.RequestScene(Engine.BuildScenes[index]);
     }
 
     public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
 
     public static class Screen
     {
-        public static int width => 1920;
-        public static int height => 1080;
-        public static float dpi => 326f;
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
     }
 
@@ -139,9 +112,7 @@ namespace UnityEngine
         public static int GetInt(string key, int defaultValue = 0) => Values.TryGetValue(key, out object v) && v is int i ? i : defaultValue;
         public static float GetFloat(string key, float defaultValue = 0f) => Values.TryGetValue(key, out object v) && v is float f ? f : defaultValue;
         public static string GetString(string key, string defaultValue = "") => Values.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
-        public static bool HasKey(string key) => Values.ContainsKey(key);
         public static void DeleteKey(string key) => Values.Remove(key);
-        public static void DeleteAll() => Values.Clear();
         public static void Save()
         {
             var lines = Values.Select(kv => (kv.Value is int ? "i" : kv.Value is float ? "f" : "s") + "\t" + Escape(kv.Key) + "\t"
@@ -162,36 +133,21 @@ namespace UnityEngine
         internal static void Clear() => assets.Clear();
         public static Object Load(string path) => assets.TryGetValue(path, out Object o) ? o : null;
         public static T Load<T>(string path) where T : Object => Load(path) as T;
-        public static Object Load(string path, Type type) { Object o = Load(path); return type.IsInstanceOfType(o) ? o : null; }
-        public static T[] LoadAll<T>(string path) where T : Object =>
-            assets.Where(kv => kv.Key.StartsWith(path)).Select(kv => kv.Value).OfType<T>().ToArray();
-        public static AsyncOperation UnloadUnusedAssets() { var op = new AsyncOperation(); op.Complete(); return op; }
     }
 }
 
 namespace UnityEngine.SceneManagement
 {
-    public enum LoadSceneMode { Single, Additive }
-
     public struct Scene
     {
         readonly string sceneName;
         internal Scene(string name) { sceneName = name; }
-        public string name => sceneName;
         public int buildIndex => Array.IndexOf(Engine.BuildScenes, sceneName);
-        public bool isLoaded => sceneName == Engine.ActiveSceneName;
-        public bool IsValid() => sceneName != null;
     }
 
     public static class SceneManager
     {
         public static Scene GetActiveScene() => new Scene(Engine.ActiveSceneName);
-        public static int sceneCount => 1;
-        public static int sceneCountInBuildSettings => Engine.BuildScenes.Length;
-        public static void LoadScene(string name) => Engine.RequestScene(name);
-        public static void LoadScene(string name, LoadSceneMode mode) => Engine.RequestScene(name);
         public static void LoadScene(int index) => Engine.RequestScene(Engine.BuildScenes[index]);
-        public static AsyncOperation LoadSceneAsync(string name) => Engine.RequestScene(name);
-        public static AsyncOperation LoadSceneAsync(int index) => Engine.RequestScene(Engine.BuildScenes[index]);
     }
 }

@@ -11,7 +11,7 @@ using UnityEngine.UI;
 public class iTween : MonoBehaviour
 {
     public enum EaseType { linear, easeInOutSine }
-    public enum LoopType { none, loop }
+    public enum LoopType { loop }
 
     /// <summary>Pairs of key and value; keys are kept in lower case.</summary>
     public static Hashtable Hash(params object[] args)
