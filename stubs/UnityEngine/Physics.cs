@@ -1,7 +1,7 @@
 // Stand-ins for UnityEngine's physics. No collision or trigger is detected by itself and Raycast
 // finds nothing; CharacterController.Move moves the transform, not below the floor y = 0, and is
-// grounded at y <= 0.1. The
-// host's `touch` command or a test raises OnTriggerEnter and the like by name, as the engine would.
+// grounded at y <= 0.1. The host's `touch` command or a test raises OnTriggerEnter and the like
+// by name, as the engine would.
 using System;
 
 namespace UnityEngine
