@@ -141,14 +141,15 @@ public class LevelManager : MonoBehaviour
         ActionSwipeListener.instance.ActionButtons.SetActive(false);
         if (CameraScript.instance) CameraScript.instance.OnGameEnd();
 
-        // With the ladder in the ring the winner climbs for the briefcase instead of pinning: the
-        // player picks the ladder up itself once the enemy is down (ChairController, MarkerManager),
-        // the AI is sent for it.
+        // The enemy is down (the player's own death state is set by playerStatus). With the ladder
+        // in the ring the winner climbs for the briefcase instead of pinning: the player picks the
+        // ladder up itself (ChairController, MarkerManager), the AI is sent for it.
         bool title = ladder != null && PickupItemsContainer.instance.isLadderAllowed;
-        if (playerWon && title)
+        if (playerWon)
+        {
             AiScript.currentState = AiScript.EnemyState.death;
-        else if (playerWon)
-            currentPlayer.GetComponent<playerMovement>().moveForPin = true;
+            if (!title) currentPlayer.GetComponent<playerMovement>().moveForPin = true;
+        }
         else if (title)
             AiMovement._instance.StartAfterDeath();
         else

@@ -113,7 +113,8 @@ namespace Game.Tests
             KnockOutEnemy();
             Tap("KoMatchSummary", "QuitMatchButtonClicked");
             Frames(2);
-            Assert.Equal(200 + GC.CoinsEarnQuickMatchWin + 10 * 2, GC.getCoins());
+            // The first punch's cash; the knockout punch sounds after the enemy is down and pays none.
+            Assert.Equal(200 + GC.CoinsEarnQuickMatchWin + 10, GC.getCoins());
             NoExceptions();
         }
 
