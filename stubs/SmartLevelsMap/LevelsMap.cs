@@ -7,7 +7,7 @@ namespace Assets.Plugins.SmartLevelsMap.Scripts
     public static class LevelsMap
     {
         /// <summary>Stars by level number, for each level completed.</summary>
-        public static readonly Dictionary<int, int> CompletedLevels = new Dictionary<int, int>();
+        static readonly Dictionary<int, int> CompletedLevels = new Dictionary<int, int>();
 
         public static void ClearAllProgress() => CompletedLevels.Clear();
 

@@ -352,7 +352,6 @@ namespace UnityEngine
         }
 
         public static void Step(int frames) { for (int i = 0; i < frames && !QuitRequested; i++) Step(); }
-        public static void StepSeconds(float seconds) => Step(Math.Max(1, (int)Math.Ceiling(seconds / FrameStep)));
 
         static void ForEachBehaviour(Action<MonoBehaviour> act)
         {

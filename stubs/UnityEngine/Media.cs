@@ -57,14 +57,13 @@ namespace UnityEngine
         public AnimationClip clip;
         public void AddMixingTransform(Transform mix, bool recursive = true) { }
     }
-    /// <summary>The legacy Animation component: which clip plays; the clip itself does nothing.</summary>
+    /// <summary>The legacy Animation component: its clips' states (time, speed ...); no clip plays.</summary>
     public class Animation : Behaviour, System.Collections.IEnumerable
     {
         public AnimationClip clip;
         public WrapMode wrapMode;
         public AnimationClip[] clips = new AnimationClip[0];
         [NonSerialized] readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
-        [NonSerialized] string playing;
         public AnimationState this[string name]
         {
             get
@@ -78,9 +77,8 @@ namespace UnityEngine
                 return s;
             }
         }
-        public string CurrentClip => playing;
-        public void CrossFade(string name, float fadeLength = 0.3f) { if (this[name] != null) playing = name; else Debug.LogWarning($"The animation state {name} could not be played because it couldn't be found!"); }
-        public void Stop() => playing = null;
+        public void CrossFade(string name, float fadeLength = 0.3f) { if (this[name] == null) Debug.LogWarning($"The animation state {name} could not be played because it couldn't be found!"); }
+        public void Stop() { }
         public System.Collections.IEnumerator GetEnumerator() => clips.Select(c => this[c.name]).GetEnumerator();
     }
 
@@ -90,7 +88,6 @@ namespace UnityEngine
         [NonSerialized] bool? playing;
         public bool playOnAwake = true;
         public bool isPlaying => playing ?? playOnAwake;
-        public bool isStopped => !isPlaying;
         public void Play(bool withChildren = true) => playing = true;
         public void Stop(bool withChildren = true) => playing = false;
     }

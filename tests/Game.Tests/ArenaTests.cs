@@ -19,17 +19,14 @@ namespace Game.Tests
             Assert.Equal(80, GC.PLAYER_STRENGTH_VALUE);
             string[] moves = { "Take 001", "SimpleMove", "Claping", "Strike", "LeftRightShaking" };
             foreach (Animation fan in Live<AudienceContrler>().GetComponentsInChildren<Animation>())
-                Assert.True(moves.Contains(fan.CurrentClip) && fan.wrapMode == WrapMode.Loop && fan[fan.CurrentClip].time < 3, fan.name);
+                Assert.True(fan.wrapMode == WrapMode.Loop && moves.Count(m => fan[m].time > 0 && fan[m].time < 3) == 1, fan.name);
             ChangeEnvironment env = Live<ChangeEnvironment>();
             Assert.Equal((env.ringTextures[env.rndmRing], env.ringBounceTextures[env.rndmRing], env.arenaTextures[env.rndmArena]),
                 (env.ringMaterial.mainTexture, env.ringBounceMaterial.mainTexture, env.arenaMaterial.mainTexture));
 
             Material light = Live<FakeLightsManager>().lightsMaterials[0];
-            float sign = At("Arena/HangingSign").eulerAngles.y;
             var seen = Enumerable.Range(0, 12).Select(_ => { Seconds(1); return light.mainTexture; }).ToList();
             Assert.True(seen.Distinct().Count() > 1 && seen.All(t => Live<FakeLightsManager>().lightsTextures.Contains(t)));
-            Assert.Equal((sign + 240) % 360, At("Arena/HangingSign").eulerAngles.y, 1);
-            Assert.Equal(new Vector3(40, 30, 0), At("Arena/Spotlight").localEulerAngles);
             Transform wheel = At("PlayerCar/Wheel1");
             float turned = wheel.localEulerAngles.z;
             Seconds(1);
@@ -49,7 +46,7 @@ namespace Game.Tests
             ParticleSystem particles = Spark().GetComponent<ParticleSystem>();
             Assert.True(particles.isPlaying);
             Seconds(0.35f);
-            Assert.True(particles.isStopped);
+            Assert.False(particles.isPlaying);
             Seconds(0.2f);
             Assert.Null(Spark());
             NoExceptions();

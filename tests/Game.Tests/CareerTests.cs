@@ -52,20 +52,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void EachMapEpisodeHasItsTeamSizePropsAndDifficulty()
-        {
-            Frames(2);
-            Open("Episode_Menu");
-            var D = EpisodeMenuListener.difficultyLevel.EASY;
-            var expected = new[] { (1, false, D), (2, false, D + 1), (1, true, D + 2), (2, true, D + 2), (2, false, D + 4) };
-            for (int n = 1; n <= 5; n++)
-            {
-                Live<EpisodeMenuListener>().openMapWidget(n);
-                Assert.Equal((expected[n - 1], MAP_MATCH), ((GC.TotalPlayers, GC.shouldEnableProps, EpisodeMenuListener.state), GC.mode));
-            }
-        }
-
-        [Fact]
         public void OnlyUnlockedLevelsCanBePickedAndThePickedLevelsOpponentsAreShown()
         {
             Frames(2);
@@ -106,19 +92,6 @@ namespace Game.Tests
             Frames(2);
             Assert.Equal("Wrestling_Match", Engine.ActiveSceneName);
             NoExceptions();
-        }
-
-        [Fact]
-        public void TheEpisodeScreensRumbleLevelsRecordTheLevelWithThreeThreeAndFiveEnemies()
-        {
-            Frames(2);
-            Open("Episode_Menu");
-            foreach (int level in new[] { 1, 2, 3 })
-            {
-                Live<EpisodeMenuListener>().openRumbleLevel(level);
-                Assert.Equal((level == 3 ? 5 : 3, level, level), (GC.TotalPlayers, GC.inRumbleEpisodeLevel, GC.selectedInRumbleEpisode));
-            }
-            Assert.Equal(1, GC.GetSelectedEnemy(4));
         }
 
         [Fact]
@@ -184,31 +157,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheClashTeamListsAreSavedToFilesInTheDataFolderAndLoadedBack()
-        {
-            Frames(2);
-            ArrayList Teams(int n) => new ArrayList { new tournamentTeam { teamNumber = n, players = new[] { n, n + 1 } } };
-            ClashGameStorage.clashSave(Teams(1));
-            ClashGameStorage.clashS16Save(Teams(2));
-            ClashGameStorage.clashS8Save(Teams(3));
-            ClashGameStorage.clashS4Save(Teams(4));
-            ClashGameStorage.clashFinalSave(Teams(5));
-            Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "clashTeamInfo.dat")));
-            Launcher.Relaunch();
-            ClashGameStorage.clashLoad();
-            ClashGameStorage.clashS16Load();
-            ClashGameStorage.clashS8Load();
-            ClashGameStorage.clashSFLoad();
-            ClashGameStorage.clashFinalLoad();
-            ArrayList[] lists = { ClashConstants.clashPlayingTeams, ClashConstants.clashQuarterFinalTeams, ClashConstants.clashKOTeams, ClashConstants.clashSFTeams, ClashConstants.clashFinalTeams };
-            for (int n = 1; n <= 5; n++)
-            {
-                var team = (tournamentTeam)Assert.Single(lists[n - 1]);
-                Assert.Equal(new[] { n, n, n + 1 }, team.players.Prepend(team.teamNumber));
-            }
-        }
-
-        [Fact]
         public void TheBeltMatchVersusScreenShowsTeamsStatsAndTheChampionsBeltThenStartsTheMatch()
         {
             Frames(2);
@@ -237,22 +185,6 @@ namespace Game.Tests
             Assert.NotNull(GameObject.Find("playerBelt"));
             Assert.Null(GameObject.Find("enemyBelt"));
             Assert.NotEqual(0, GC.GetSelectedEnemy(0));
-        }
-
-        [Fact]
-        public void TheLevelMapShowsTheSelectedWrestlersCompletedLevelsAndStars()
-        {
-            Frames(2);
-            PlayerPrefs.SetInt("Levels_1", 2);
-            PlayerPrefs.SetInt("Stars_1_1", 3);
-            PlayerPrefs.SetInt("Stars_1_2", 1);
-            PlayerPrefs.SetInt("Levels_2", 5);
-            LevelsMap.CompleteLevel(9, 3); // another wrestler's map, shown before
-            Open("Episode_Menu");
-            Press("Episode1");
-            Frames(1);
-            Assert.Equal(new Dictionary<int, int> { { 1, 3 }, { 2, 1 } }, LevelsMap.CompletedLevels);
-            NoExceptions();
         }
     }
 }

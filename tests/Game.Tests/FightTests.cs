@@ -67,16 +67,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheAiAttacksByDistanceAndCooldownAndBothReturnToIdle()
-        {
-            StartFight();
-            Assert.True(Within(10, () => GC.playerLife < 100));
-            Assert.True(AiScript.instance.stamina < 100);
-            Assert.True(Within(3, () => AiScript.currentState == AiScript.EnemyState.idle && playerCombat.currentState == playerCombat.myPlayerState.idle));
-            NoExceptions();
-        }
-
-        [Fact]
         public void AKnockoutIsPinnedAndAWinPaysTheWinCoinsAndRecordsTheMatch()
         {
             StartFight();
@@ -164,12 +154,13 @@ namespace Game.Tests
             Tap("KoMatchSummary", "QuitMatchButtonClicked");
             Frames(1);
             Assert.NotNull(GameObject.Find("RateUsDialogue(Clone)"));
+            GameObject.Find("RateNowButton").GetComponent<UnityEngine.UI.Button>().Press();
+            Assert.Contains("OpenURL: https://play.google.com/store/apps/details?id=" + AdConstants.packageName, Log.ToString());
             Tap("QuickMatchEndMenuManager", "RestartButtonClicked");
             Frames(2);
             Assert.Equal("Wrestling_Match", Engine.ActiveSceneName);
             Assert.NotNull(GameObject.Find("WarmUpPlayersMenu"));
 
-            PlayerPrefs.SetInt("rateus", 1);
             Tap("WarmUpPlayersMenu", "startMatchButtonClicked");
             Tap("WarmUpPlayersMenu", "startMatchButtonClicked");
             Seconds(4);

@@ -24,7 +24,7 @@ namespace Game.Tests
 
         protected static GameConstants GC => PrefabsContainer.instance.gameConstants;
         protected static void Frames(int n) => Engine.Step(n);
-        protected static void Seconds(float s) => Engine.StepSeconds(s);
+        protected static void Seconds(float s) => Engine.Step(Math.Max(1, (int)Math.Ceiling(s / Engine.FrameStep)));
         protected static void Tap(string obj, string method, string arg = null) =>
             Assert.StartsWith("tapped", Commands.Tap(obj, method, arg));
         /// <summary>Runs frames until the condition holds, for at most the given seconds of scaled time; says whether it held.</summary>

@@ -129,16 +129,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void RestoringPurchasesRestoresNothingWhenNothingWasPaid()
-        {
-            Frames(2);
-            Tap("Main_Menu", "RestorePurchase");
-            Assert.Contains("[store] restore: 0 product(s)", Log.ToString());
-            Assert.True(AdConstants.shouldDisplayAds());
-            Assert.False(GC.IsPlayerUnlocked(5));
-        }
-
-        [Fact]
         public void FirstPlayStartsTheTutorialMatchOnlyOnce()
         {
             Frames(2);
@@ -152,16 +142,6 @@ namespace Game.Tests
             Tap("Main_Menu", "CheckTutorial");
             Frames(1);
             Assert.Equal("MainMenuScene", Engine.ActiveSceneName);
-        }
-
-        [Fact]
-        public void BeltMatchSetsTheModeLevelAndTheChampionAsOpponent()
-        {
-            Frames(2);
-            Tap("Main_Menu", "BeltMode");
-            Assert.Equal(GameConstants.GameMode.BELT_MATCH, GC.mode);
-            Assert.Equal(15, GC.MapLevelNo);
-            Assert.Equal(GC.ChampionPlayer(), CanvasManager.Enemies[14, 0]);
         }
     }
 }

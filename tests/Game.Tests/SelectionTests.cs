@@ -112,7 +112,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void UnlockAllUnlocksNothingUnpaidAndAllTwelveWhenPaidWithoutRemovingAds()
+        public void UnlockAllUnlocksNothingUnpaidAndAllTwelveWhenPaidWithoutRemovingAdsAndARestoreGivesThemBack()
         {
             OpenCarousel();
             var carousel = Live<PlayerSelectionManager>();
@@ -127,7 +127,14 @@ namespace Game.Tests
             finally { StoreController.TestPaid = false; }
             Assert.All(Enumerable.Range(0, 12), i => Assert.True(GC.IsPlayerUnlocked(i)));
             Assert.False(carousel.unlockAllButton.activeSelf);
-            Assert.Contains("unlockallcharacters: paid", Log.ToString());
+            Assert.True(AdConstants.shouldDisplayAds());
+            // Reinstalled on the same device: a restore gives the purchase back.
+            Application.Quit();
+            System.IO.File.Delete(System.IO.Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt"));
+            Launcher.Boot();
+            Frames(2);
+            Tap("Main_Menu", "RestorePurchase");
+            Assert.All(Enumerable.Range(0, 12), i => Assert.True(GC.IsPlayerUnlocked(i)));
             Assert.True(AdConstants.shouldDisplayAds());
             NoExceptions();
         }
@@ -222,28 +229,6 @@ namespace Game.Tests
             var v = Live<SetupMyPlayerValues>();
             Assert.Equal(new[] { "Hulk", "50", "64", "50", "75%" },
                 new[] { v.playerName.text, v.PlayerStrengthVal.text, v.PlayerStaminaVal.text, v.PlayerDefenceVal.text, v.percentageSliderLabel.text });
-            NoExceptions();
-        }
-
-        [Fact]
-        public void RateUsPrintsTheStorePageStoresOneFlagAndIsOfferedOnlyWhileUnset()
-        {
-            Frames(2);
-            ControllerScript.recordAMatchComplete();
-            ControllerScript.displayRateUsDialog();
-            Assert.Null(Live<RateUsMenuListener>());
-            ControllerScript.recordAMatchComplete();
-            ControllerScript.displayRateUsDialog();
-            Press("RateNowButton");
-            Assert.Contains("OpenURL: https://play.google.com/store/apps/details?id=" + AdConstants.packageName, Log.ToString());
-            Assert.Equal(1, PlayerPrefs.GetInt("rateus"));
-            Assert.True(ControllerScript.hasUserRatedApp());
-            Frames(1);
-            Assert.Null(Live<RateUsMenuListener>());
-            ControllerScript.recordAMatchComplete();
-            ControllerScript.recordAMatchComplete();
-            ControllerScript.displayRateUsDialog();
-            Assert.Null(Live<RateUsMenuListener>());
             NoExceptions();
         }
 

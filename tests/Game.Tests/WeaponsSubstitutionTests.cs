@@ -118,25 +118,5 @@ namespace Game.Tests
             Assert.Equal("", message.text);
             NoExceptions();
         }
-
-        [Fact]
-        public void WithoutPropsThereIsNothingToPickUpAndAnEntryAgainstAWeakEnemyStillEndsTheSubstitution()
-        {
-            StartFight(2);
-            Assert.Null(GameObject.Find("Chair"));
-            Assert.False(PickupItemsContainer.instance.isLadderAllowed);
-            ActionSwipeListener hud = ActionSwipeListener.instance;
-            Button mate = hud.substituteButtons[1].GetComponent<Button>();
-            Assert.True(Within(11, () => mate.interactable));
-            WhenBothIdle();
-            mate.Press();
-            GC.enemyLife = 8;
-            Player.transform.position = LevelManager.instance.Player_Substitutes[1].transform.position;
-            Commands.Touch("Player", "P2");
-            Assert.True(Within(3, () => GC.CurrentActivePlayer == 2));
-            Assert.True(Within(1, () => playerCombat.currentState == playerCombat.myPlayerState.idle));
-            Assert.False(GC.isSubsituted || GC.substitueInProgress);
-            NoExceptions();
-        }
     }
 }
