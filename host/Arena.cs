@@ -67,6 +67,7 @@ namespace Host
             }
             ComboAdjustmentTester attacker = Wrestler("Attacker", -2.5f), defender = Wrestler("Defender", 2.5f);
             Set(attacker, "opponent", defender);
+            Button(tester, "TestComboButton", attacker, "Attack");
         }
     }
 }

@@ -34,7 +34,7 @@ namespace Host
             made["RumbleMenu"] = Prefab("RumbleMenu", m =>
             {
                 EpisodeMenuListener nav = m.Add<EpisodeMenuListener>(e => e.isRumble = true);
-                Episodes(m, nav, "RumbleEpisode", null);
+                Episodes(m, nav, "RumbleEpisode", (b, n) => b.onClick.AddPersistentListener(nav, "onClickSelectedLevel", n));
                 RumbleEpisodeMenuManager r = m.Add<RumbleEpisodeMenuManager>(null);
                 r.scrollRect = Scroll(m, "Levels", out r.contentPanel);
                 r.images = Enumerable.Range(1, 3).Select(n =>
@@ -116,7 +116,7 @@ namespace Host
             l.episodesObjects = Enumerable.Range(1, 5).Select(n =>
             {
                 Button b = Button(l.contentPanel.gameObject, name + n, null, null);
-                wire?.Invoke(b, n);
+                wire(b, n);
                 Obj("Lock", b.gameObject);
                 return b.gameObject;
             }).ToArray();

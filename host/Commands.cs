@@ -2,15 +2,15 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using System.Reflection;
 using System.Text;
+using MalbersAnimations.Selector;
 using UnityEngine;
 using UnityEngine.UI;
 
 namespace Host
 {
     /// <summary>
-    /// The typed commands, one a line: tap, type, axis, touch, key, frames, show, prefs, quit. Every
+    /// The typed commands, one a line: tap, swipe, type, axis, touch, key, frames, show, prefs, quit. Every
     /// Debug line and every command's result is printed.
     /// </summary>
     public static class Commands
@@ -22,7 +22,8 @@ namespace Host
             {
                 switch (a[0])
                 {
-                    case "tap": Say(Tap(a[1], a[2], a.Count > 3 ? a[3] : null)); break;
+                    case "tap": Say(Tap(a[1])); break;
+                    case "swipe": Say(Swipe(a[1], a[2])); break;
                     case "type": Say(Type(a[1], a[2])); break;
                     case "axis":
                         Input.SetAxis("Horizontal", float.Parse(a[1], CultureInfo.InvariantCulture));
@@ -58,43 +59,47 @@ namespace Host
             return parts;
         }
 
-        static IEnumerable<GameObject> Named(string name) =>
-            Engine.LiveObjects().Where(g => g.activeInHierarchy && (g.name == name || g.name == name + "(Clone)"));
-
-        /// <summary>What a Button wired to that method does: calls it on the named object's script.</summary>
-        public static string Tap(string objectName, string method, string arg = null)
+        /// <summary>
+        /// A player's press: the named live, active Button (a name, or the last parts of its path as
+        /// show prints them, e.g. PauseMenu/OkButton) runs its onClick if it is interactable.
+        /// </summary>
+        public static string Tap(string path)
         {
-            foreach (GameObject go in Named(objectName))
-                foreach (MonoBehaviour mb in go.GetComponents<MonoBehaviour>())
-                {
-                    bool number = double.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out _);
-                    MethodInfo m = mb.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public)
-                        .Where(x => x.Name == method && x.GetParameters().Length == (arg == null ? 0 : 1))
-                        .OrderBy(x => x.GetParameters().Length == 1 && (x.GetParameters()[0].ParameterType == typeof(string)) == number ? 1 : 0)
-                        .FirstOrDefault();
-                    if (m == null) continue;
-                    object[] args = arg == null ? null : new[] { Convert(arg, m.GetParameters()[0].ParameterType) };
-                    try { m.Invoke(mb, args); }
-                    catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
-                    return $"tapped {objectName}.{method}";
-                }
-            return $"no active object {objectName} with a method {method}";
+            List<Button> found = At(path).Select(g => g.GetComponent<Button>()).Where(b => b != null && b.enabled).ToList();
+            if (found.Count == 0) return $"no active button {path}";
+            if (found.Count > 1) return $"{found.Count} buttons {path}: name one by its path ({string.Join(", ", found.Select(b => PathOf(b.transform)))})";
+            if (!found[0].interactable) return $"{path} is not interactable";
+            found[0].Press();
+            return $"pressed {path}";
         }
 
-        static object Convert(string s, System.Type t)
+        /// <summary>A swipe on the carousel: the selector's focus moves to the next or previous item.</summary>
+        public static string Swipe(string path, string direction)
         {
-            if (t == typeof(string)) return s;
-            if (t.IsEnum) return Enum.Parse(t, s);
-            if (t == typeof(bool)) return bool.Parse(s);
-            // A component argument (a ZUI Menu to open ...) is named by its object, shown or hidden.
-            if (typeof(Component).IsAssignableFrom(t)) return Engine.LiveObjects().Select(g => g.GetComponent(t)).FirstOrDefault(c => c != null && c.name == s);
-            return System.Convert.ChangeType(s, t, CultureInfo.InvariantCulture);
+            SelectorController selector = At(path).Select(g => g.GetComponent<SelectorController>()).FirstOrDefault(c => c != null);
+            if (selector == null) return $"no active selector {path}";
+            selector.Swipe(direction == "prev" ? -1 : 1);
+            return $"focused {selector.Items[selector.FocusedItemIndex].name}";
         }
+
+        static IEnumerable<GameObject> At(string path)
+        {
+            string[] parts = path.Split('/');
+            bool Ends(Transform t)
+            {
+                for (int i = parts.Length - 1; i >= 0; i--, t = t.parent)
+                    if (t == null || (t.name != parts[i] && t.name != parts[i] + "(Clone)")) return false;
+                return true;
+            }
+            return Engine.LiveObjects().Where(g => g.activeInHierarchy && Ends(g.transform));
+        }
+
+        static string PathOf(Transform t) => t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
 
         /// <summary>Types text into the named input field and submits it.</summary>
         public static string Type(string objectName, string text)
         {
-            InputField field = Named(objectName).Select(g => g.GetComponent<InputField>()).FirstOrDefault(f => f != null);
+            InputField field = At(objectName).Select(g => g.GetComponent<InputField>()).FirstOrDefault(f => f != null);
             if (field == null) return $"no input field {objectName}";
             field.Submit(text);
             return $"typed \"{text}\" into {objectName}";
@@ -103,7 +108,7 @@ namespace Host
         /// <summary>A trigger entered: the first object's scripts get OnTriggerEnter with the other's collider.</summary>
         public static string Touch(string objectName, string otherName)
         {
-            GameObject go = Named(objectName).FirstOrDefault(), other = Named(otherName).FirstOrDefault();
+            GameObject go = At(objectName).FirstOrDefault(), other = At(otherName).FirstOrDefault();
             if (go == null || other == null) return $"no active object {(go == null ? objectName : otherName)}";
             Collider c = other.GetComponent<Collider>() ?? other.AddComponent<BoxCollider>();
             go.SendMessage("OnTriggerEnter", c, SendMessageOptions.DontRequireReceiver);

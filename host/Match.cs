@@ -208,7 +208,16 @@ namespace Host
                 a.enemySubProgress = a.enemySubButtons.Select(b => Obj("Life", b).AddComponent<Image>()).ToArray();
             });
             menu.enemySubButtons = actions.enemySubButtons;
-            Obj("Effects", hud).AddComponent<InGameEffectsMenuManager>();
+            // The blood and low-power overlays show only on a hit or at low life.
+            GameObject effects = Obj("Effects", hud);
+            effects.Add<InGameEffectsMenuManager>(e =>
+            {
+                GameObject Overlay(string name) => Obj(name, effects, active: false).Add<Image>(null).gameObject;
+                e.ownPlayerBlood = Overlay("OwnPlayerBlood");
+                e.opponentPlayerBlood = Overlay("OpponentPlayerBlood");
+                e.ownPlayerLowPowerBlood = Overlay("OwnPlayerLowPowerBlood");
+            });
+            Button(hud, "CameraButton", menu, "ChangeCamera");
             Text cash = Label(hud, "CashLabel");
             hud.Add<CashScript>(c => c.cashLabel = cash);
             Obj("Timer", Obj("TimerPanel", hud)).Add<Counter90Second>(null);

@@ -104,6 +104,13 @@ namespace Host
             l.vibrationIcon = Button(m, "VibrationButton", l, "VibrateOnOff", true).GetComponent<Image>();
             l.beltButton = Button(m, "BeltButton", l, "BeltMode").gameObject;
             l.beltButton.GetComponent<Button>().onClick.AddPersistentListener(l, "OpenMenu", UIManager.Menus.Versus_Menu.ToString());
+            l.careerButton = Button(m, "CareerButton", l, "OpenMenu", UIManager.Menus.Episode_Menu.ToString()).gameObject;
+            l.playerButtons = Button(m, "PlayerSelectionButton", l, "OpenMenu", UIManager.Menus.Player_Selection.ToString()).gameObject;
+            Button(m, "ClashButton", l, "OpenMenu", 3); // by its index in the menus asset
+            l.moreButton = Button(m, "MoreGamesButton", l, "moreGamesButtonClicked").gameObject;
+            Button(m, "YoutubeButton", l, "openYoutubeChannel");
+            Button(m, "FreeCoinsButton", l, "showRewardedVideo");
+            Button(m, "RestoreButton", l, "RestorePurchase");
             l.MenuPlayers = Obj("MenuPlayers", m);
             // The menu's camera (back from the combo screen it glides from the combo view to its
             // own) and the current player shown at twice size on its spot.
@@ -130,6 +137,7 @@ namespace Host
             l.playerName = field.textComponent = Label(field.gameObject, "PlayerName");
             field.onEndEdit.AddPersistentListener(l, "SubmitMyName");
             l.soundButton = Button(h, "SoundButton", l, "gameSoundOnOff").gameObject;
+            Button(h, "ProfileButton", l, "updateProfileButtonClicked");
         });
 
         static GameObject Alert() => Prefab("AlertMenu", a =>

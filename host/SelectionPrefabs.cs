@@ -63,8 +63,17 @@ namespace Host
                 Button(p, "WatchButton", l, "WatchVideo");
                 Button(p, "CloseButton", l, "CloseButton");
             });
+            // The profile panel's show clip fills it in (its events call OnShow and LoadGymValues).
+            var show = new RuntimeAnimatorController
+            {
+                name = "ProfileMenu", defaultState = "Show", states = new[] {
+                    new RuntimeAnimatorController.State { name = "Show", length = 0.3f, next = "Shown", events = new[] {
+                        new AnimationEvent { time = 0.01f, functionName = "OnShow" }, new AnimationEvent { time = 0.01f, functionName = "LoadGymValues" } } },
+                    new RuntimeAnimatorController.State { name = "Shown", loop = true } }
+            };
             made["PlayerProfileMenu"] = Prefab("PlayerProfileMenu", p =>
             {
+                p.Add<Animator>(a => a.runtimeAnimatorController = show);
                 var v = p.Add<SetupMyPlayerValues>(null);
                 Button(p, "GymButton", v, "playerGymButton");
                 Button(p, "EditButton", v, "editPlayerButton");
@@ -81,7 +90,8 @@ namespace Host
             Open("CombosButton", combos);
             Open("PlayersButton", Carousel(carousel));
             Open("TeamButton", team).onClick.AddPersistentListener(TeamList(team), "ShowLocks_OnLockedItems");
-            Open("EntranceButton", entrance).onClick.AddPersistentListener(Entrance(entrance), "ShouldLoadGameplay", true);
+            Entrance(entrance);
+            Open("EntranceButton", entrance);
             DailyRewardsScript d = Obj("DailyChallenge", m).Add<DailyRewardsScript>(null);
             d.dailyChallengeButton = Button(d.gameObject, "ChallengeButton", d, "playDailyChallengeButton").gameObject;
             d.remainingTime = Label(d.gameObject, "RemainingTime");
@@ -118,6 +128,8 @@ namespace Host
             PlayerSelectionManager s = c.Add<PlayerSelectionManager>(null);
             PlayerLockManager locks = c.Add<PlayerLockManager>(null);
             s.controller = Obj("Selector", c).Add<SelectorController>(null);
+            s.controller.OnFocusChanged.AddPersistentListener(s, "UpdateGymValues");
+            s.controller.OnFocusChanged.AddPersistentListener(s, "CheckForLockedPlayers");
             for (int i = 1; i <= WrestlerCount; i++)
             {
                 Transform item = Obj("" + i, s.controller.gameObject).transform;

@@ -18,10 +18,13 @@ namespace Host
             if (PrefabsContainer.instance.gameConstants.mode != GameConstants.GameMode.TUTORIAL) return;
             GameObject t = Obj("TutorialManager", tag: "TutorialManager", ui: true);
             ActionSwipeListener actions = t.Add<ActionSwipeListener>(null);
-            GameObject Step(string name, string method)
+            // The cross-punch and double-punch steps' buttons, their pointers and the close button
+            // show only at their step.
+            GameObject Step(string name, string method, bool shown = true)
             {
                 Button b = Button(t, name, actions, method);
-                Obj("Pointer", b.gameObject);
+                Obj("Pointer", b.gameObject, active: shown);
+                b.gameObject.SetActive(shown);
                 return b.gameObject;
             }
             t.Add<TutorialMenuManager>(m =>
@@ -29,10 +32,11 @@ namespace Host
                 m.InstructionBar = Obj("InstructionBar", t);
                 m.instructionLabel = Label(m.InstructionBar, "Instruction");
                 m.closeButton = Button(t, "CloseButton", m, "closeButtonCliced").gameObject;
+                m.closeButton.SetActive(false);
                 m.punchesButton = Step("PunchesButton", "PunchesButton");
                 m.kicksButton = Step("KicksButton", "ButtonHook_Left_Right");
-                m.cutPunchesButton = Step("CrossButton", "AttackCross");
-                m.doublePunchButton = Step("DoublePunchButton", "Button_DoublePunch");
+                m.cutPunchesButton = Step("CrossButton", "AttackCross", false);
+                m.doublePunchButton = Step("DoublePunchButton", "Button_DoublePunch", false);
                 m.comboButton = Step("ComboButton", "AttackCombo");
                 m.pointer_punchesButton = m.punchesButton.transform.GetChild(0).gameObject;
                 m.pointer_kicksButton = m.kicksButton.transform.GetChild(0).gameObject;

@@ -1,6 +1,8 @@
-// Stand-in for Malbers Animations' selector: the items on show and the index of the focused one.
+// Stand-in for Malbers Animations' selector: the items on show, the index of the focused one, and
+// what the scene wires to a change of focus. A swipe moves the focus round the ring of items.
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.Events;
 
 namespace MalbersAnimations.Selector
 {
@@ -8,5 +10,13 @@ namespace MalbersAnimations.Selector
     {
         public List<Transform> Items = new List<Transform>();
         public int FocusedItemIndex;
+        public UnityEvent OnFocusChanged = new UnityEvent();
+
+        /// <summary>Moves the focus by step items (round the ring) and runs what is wired to the change.</summary>
+        public void Swipe(int step)
+        {
+            FocusedItemIndex = ((FocusedItemIndex + step) % Items.Count + Items.Count) % Items.Count;
+            OnFocusChanged.Invoke();
+        }
     }
 }

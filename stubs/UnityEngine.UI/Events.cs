@@ -35,7 +35,8 @@ namespace UnityEngine.Events
                 if (call.target == null) continue;
                 object[] args = call.hasArgument ? new[] { call.argument } : dynamicArgs;
                 MethodInfo[] named = call.target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public).Where(x => x.Name == call.methodName).ToArray();
-                MethodInfo m = named.FirstOrDefault(x => x.GetParameters().Length == args.Length)
+                MethodInfo m = named.FirstOrDefault(x => x.GetParameters().Length == args.Length && (args.Length == 0 || x.GetParameters()[0].ParameterType.IsInstanceOfType(args[0])))
+                    ?? named.FirstOrDefault(x => x.GetParameters().Length == args.Length)
                     ?? call.target.GetType().GetProperty(call.methodName)?.GetSetMethod();
                 if (m == null && !call.hasArgument && (m = named.FirstOrDefault(x => x.GetParameters().Length == 0)) != null) args = new object[0];
                 if (m == null) { Debug.LogError($"Missing method {call.methodName} on {call.target.name}"); continue; }

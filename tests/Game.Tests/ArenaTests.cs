@@ -38,7 +38,7 @@ namespace Game.Tests
         public void ALandedHitSpawnsHitParticlesOverTheEnemyThatStopAfterTheirTimeAndVanish()
         {
             StartFight();
-            Tap("HUD", "Button_Jab_Cross");
+            Tap("Button_Jab_Cross");
             GameObject Spark() => GameObject.Find("HitEffect1(Clone)");
             for (int i = 0; i < 60 && Spark() == null; i++) Frames(1);
             Assert.True(GC.enemyLife < 100);
@@ -59,7 +59,7 @@ namespace Game.Tests
             Assert.Equal("FPS = 60.00", GameObject.Find("FpsText").GetComponent<Text>().text);
 
             Live<ComboAdjustmentTester>().comboToAttack = 3;
-            Tap("Attacker", "Attack");
+            Tap("TestComboButton");
             Frames(1);
             Assert.Equal(GC.Attacking_Distance_ComboGetup[3], Vector3.Distance(At("Attacker").position, At("Defender").position), 3);
             Assert.True(At("Defender").GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("Impact"));

@@ -14,16 +14,9 @@ namespace Game.Tests
 {
     public class CareerTests : GameTest
     {
-        static void Press(string button)
+        static void Open(string button)
         {
-            GameObject b = GameObject.Find(button);
-            Assert.True(b != null, "no active " + button);
-            b.GetComponent<Button>().Press();
-        }
-
-        static void Open(string menu)
-        {
-            Tap("Main_Menu", "OpenMenu", menu);
+            Tap(button);
             Frames(1);
         }
 
@@ -39,12 +32,12 @@ namespace Game.Tests
             GC.rumbleEpisodeAndInRumbleLevel();
             Launcher.Relaunch();
             Frames(2);
-            Open("Episode_Menu");
+            Open("CareerButton");
             EpisodeMenuListener episodes = Live<EpisodeMenuListener>();
             Assert.Equal(0.6f, episodes.progressBar.fillAmount, 3);
             Assert.Equal(new[] { false, false, false, true, true }, episodes.gameObjectlocks.Select(l => l.activeSelf));
             Assert.Equal(episodes.episodesObjects[2].transform, episodes.SelectedNow.transform.parent);
-            Press("Episode4");
+            Tap("Episode4");
             Assert.Equal((MAP_MATCH, 2, true, 4, 4), (GC.mode, GC.TotalPlayers, GC.shouldEnableProps, GC.EpisodeNumber, GC.selectedRumbleEpisode));
             Frames(1);
             Assert.Equal(UIManager.Menus.Level_Selection, UIManager.instance.currentMenu);
@@ -56,15 +49,15 @@ namespace Game.Tests
         {
             Frames(2);
             GC.unlockItem("2_Level_2");
-            Open("Episode_Menu");
-            Press("Episode2");
+            Open("CareerButton");
+            Tap("Episode2");
             Frames(1);
             MapManager map = Live<MapManager>();
             Assert.Equal(new[] { true, true, false }, map.Levels.Take(3).Select(l => l.GetComponent<Button>().interactable));
             Assert.Equal(new[] { false, false, true }, map.Locks.Take(3).Select(l => l.activeSelf));
-            Press("Level3");
+            Assert.Equal("Level3 is not interactable", Commands.Tap("Level3"));
             Assert.Equal(1, GC.MapLevelNo);
-            Press("Level2");
+            Tap("Level2");
             Assert.Equal(2, GC.MapLevelNo);
             Assert.Contains(Analytics.Events, e => e.name == "LevelNumber" && e.data.TryGetValue("MEDIUM", out object l) && (int)l == 12);
             Frames(1);
@@ -81,11 +74,11 @@ namespace Game.Tests
             GC.isPlayingRumbleGame = true;
             GC.inRumbleEpisodeLevel = 1;
             GC.rumbleEpisodeAndInRumbleLevel(); // the first rumble level won
-            Open("Episode_Menu");
-            Press("RumbleButton");
+            Open("CareerButton");
+            Tap("RumbleButton");
             Frames(1);
             Assert.Equal(new[] { false, false, true }, Live<RumbleEpisodeMenuManager>().locks.Select(l => l.activeSelf));
-            Press("RumbleLevel3");
+            Tap("RumbleLevel3");
             Assert.True(GC.isPlayingRumbleGame);
             Assert.Equal((MAP_MATCH, 5, 3, 3), (GC.mode, GC.TotalPlayers, GC.inRumbleEpisodeLevel, GC.selectedInRumbleEpisode));
             Assert.Equal(new[] { 3, 8, 9, 0, 8 }, Enumerable.Range(0, 5).Select(GC.GetSelectedEnemy));
@@ -99,20 +92,20 @@ namespace Game.Tests
         {
             Frames(2);
             GC.TotalPlayers = 5; // as a rumble leaves it
-            Open("Clashmode_Menu");
+            Open("ClashButton");
             ClashModeMenuListener clash = Live<ClashModeMenuListener>();
             int[,] drawn = (int[,])clash.myTeams.Clone();
             Assert.Equal(Avatar(drawn[1, 1]), Shown(clash.S16[1], 1));
             ClashConstants.winClashMatch();
             Launcher.Relaunch();
             Frames(2);
-            Open("Clashmode_Menu");
+            Open("ClashButton");
             clash = Live<ClashModeMenuListener>();
             Assert.Equal(drawn, clash.myTeams);
             Assert.Equal((1, 1), (ClashConstants.matchNumber, ClashConstants.clashTournamentSave));
             int rival = clash.randomTop8Array1[1];
             Assert.Equal(Avatar(drawn[rival, 0]), Shown(clash.qualifiers[1], 0));
-            Press("NextButton");
+            Tap("NextButton");
             Frames(1);
             Assert.Equal(new[] { drawn[rival, 0] - 1, drawn[rival, 1] - 1 }, new[] { GC.GetSelectedEnemy(0), GC.GetSelectedEnemy(1) });
             Assert.Equal("76 %", Label("enemyStrengthPercentage").text);
@@ -123,14 +116,14 @@ namespace Game.Tests
         public void AfterALossNextIsHiddenAndLeavingResetsTheTournamentWithTheKnockoutAlert()
         {
             Frames(2);
-            Open("Clashmode_Menu");
-            Press("NextButton");
+            Open("ClashButton");
+            Tap("NextButton");
             ClashConstants.looseClashMatch();
             Launcher.Relaunch();
             Frames(2);
-            Open("Clashmode_Menu");
+            Open("ClashButton");
             Assert.False(Live<ClashModeMenuListener>().nextBtn.activeSelf);
-            Tap("clashModeMenu", "BackButton");
+            Tap("clashModeMenu/BackButton");
             Frames(1);
             Assert.StartsWith("You have been knockedout", Live<AlertDialogManager>().descriptionLabel.text);
             Assert.Equal((0, 0, 1), (PlayerPrefs.GetInt("clashMatchNumber"), PlayerPrefs.GetInt("ClashModeStarted"), PlayerPrefs.GetInt("ClashWinner")));
@@ -142,14 +135,14 @@ namespace Game.Tests
         {
             Frames(2);
             for (int i = 0; i < 3; i++) ClashConstants.winClashMatch();
-            Open("Clashmode_Menu");
+            Open("ClashButton");
             ClashModeMenuListener clash = Live<ClashModeMenuListener>();
             Assert.Equal("YOU", clash.WinnerLabel.text);
             Assert.Equal(Avatar(GC.GetSelectedPlayer(0)), Shown(clash.Winner, 0));
             Assert.False(clash.nextBtn.activeSelf);
             Seconds(3.1f);
             Assert.StartsWith("Congatulations", Live<AlertDialogManager>().descriptionLabel.text);
-            Tap("AlertDialogue", "okButtonClicked");
+            Tap("AlertDialogue/OkButton");
             Assert.Equal(0, ClashConstants.matchNumber);
             Assert.True(clash.nextBtn.activeSelf);
             Assert.Equal(clash.defaultAvatar, Shown(clash.Winner, 0));
@@ -160,7 +153,7 @@ namespace Game.Tests
         public void TheBeltMatchVersusScreenShowsTeamsStatsAndTheChampionsBeltThenStartsTheMatch()
         {
             Frames(2);
-            Press("BeltButton");
+            Tap("BeltButton");
             Frames(1);
             Assert.Equal(GC.ChampionPlayer() - 1, GC.GetSelectedEnemy(0));
             Assert.NotNull(GameObject.Find("Wrestler0(Clone)"));
@@ -168,7 +161,7 @@ namespace Game.Tests
             Assert.Equal(("Name", "50 %", "70 %"), (Label("playerName").text, Label("playerStrengthPercentage").text, Label("enemyStrengthPercentage").text));
             Assert.NotNull(GameObject.Find("enemyBelt"));
             Assert.Null(GameObject.Find("playerBelt"));
-            Press("StartMatch");
+            Tap("StartMatch");
             Assert.Equal((AdConstants.States.OnBecomeActive, false), (AdConstants.currentState, AdConstants.isfirstTime));
             Frames(1);
             Assert.Equal("Wrestling_Match", Engine.ActiveSceneName);
@@ -180,7 +173,7 @@ namespace Game.Tests
         {
             Frames(2);
             PlayerPrefs.SetInt("ChampionPlayer", 1);
-            Press("BeltButton");
+            Tap("BeltButton");
             Frames(1);
             Assert.NotNull(GameObject.Find("playerBelt"));
             Assert.Null(GameObject.Find("enemyBelt"));

@@ -3,6 +3,7 @@ using Host;
 using UnityEngine;
 using UnityEngine.Monetization;
 using UnityEngine.Purchasing;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Game.Tests
@@ -15,27 +16,27 @@ namespace Game.Tests
         {
             Assert.True(Within(10, () => ActionSwipeListener.instance.canAttack && AiScript.currentState == AiScript.EnemyState.idle
                 && playerCombat.currentState == playerCombat.myPlayerState.idle));
-            Tap("HUD", "Button_Jab_Cross");
+            Tap("Button_Jab_Cross");
         }
 
         static void KnockOutEnemy()
         {
             GC.Enemies_Life[0] = 1;
             Punch();
-            Assert.True(Within(20, () => GameObject.Find("KoMatchSummary(Clone)") != null));
+            Assert.True(Within(20, () => GameObject.Find("KoMatchSummary(Clone)/ContinueButton") != null));
         }
 
         static void KnockOutPlayer()
         {
             GC.Players_Life[0] = 1;
-            Assert.True(Within(30, () => GameObject.Find("KoMatchSummary(Clone)") != null));
+            Assert.True(Within(30, () => GameObject.Find("KoMatchSummary(Clone)/ContinueButton") != null));
         }
 
         [Fact]
         public void AnAttackButtonHitsTheEnemyForTheMovesDamageAndCostsStamina()
         {
             StartFight();
-            Tap("HUD", "Button_Jab_Cross");
+            Tap("Button_Jab_Cross");
             Seconds(0.6f);
             // A jab (move 1) or a swipe (move 4): the stamina left after the move's cost, times the
             // move's damage, times strength, times 1.5.
@@ -52,7 +53,7 @@ namespace Game.Tests
         {
             StartFight();
             ActionSwipeListener hud = ActionSwipeListener.instance;
-            Tap("HUD", "AttackComboOf", "0");
+            Tap("Combo0");
             Assert.True(Within(2, () => Log.ToString().Contains("ShakeOnce")));
             Assert.True(GC.enemyLife < 100);
             Assert.Contains("Vibrate 20 ms", Log.ToString());
@@ -75,8 +76,8 @@ namespace Game.Tests
             Assert.True(Within(5, () => HUDMenu.Share.pinCounter.text == "1"));
             Assert.Equal(ManagerConstants.Winner.PLAYER, GC.winner);
             Assert.True(Within(3, () => HUDMenu.Share.pinCounter.text == "3"));
-            Assert.True(Within(5, () => GameObject.Find("KoMatchSummary(Clone)") != null));
-            Tap("KoMatchSummary", "QuitMatchButtonClicked");
+            Assert.True(Within(5, () => GameObject.Find("KoMatchSummary(Clone)/ContinueButton") != null));
+            Tap("ContinueButton");
             Frames(2);
             Assert.Equal(250, GC.getCoins());
             Assert.Equal(1, GC.totalNumberOfMatchesPlayed());
@@ -90,7 +91,7 @@ namespace Game.Tests
             StartFight();
             KnockOutPlayer();
             Assert.Equal(ManagerConstants.Winner.AI, GC.winner);
-            Tap("KoMatchSummary", "QuitMatchButtonClicked");
+            Tap("ContinueButton");
             Frames(2);
             Assert.Equal(200, GC.getCoins());
             Assert.Equal(0, GC.totalNumberOfMatchesWon());
@@ -101,7 +102,7 @@ namespace Game.Tests
             Seconds(1);
             Assert.Equal(10, CashScript.instance.cashValue);
             KnockOutEnemy();
-            Tap("KoMatchSummary", "QuitMatchButtonClicked");
+            Tap("ContinueButton");
             Frames(2);
             // The first punch's cash; the knockout punch sounds after the enemy is down and pays none.
             Assert.Equal(200 + GC.CoinsEarnQuickMatchWin + 10, GC.getCoins());
@@ -112,24 +113,24 @@ namespace Game.Tests
         public void PauseStopsTimeAndItsResumeRestartRemoveAdsVideoAndQuitWork()
         {
             StartFight();
-            Tap("HUD", "pauseButtonClicked");
+            Tap("pauseButtonClicked");
             Frames(1);
             Assert.Equal(0, Time.timeScale);
-            Tap("PauseMenu", "ResumeButtonClicked");
+            Tap("PauseMenu/ResumeButtonClicked");
             Assert.Equal(1, Time.timeScale);
             Frames(1);
-            Tap("HUD", "pauseButtonClicked");
+            Tap("pauseButtonClicked");
             Frames(1);
-            Tap("PauseMenu", "RemoveAds");
+            Tap("PauseMenu/RemoveAds");
             Assert.True(AdConstants.shouldDisplayAds());
-            Tap("PauseMenu", "WatchVideo");
+            Tap("PauseMenu/WatchVideo");
             Frames(1);
             Assert.Equal("No Video Available at this moment", AlertDialogManager.descriptionText);
             Assert.Equal(200, GC.getCoins());
-            Tap("AlertDialogue", "closeButtonClicked");
-            Tap("PauseMenu", "EndMatchButtonClicked");
+            Tap("AlertDialogue/CloseButton");
+            Tap("PauseMenu/EndMatchButtonClicked");
             Frames(1);
-            Tap("AlertDialogue", "okButtonClicked");
+            Tap("AlertDialogue/OkButton");
             Frames(1);
             Assert.Equal(ManagerConstants.Winner.AI, GC.winner);
             Assert.NotNull(GameObject.Find("QuickMatchEndMenuManager(Clone)"));
@@ -142,33 +143,32 @@ namespace Game.Tests
             GC.UserPlayed();
             StartFight();
             KnockOutEnemy();
-            Tap("KoMatchSummary", "QuitMatchButtonClicked");
+            Tap("ContinueButton");
             Frames(1);
-            Tap("QuickMatchEndMenuManager", "ResumeButtonClicked");
+            Tap("QuickMatchEndMenuManager/ResumeButtonClicked");
             Frames(3);
             Assert.Equal("MainMenuScene", Engine.ActiveSceneName);
             Assert.NotNull(GameObject.Find("LevelSelectionMenu"));
 
             StartFight();
             KnockOutPlayer();
-            Tap("KoMatchSummary", "QuitMatchButtonClicked");
+            Tap("ContinueButton");
             Frames(1);
             Assert.NotNull(GameObject.Find("RateUsDialogue(Clone)"));
-            GameObject.Find("RateNowButton").GetComponent<UnityEngine.UI.Button>().Press();
+            Tap("RateNowButton");
             Assert.Contains("OpenURL: https://play.google.com/store/apps/details?id=" + AdConstants.packageName, Log.ToString());
-            Tap("QuickMatchEndMenuManager", "RestartButtonClicked");
+            Tap("QuickMatchEndMenuManager/RestartButtonClicked");
             Frames(2);
             Assert.Equal("Wrestling_Match", Engine.ActiveSceneName);
             Assert.NotNull(GameObject.Find("WarmUpPlayersMenu"));
 
-            Tap("WarmUpPlayersMenu", "startMatchButtonClicked");
-            Tap("WarmUpPlayersMenu", "startMatchButtonClicked");
+            SkipEntrance();
             Seconds(4);
             KnockOutPlayer();
-            Tap("KoMatchSummary", "QuitMatchButtonClicked");
+            Tap("ContinueButton");
             Frames(1);
             Assert.Null(GameObject.Find("RateUsDialogue(Clone)"));
-            Tap("QuickMatchEndMenuManager", "EndMatchButtonClicked");
+            Tap("QuickMatchEndMenuManager/EndMatchButtonClicked");
             Frames(2);
             Assert.Equal("MainMenuScene", Engine.ActiveSceneName);
             NoExceptions();
@@ -179,10 +179,12 @@ namespace Game.Tests
         {
             StartFight();
             InGameEffectsMenuManager fx = InGameEffectsMenuManager.instance;
-            Tap("HUD", "Button_Jab_Cross");
-            Seconds(0.3f);
-            Assert.True(fx.opponentPlayerBlood.activeSelf);
-            Seconds(0.5f);
+            Assert.False(fx.opponentPlayerBlood.activeSelf || fx.ownPlayerBlood.activeSelf || fx.ownPlayerLowPowerBlood.activeSelf);
+            // The flash shows, fades out and hides again (a tween here ends at once).
+            Image blood = fx.opponentPlayerBlood.GetComponent<Image>();
+            Assert.Equal(1, blood.color.a);
+            Punch();
+            Assert.True(Within(2, () => blood.color.a == 0));
             Assert.False(fx.opponentPlayerBlood.activeSelf);
             GC.Players_Life[0] = 26;
             Seconds(8);

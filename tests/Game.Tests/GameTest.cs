@@ -25,8 +25,8 @@ namespace Game.Tests
         protected static GameConstants GC => PrefabsContainer.instance.gameConstants;
         protected static void Frames(int n) => Engine.Step(n);
         protected static void Seconds(float s) => Engine.Step(Math.Max(1, (int)Math.Ceiling(s / Engine.FrameStep)));
-        protected static void Tap(string obj, string method, string arg = null) =>
-            Assert.StartsWith("tapped", Commands.Tap(obj, method, arg));
+        /// <summary>Presses the named button (a name or a path's last parts), as the typed tap does.</summary>
+        protected static void Tap(string button) => Assert.StartsWith("pressed", Commands.Tap(button));
         /// <summary>Runs frames until the condition holds, for at most the given seconds of scaled time; says whether it held.</summary>
         protected static bool Within(float seconds, System.Func<bool> condition)
         {
@@ -52,9 +52,18 @@ namespace Game.Tests
         protected static void StartFight(int teamSize = 1, GameConstants.GameMode mode = GameConstants.GameMode.MAP_MATCH)
         {
             LoadMatch(teamSize, mode);
-            Tap("WarmUpPlayersMenu", "startMatchButtonClicked");
-            Tap("WarmUpPlayersMenu", "startMatchButtonClicked");
+            SkipEntrance();
             Seconds(4);
+        }
+
+        /// <summary>Taps the warm-up's start button each time it shows (4 s into the entrance, then 4 s after the enemy's).</summary>
+        protected static void SkipEntrance(int taps = 2)
+        {
+            for (int i = 0; i < taps; i++)
+            {
+                Assert.True(Within(5, () => GameObject.Find("StartButton") != null));
+                Tap("StartButton");
+            }
         }
 
         public void Dispose()

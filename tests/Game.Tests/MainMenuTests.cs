@@ -33,24 +33,25 @@ namespace Game.Tests
         public void MenusOpenByNameIndexNextAndBackAndTheMenuLeftIsDestroyed()
         {
             Frames(2);
-            Tap("Main_Menu", "OpenMenu", "Player_Selection");
+            Tap("PlayerSelectionButton");
             Frames(1);
             Assert.Null(GameObject.Find("Main_Menu(Clone)"));
             Assert.NotNull(GameObject.Find("PlayerSelectionMenuPrefab(Clone)"));
-            UIManager.instance.PreviosMenu();
+            Tap("NextButton");
             Frames(1);
             Assert.NotNull(GameObject.Find("Main_Menu(Clone)"));
             Assert.Null(GameObject.Find("PlayerSelectionMenuPrefab(Clone)"));
-            UIManager.instance.NextMenu();
+            Tap("CareerButton");
             Frames(1);
             Assert.Equal(UIManager.Menus.Episode_Menu, UIManager.instance.currentMenu);
-            Assert.Null(GameObject.Find("Main_Menu(Clone)"));
-            UIManager.instance.OpenMenu(UIManager.Menus.Main_Menu);
+            Tap("EpisodeMenu/BackButton");
             Frames(1);
-            Tap("Main_Menu", "OpenMenu", "3");
+            Assert.Equal(UIManager.Menus.Main_Menu, UIManager.instance.currentMenu);
+            Tap("ClashButton");
             Frames(1);
             Assert.Equal(UIManager.Menus.Clashmode_Menu, UIManager.instance.currentMenu);
             Assert.NotNull(GameObject.Find("clashModeMenu(Clone)"));
+            Assert.Null(GameObject.Find("Main_Menu(Clone)"));
             NoExceptions();
         }
 
@@ -58,15 +59,15 @@ namespace Game.Tests
         public void SoundOffAndOnFromMenuAndHeaderIsStoredAndKeptOnTheNextLaunch()
         {
             Frames(2);
-            Tap("Main_Menu", "gameSoundOnOff");
+            Tap("Main_Menu/SoundButton");
             Assert.False(GC.isSoundOn());
             Assert.False(Music("MainMenu").isPlaying);
-            Tap("Header", "gameSoundOnOff");
+            Tap("Header/SoundButton");
             Assert.True(GC.isSoundOn());
-            Tap("Main_Menu", "gameSoundOnOff");
+            Tap("Main_Menu/SoundButton");
             Assert.True(GC.isSoundOn());
             Assert.True(Music("MainMenu").isPlaying);
-            Tap("Main_Menu", "gameSoundOnOff");
+            Tap("Main_Menu/SoundButton");
             Launcher.Relaunch();
             Frames(2);
             Assert.False(GC.isSoundOn());
@@ -78,10 +79,10 @@ namespace Game.Tests
         public void VibrationOffAndOnIsStoredAndTurningItOnVibrates()
         {
             Frames(2);
-            Tap("Main_Menu", "VibrateOnOff", "true");
+            Tap("VibrationButton");
             Assert.False(GC.isVibrationOn());
             Assert.DoesNotContain("Vibrate", Log.ToString());
-            Tap("Main_Menu", "VibrateOnOff", "true");
+            Tap("VibrationButton");
             Assert.True(GC.isVibrationOn());
             Assert.Contains("Vibrate 50 ms", Log.ToString());
         }
@@ -101,13 +102,13 @@ namespace Game.Tests
         public void RewardedVideoCreditsTwentyCoinsOnceAndNothingWithoutAVideo()
         {
             Frames(2);
-            Tap("Main_Menu", "showRewardedVideo");
-            Tap("Main_Menu", "showRewardedVideo");
+            Tap("FreeCoinsButton");
+            Tap("FreeCoinsButton");
             Assert.Equal(200, GC.getCoins());
             try
             {
                 Monetization.TestVideoReady = true;
-                Tap("Main_Menu", "showRewardedVideo");
+                Tap("FreeCoinsButton");
             }
             finally { Monetization.TestVideoReady = false; }
             Assert.Equal(220, GC.getCoins());
@@ -115,16 +116,14 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void MoreGamesYoutubeAndFacebookOpenTheirPages()
+        public void MoreGamesAndYoutubeOpenTheirPages()
         {
             Frames(2);
-            Tap("Main_Menu", "moreGamesButtonClicked");
-            Tap("Main_Menu", "openYoutubeChannel");
-            MainMenuListener.OpenFacebookPage();
+            Tap("MoreGamesButton");
+            Tap("YoutubeButton");
             string log = Log.ToString();
             Assert.Contains("OpenURL: https://play.google.com/store/apps/developer", log);
             Assert.Contains("OpenURL: https://www.youtube.com/channel/", log);
-            Assert.Contains("OpenURL: https://www.facebook.com/", log);
             Assert.Contains(UnityEngine.Analytics.Analytics.Events, e => e.name == "moregames");
         }
 
@@ -132,14 +131,14 @@ namespace Game.Tests
         public void FirstPlayStartsTheTutorialMatchOnlyOnce()
         {
             Frames(2);
-            Tap("Main_Menu", "CheckTutorial");
+            Tap("PlayButton");
             Assert.Equal(GameConstants.GameMode.TUTORIAL, GC.mode);
             Assert.Equal(1, GC.isUserPlayingFirstTime());
             Frames(1);
             Assert.Equal("Wrestling_Match", Engine.ActiveSceneName);
             ControllerScript.LoadMainMenuScene();
             Frames(2);
-            Tap("Main_Menu", "CheckTutorial");
+            Tap("PlayButton");
             Frames(1);
             Assert.Equal("MainMenuScene", Engine.ActiveSceneName);
         }

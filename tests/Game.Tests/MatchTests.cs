@@ -69,7 +69,7 @@ namespace Game.Tests
         {
             StartFight();
             Assert.True(GameObject.Find("VirtualCamera1") != null && GameObject.Find("VirtualCamera2") == null);
-            Tap("HUD", "ChangeCamera");
+            Tap("CameraButton");
             Assert.True(GameObject.Find("VirtualCamera1") == null && GameObject.Find("VirtualCamera2") != null);
         }
     }

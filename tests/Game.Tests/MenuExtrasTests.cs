@@ -7,7 +7,6 @@ namespace Game.Tests
 {
     public class MenuExtrasTests : GameTest
     {
-        static void Press(string button) => GameObject.Find(button).GetComponent<Button>().onClick.Invoke();
 
         [Fact]
         public void TheMainMenuShowsTheCurrentPlayerAtTwiceSizeOnItsSpot()
@@ -41,10 +40,10 @@ namespace Game.Tests
             Frames(2);
             Vector3 view = Live<CameraAdjustments>().transform.position;
             MenuManager.subState = MenuManager.SubMenuState.MAIN_MENU; // as the main menu leaves it after a match
-            Press("CombosButton");
+            Tap("CombosButton");
             Frames(1);
             Vector3 combo = GameObject.FindGameObjectWithTag("ComboTarget").transform.position;
-            Press("BackButton");
+            Tap("BackButton");
             Frames(1);
             Transform cam = Live<CameraAdjustments>().transform;
             Assert.True(Vector3.Distance(cam.position, combo) < Vector3.Distance(cam.position, view));

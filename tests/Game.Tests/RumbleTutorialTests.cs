@@ -10,16 +10,17 @@ namespace Game.Tests
     /// <summary>The rumble (enemies one after another down the ramp) and the tutorial match.</summary>
     public class RumbleTutorialTests : GameTest
     {
-        /// <summary>Loads a rumble level as its menu button sets it up and starts it when the start button shows.</summary>
+        /// <summary>Picks the first rumble episode's level on the rumble menu and starts it when the start button shows.</summary>
         static void Rumble(int level)
         {
             Frames(2);
-            GC.isPlayingRumbleGame = true;
-            GC.rumbleEnemyFighterCount = GC.TotalKilledInRumble = 0;
-            GC.inRumbleEpisodeLevel = GC.selectedInRumbleEpisode = level;
-            LoadMatch(3);
-            Seconds(4);
-            Tap("WarmUpPlayersMenu", "startMatchButtonClicked");
+            foreach (string button in new[] { "CareerButton", "RumbleButton", "RumbleEpisode1", "RumbleLevel" + level })
+            {
+                Tap(button);
+                Frames(1);
+            }
+            Frames(1);
+            SkipEntrance(1);
             Seconds(3);
         }
 
@@ -31,7 +32,7 @@ namespace Game.Tests
             Assert.True(Within(5, () =>
             {
                 if (AiScript.currentState == AiScript.EnemyState.idle && playerCombat.currentState == playerCombat.myPlayerState.idle)
-                    Tap("HUD", "Button_Jab_Cross");
+                    Tap("Button_Jab_Cross");
                 return GC.enemyLife <= 0;
             }));
         }
@@ -54,7 +55,7 @@ namespace Game.Tests
                 // Its copy rides down the ramp in the cut scene.
                 GameObject Rider() => ramp.rampCutScene.activeSelf ? ramp.rampCutScene.GetComponentInChildren<EntranceEnemyInstantiate>().Enemies.SingleOrDefault(e => e.activeSelf) : null;
                 Assert.True(Within(2, () => Rider() != null));
-                Assert.Equal("Avatar" + (6 + k), Rider().GetComponent<Animator>().avatar.name);
+                Assert.Equal("Avatar" + GC.GetSelectedEnemy(k), Rider().GetComponent<Animator>().avatar.name);
                 Assert.True(Within(2, () => GC.Enemy_CurrentActive == k + 1));
                 Assert.True(LevelManager.instance.Enemies[k].activeSelf && !LevelManager.instance.Enemies[k - 1].activeSelf);
                 Assert.True(Within(3, () => dummies[k - 1].GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("DummyFall")));
@@ -68,12 +69,15 @@ namespace Game.Tests
             Assert.True(Within(30, () => Live<KOMatchEndMenuListener>() != null));
             Assert.Equal(ManagerConstants.Winner.PLAYER, GC.winner);
             Assert.Equal(3, GC.Enemy_CurrentActive);
+            Frames(1);
+            Assert.Equal(2, GC.InRumbleEpisodeNumber); // the episode's next level opens
             NoExceptions();
         }
 
         [Fact]
         public void RumbleLevelTwoCountsDownTwoMinutesAndEndsTheMatchAtZero()
         {
+            PlayerPrefs.SetInt("InRumbleEpisode", 2); // level 1 won
             Rumble(2);
             Text timer = Live<Counter90Second>().GetComponent<Text>();
             Assert.InRange(int.Parse(timer.text), 110, 113);
@@ -90,17 +94,16 @@ namespace Game.Tests
         static void StartTutorial(bool fromMenu)
         {
             Frames(2);
-            if (fromMenu) Tap("Main_Menu", "CheckTutorial"); else ControllerScript.displayTutorial();
+            if (fromMenu) Tap("PlayButton"); else ControllerScript.displayTutorial();
             Frames(2);
             Assert.Equal(GameConstants.GameMode.TUTORIAL, GC.mode);
             Seconds(4);
             Assert.Equal(" Tap button to Perform a Jab or Hook", Tutorial.instructionLabel.text);
-            Tap("WarmUpPlayersMenu", "startMatchButtonClicked");
-            Tap("WarmUpPlayersMenu", "startMatchButtonClicked");
+            SkipEntrance();
             Seconds(3);
         }
 
-        static void Click(GameObject button) => button.GetComponent<Button>().onClick.Invoke();
+        static void Click(GameObject button) => button.GetComponent<Button>().Press();
 
         /// <summary>Presses the step's button as often as asked, each time both fighters are ready; then waits for the next step.</summary>
         static void Step(GameObject button, int presses, string next)
@@ -120,6 +123,7 @@ namespace Game.Tests
         {
             StartTutorial(fromMenu: true);
             TutorialMenuManager t = Tutorial;
+            Assert.False(t.cutPunchesButton.activeSelf || t.doublePunchButton.activeSelf || t.closeButton.activeSelf); // shown at their steps only
             Step(t.punchesButton, 4, "Tap this button to Perform Kick");
             Step(t.kicksButton, 2, "Tap, To Perform a Cross Punch!");
             Step(t.cutPunchesButton, 1, "Tap, To Perform Combo!");
@@ -139,7 +143,7 @@ namespace Game.Tests
             Assert.True(GC.isItemUnlocked("Tutorial"));
             Launcher.Relaunch();
             Frames(2);
-            Tap("Main_Menu", "CheckTutorial");
+            Tap("PlayButton");
             Frames(2);
             Assert.Equal("MainMenuScene", Engine.ActiveSceneName);
             Assert.True(GC.isItemUnlocked("Tutorial"));

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using Host;
-using MalbersAnimations.Selector;
 using UnityEngine;
 using UnityEngine.Purchasing;
 using UnityEngine.UI;
@@ -11,13 +10,18 @@ namespace Game.Tests
 {
     public class SelectionTests : GameTest
     {
-        static void Press(string button) => GameObject.Find(button).GetComponent<Button>().onClick.Invoke();
         static string TextOf(string name) => GameObject.Find(name).GetComponent<Text>().text;
+
+        /// <summary>Swipes the carousel on by the given number of wrestlers.</summary>
+        static void Swipe(int items)
+        {
+            for (int i = 0; i < items; i++) Assert.StartsWith("focused", Commands.Swipe("Selector", "next"));
+        }
 
         void OpenCarousel()
         {
             Frames(2);
-            Press("PlayersButton");
+            Tap("PlayersButton");
             Frames(1);
         }
 
@@ -25,16 +29,16 @@ namespace Game.Tests
         public void TheGridStoresTheUnlockedPickShowsItsStatsAndTheMenuWrestlerShowsIt()
         {
             Frames(2);
-            Tap("Main_Menu", "OpenMenu", "Player_Selection");
+            Tap("PlayerSelectionButton");
             Frames(1);
-            Tap("PlayerSelectionMenuPrefab", "PrimaryPlayer", "1");
+            Tap("primary1");
             Assert.Equal(3, GC.GetSelectedPlayer(0));
             Assert.Equal("55 %", TextOf("primaryStrengthText"));
             Assert.Equal("70 %", TextOf("primaryStaminaText"));
-            Tap("PlayerSelectionMenuPrefab", "PrimaryPlayer", "2");
+            Tap("primary2");
             Assert.Equal(3, GC.GetSelectedPlayer(0));
             Assert.NotNull(GameObject.Find("PrimaryBuyButton"));
-            Press("NextButton");
+            Tap("NextButton");
             Frames(3);
             Assert.Equal(new[] { "Wrestler3" }, Live<SetupMyPlayerScript>().Players.Where(p => p.activeSelf).Select(p => p.name));
             NoExceptions();
@@ -45,24 +49,22 @@ namespace Game.Tests
         {
             OpenCarousel();
             var carousel = Live<PlayerSelectionManager>();
-            var selector = Live<SelectorController>();
-            selector.FocusedItemIndex = 1;
-            Tap("PlayersMenu", "SelectedPlayer");
+            Swipe(1);
+            Tap("SelectButton");
             Assert.Equal("Player Already Selected", carousel.txtAlreadySelected.text);
             Seconds(1.3f);
             Assert.Equal("", carousel.txtAlreadySelected.text);
-            selector.FocusedItemIndex = 3;
-            Tap("PlayersMenu", "UpdateGymValues");
+            Swipe(2);
             Assert.Equal(0.6f, carousel.staminaSlider.fillAmount, 3);
-            Tap("PlayersMenu", "SelectedPlayer");
+            Tap("SelectButton");
             Assert.Equal(new[] { 4, 2 }, new[] { GC.GetSelectedPlayer(0), GC.GetSelectedPlayer(1) });
             Assert.Equal("Avatar3", carousel.PlayersButton[0].transform.Find("Frame/Avatar").GetComponent<Image>().sprite.name);
 
-            Press("TeamButton");
+            Tap("TeamButton");
             Frames(1);
-            Tap("TeamMenu", "SelectPlayer", "4");
-            Tap("TeamMenu", "SelectPlayer", "5");
-            Tap("TeamMenu", "SelectPlayer", "3");
+            Tap("Wrestler4");
+            Tap("Wrestler5");
+            Tap("Wrestler3");
             Assert.Equal(new[] { 3, 2 }, new[] { GC.GetSelectedPlayer(0), GC.GetSelectedPlayer(1) });
             NoExceptions();
         }
@@ -71,18 +73,16 @@ namespace Game.Tests
         public void BuyingALockedWrestlerTakesItsPriceAndKeepsItUnlockedTooFewCoinsOpenTheDialog()
         {
             OpenCarousel();
-            var selector = Live<SelectorController>();
-            selector.FocusedItemIndex = 4;
-            Tap("PlayersMenu", "UpdateGymValues");
+            Swipe(4);
             Assert.Equal("500", TextOf("Price"));
-            Tap("PlayersMenu", "PurchaseItem");
+            Tap("PurchaseButton");
             Assert.Equal("300", Live<InsufficientAmountDialogListener>().neededCoinsLabel.text);
-            Tap("InsufficientAmountDialogue", "Watch_Video");
+            Tap("WatchVideoButton");
             Assert.Equal("No Video Available at this moment", Live<AlertDialogManager>().descriptionLabel.text);
             Assert.Equal(200, GC.getCoins());
 
-            Tap("PlayersMenu", "AddTestCoins", "400");
-            Tap("PlayersMenu", "PurchaseItem");
+            GC.updateCoins(600);
+            Tap("PurchaseButton");
             Assert.Equal(100, GC.getCoins());
             Assert.True(GC.IsPlayerUnlocked(4));
             Assert.Null(GameObject.Find("Lock5"));
@@ -99,12 +99,12 @@ namespace Game.Tests
         {
             Frames(2);
             GC.updateCoins(700);
-            Press("TeamButton");
+            Tap("TeamButton");
             Frames(1);
             Assert.Null(GameObject.Find("TeamMenu/Scroll/Content/Wrestler2/Lock"));
             Assert.NotNull(GameObject.Find("TeamMenu/Scroll/Content/Wrestler3/Lock"));
-            Tap("TeamMenu", "SelectPlayer", "5");
-            Tap("TeamMenu", "PurchaseItem");
+            Tap("Wrestler5");
+            Tap("BuyButton");
             Assert.Equal(200, GC.getCoins());
             Assert.True(GC.IsPlayerUnlocked(4));
             Assert.Null(GameObject.Find("Wrestler5/PriceTag"));
@@ -116,13 +116,13 @@ namespace Game.Tests
         {
             OpenCarousel();
             var carousel = Live<PlayerSelectionManager>();
-            Tap("PlayersMenu", "IAP_UnlockAllCharacters");
+            Tap("PlayersMenu/UnlockAllButton");
             Assert.False(GC.IsPlayerUnlocked(4));
             Assert.True(carousel.unlockAllButton.activeSelf);
             try
             {
                 StoreController.TestPaid = true;
-                Tap("PlayersMenu", "IAP_UnlockAllCharacters");
+                Tap("PlayersMenu/UnlockAllButton");
             }
             finally { StoreController.TestPaid = false; }
             Assert.All(Enumerable.Range(0, 12), i => Assert.True(GC.IsPlayerUnlocked(i)));
@@ -133,7 +133,7 @@ namespace Game.Tests
             System.IO.File.Delete(System.IO.Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt"));
             Launcher.Boot();
             Frames(2);
-            Tap("Main_Menu", "RestorePurchase");
+            Tap("RestoreButton");
             Assert.All(Enumerable.Range(0, 12), i => Assert.True(GC.IsPlayerUnlocked(i)));
             Assert.True(AdConstants.shouldDisplayAds());
             NoExceptions();
@@ -144,7 +144,7 @@ namespace Game.Tests
         void OpenCombos()
         {
             Frames(2);
-            Press("CombosButton");
+            Tap("CombosButton");
             Frames(1);
         }
 
@@ -157,20 +157,20 @@ namespace Game.Tests
             Assert.Equal("Select any combo from the list", tutorial.descriptionText.text);
             Assert.Equal(new[] { "0" }, Inventory());
             Assert.Equal(200, GC.getCoins());
-            Press("Combo1");
+            Tap("Combo1");
             Seconds(2f);
             Assert.Equal("Click button to add combo for its price", tutorial.descriptionText.text);
-            Press("AddButton");
+            Tap("AddButton");
             Assert.Equal("Combo is added to your inventory", tutorial.descriptionText.text);
             Assert.Equal(100, GC.getCoins());
             Assert.Equal(new[] { "0", "1" }, Inventory());
-            Tap("1", "RemoveCombo");
+            Tap("1/RemoveButton");
             Assert.Equal(200, GC.getCoins());
             Assert.Equal(ComboSelectionMenuManager.ComboMenuStates.Default, ComboSelectionMenuManager.state);
-            Press("Combo2");
-            Press("AddButton");
+            Tap("Combo2");
+            Tap("AddButton");
             Assert.Equal(100, GC.getCoins());
-            Press("BackButton");
+            Tap("BackButton");
             Assert.Contains("\"comboNumber\":2", GC.GetCombo(1));
             Assert.Equal("", GC.GetCombo(2));
             Launcher.Relaunch();
@@ -187,7 +187,7 @@ namespace Game.Tests
             Frames(2);
             GC.updateCoins(50);
             OpenCombos();
-            Press("AddButton");
+            Tap("AddButton");
             Assert.Equal(50, GC.getCoins());
             Assert.Equal(new[] { "0" }, Inventory());
             Assert.NotNull(Live<InsufficientAmountDialogListener>());
@@ -197,21 +197,23 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void EntranceButtonsSetTheModeAndDoneLoadsTheMatch()
+        public void EntranceButtonsSetTheModeAndDoneKeepsItAndGoesBackToTheMainMenu()
         {
             Frames(2);
-            Press("EntranceButton");
+            Tap("EntranceButton");
             Frames(2);
             Assert.Equal(GameConstants.EntranceModes.Car, GC.entranceMode);
-            Press("DanceButton");
+            Tap("DanceButton");
             Assert.Equal(GameConstants.EntranceModes.Dance, GC.entranceMode);
             Assert.Equal("Dance", Live<ChangeEntranceMenuTexture>().targetImage.texture.name);
-            Press("BikeButton");
-            Assert.Equal(GameConstants.EntranceModes.Bike, GC.entranceMode);
-            NoExceptions();
-            Press("DoneButton");
+            Tap("BikeButton");
+            Tap("DoneButton");
             Frames(1);
-            Assert.Equal("Wrestling_Match", Engine.ActiveSceneName);
+            Assert.Equal(GameConstants.EntranceModes.Bike, GC.entranceMode);
+            Assert.Equal("MainMenuScene", Engine.ActiveSceneName);
+            Assert.Null(GameObject.Find("EntranceMenu"));
+            Assert.NotNull(GameObject.Find("PlayButton"));
+            NoExceptions();
         }
 
         [Fact]
@@ -221,11 +223,9 @@ namespace Game.Tests
             PlayerPrefs.SetFloat("PLAYER_STAMINA_VALUE", 64f);
             for (int i = 0; i < 4; i++) GC.recordAMatchComplete();
             for (int i = 0; i < 3; i++) GC.recordAMatchWon();
-            Tap("Header", "updateProfileButtonClicked");
+            Tap("Header/ProfileButton");
             Commands.Type("NameField", "Hulk");
-            Frames(1);
-            Tap("PlayerProfileMenu", "OnShow");
-            Tap("PlayerProfileMenu", "LoadGymValues");
+            Frames(2);
             var v = Live<SetupMyPlayerValues>();
             Assert.Equal(new[] { "Hulk", "50", "64", "50", "75%" },
                 new[] { v.playerName.text, v.PlayerStrengthVal.text, v.PlayerStaminaVal.text, v.PlayerDefenceVal.text, v.percentageSliderLabel.text });
@@ -249,7 +249,7 @@ namespace Game.Tests
             Frames(2);
             daily = Live<DailyRewardsScript>();
             Assert.Equal("Reward Available", daily.remainingTime.text);
-            Press("ChallengeButton");
+            Tap("ChallengeButton");
             Frames(1);
             Assert.StartsWith("Time : 23 : 59", daily.remainingTime.text);
             Assert.True(DateTime.Now - DateTime.Parse(PlayerPrefs.GetString("PlayDate")) < TimeSpan.FromMinutes(1));

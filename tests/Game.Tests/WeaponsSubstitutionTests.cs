@@ -28,7 +28,7 @@ namespace Game.Tests
             GameObject chair = GameObject.Find("Chair");
             Commands.Touch("PlayerCollider", "Chair");
             Assert.True(GC.canAttackWithWeapon);
-            Tap("HUD", "Button_Jab_Cross");
+            Tap("Button_Jab_Cross");
             Assert.True(Within(1, () => chair.transform.parent == ChairController._instance.chairGrip.transform));
             Assert.True(Within(3, () => GC.enemyLife < 100));
             Assert.Null(chair.transform.parent);
@@ -58,7 +58,7 @@ namespace Game.Tests
             Assert.True(Within(11, () => mate.interactable));
             GC.Players_Life[0] = GC.playerLife = 40;
             WhenBothIdle();
-            mate.Press();
+            Tap("substituteButton/2");
             Player.transform.position = LevelManager.instance.Player_Substitutes[1].transform.position;
             Commands.Touch("Player", "P2");
             Assert.True(Within(3, () => GC.CurrentActivePlayer == 2));
@@ -73,7 +73,7 @@ namespace Game.Tests
 
             WhenBothIdle();
             GC.Enemies_Life[0] = 50;
-            Tap("HUD", "Button_Jab_Cross");
+            Tap("Button_Jab_Cross");
             Assert.True(Within(3, () => AiMovement._instance.canMove));
             Enemy.transform.position = LevelManager.instance.Enemy_Substitutes[1].transform.position;
             Assert.True(Within(3, () => GC.Enemy_CurrentActive == 2));
@@ -92,7 +92,7 @@ namespace Game.Tests
             StartPropsFight();
             GC.Enemies_Life[0] = 1;
             WhenBothIdle();
-            Tap("HUD", "Button_Jab_Cross");
+            Tap("Button_Jab_Cross");
             Text message = HUDMenu.Share.messageText;
             Assert.True(Within(5, () => message.text == "Pick ladder and put it here to get money briefcase."));
             Assert.Equal("", HUDMenu.Share.pinCounter.text);
