@@ -115,7 +115,7 @@ namespace Host
             return $"{otherName} entered {objectName}";
         }
 
-        /// <summary>The live objects, indented under their parents, with the texts they show.</summary>
+        /// <summary>The live objects, indented under their parents, with the texts they show and where the fighters stand.</summary>
         public static string Show()
         {
             var sb = new StringBuilder();
@@ -125,7 +125,7 @@ namespace Host
                 string text = string.Join(" | ", new[] {
                     t.GetComponent<Text>()?.text, t.GetComponent<TMPro.TMP_Text>()?.text, t.GetComponent<InputField>()?.text }.Where(s => !string.IsNullOrEmpty(s)));
                 sb.Append(' ', depth * 2).Append(t.name).Append(t.tag != "Untagged" ? $" [{t.tag}]" : "")
-                  .Append(text.Length > 0 ? $" \"{text}\"" : "").Append('\n');
+                  .Append(text.Length > 0 ? $" \"{text}\"" : "").Append(t.GetComponent<CharacterController>() != null && t.GetComponent<Animator>() != null ? $" at {t.position}" : "").Append('\n');
                 foreach (Transform c in t) Walk(c, depth + 1);
             }
             foreach (GameObject root in Engine.LiveObjects().Where(g => g.transform.parent == null)) Walk(root.transform, 0);

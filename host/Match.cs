@@ -57,7 +57,7 @@ namespace Host
             enemy.Add<EnemyInstantiationScript>(s => { s.enemiesTransforms = Poses(5).Select(p => new EnemyInstantiationScript.EnemyTransform { scale = Vector3.one }).ToList(); s.anim = enemy.GetComponent<Animator>(); });
             enemy.Add<AiScript>(a => { a.player = player; a.staminaRecuperationFactor = 5; a.timeForNextWeapon = 20; }); // the first weapon run is weighed after 20 s
             enemy.Add<AiAnimation>(a => { a.animator = enemy.GetComponent<Animator>(); a.enemyContainer = enemyContainer; });
-            enemy.Add<AiMovement>(m => { m.anim = enemy.GetComponent<Animator>(); m.death_Weapon = ladderProp; m.idleTime = new Vector2(2, 4); m.leftTime = m.rightTime = m.forwardTime = new Vector2(1, 2); });
+            enemy.Add<AiMovement>(m => { m.anim = enemy.GetComponent<Animator>(); m.death_Weapon = ladderProp; m.upMoveSpeed = 0.3f; m.gravitySpeed = 9.8f; m.idleTime = new Vector2(2, 4); m.leftTime = m.rightTime = m.forwardTime = new Vector2(1, 2); });
             enemy.Add<AiWeaponController>(null);
 
             GameObject bench = Obj("SubstitutePlayer", manager, tag: "SubstitutePlayer");
@@ -302,6 +302,13 @@ namespace Host
             return s;
         }
 
+        // A walk or a run carries the fighter: its clip's root motion, in metres a second.
+        static State Moves(State s, float x, float z)
+        {
+            s.motion = new Vector3(x, 0, z);
+            return s;
+        }
+
         static State Punch(State s)
         {
             s.events = s.events.Append(new AnimationEvent { time = 0.15f, functionName = "soundEffects" }).ToArray();
@@ -341,7 +348,14 @@ namespace Host
                     S("ringEntry", "ringEntry", 1, true),
                     S("JumpBack", "JumpBack", 0.5f),
                     S("dodge", "dodge", 0.6f),
-                    S("walking", "walking", 1, true));
+                    S("walking", "walking", 1, true),
+                    // The locomotion: Walk 1 walks, Sprint 2 runs (1 is its rest value); the AI's
+                    // own steps (E_Walk) go left at EnemyWalk -2, right at 2, forward at 8.
+                    Moves(S("sprint", "Sprint>1.5", 1, true), 0, 4),
+                    Moves(S("walk", "Walk>0.5", 1, true), 0, 1.5f),
+                    Moves(S("stepForward", "E_Walk&EnemyWalk>5", 1, true), 0, 1.5f),
+                    Moves(S("stepRight", "E_Walk&EnemyWalk>0&EnemyWalk<5", 1, true), 1, 0),
+                    Moves(S("stepLeft", "E_Walk&EnemyWalk<0", 1, true), -1, 0));
             var entrance = new List<State> { S("idle", null, 2, true) };
             foreach (string mode in new[] { "Dance", "Car", "Bike", "Skateboard" })
                 entrance.Add(S(mode, "Player" + mode, 5, true, false, typeof(EntranceSMB)));

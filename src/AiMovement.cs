@@ -222,9 +222,7 @@ public partial class AiMovement : MonoBehaviour
 
         distanceFrom = Vector3.Distance(transform.position, targetPos);
 
-        // The weapon check uses distanceFromWeapon, which only MoveTowardsTarget updates, while
-        // the origin check uses the distanceFrom worked out here.
-        if ((death_MoveToWeapon && distanceFromWeapon > 1.1f) || (death_MoveToOrigin && distanceFrom > 0.8f))
+        if ((death_MoveToWeapon && distanceFrom > 1.1f) || (death_MoveToOrigin && distanceFrom > 0.8f))
         {
             transform.LookAt(targetPos);
             AiAnimation.Share.Walk(1);

@@ -1,8 +1,9 @@
-// Stand-in for UnityEngine.Animator and StateMachineBehaviour. No clip plays and there is no root
-// motion: the Animator keeps its parameters and runs the controller table that the host gives
+// Stand-in for UnityEngine.Animator and StateMachineBehaviour. No clip plays: the Animator keeps
+// its parameters and runs the controller table that the host gives
 // (RuntimeAnimatorController.states): a state is entered when its condition holds, its behaviours get OnStateEnter, OnStateUpdate each frame with normalizedTime
 // rising over the state's length, and OnStateExit; then the next (or default) state comes back.
-// A clip event listed in the table is sent by name at its time, as the clip would.
+// A clip event listed in the table is sent by name at its time, as the clip would, and a state's
+// root motion (the table's motion, in the object's own axes) moves the object each frame.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -50,6 +51,8 @@ namespace UnityEngine
             public string next;
             public Type[] behaviours = new Type[0];
             public AnimationEvent[] events = new AnimationEvent[0];
+            /// <summary>The clip's root motion: metres a second along the object's own axes (z forward).</summary>
+            public Vector3 motion;
         }
         public State[] states = new State[0];
         public string defaultState;
@@ -181,6 +184,12 @@ namespace UnityEngine
                 if (fireEvents && e.time > before && e.time <= stateTime || (state.loop && e.time <= (stateTime % state.length) && e.time > (before % state.length) && stateTime > state.length))
                     SendEvent(e);
             if (current != state) return;
+            if (state.motion != Vector3.zero)
+            {
+                Vector3 step = transform.TransformDirection(state.motion) * dt * speed;
+                CharacterController cc = GetComponent<CharacterController>();
+                if (cc != null && cc.enabled) cc.Move(step); else transform.position += step;
+            }
             foreach (var b in behaviours[state]) Guard(() => b.OnStateUpdate(this, Info(state), 0));
             if (current == state && !state.loop && stateTime >= state.length)
                 Enter(Find(state.next) ?? def);

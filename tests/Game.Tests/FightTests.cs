@@ -21,8 +21,7 @@ namespace Game.Tests
 
         static void KnockOutEnemy()
         {
-            GC.Enemies_Life[0] = 1;
-            Punch();
+            KnockOut();
             Assert.True(Within(20, () => GameObject.Find("KoMatchSummary(Clone)/ContinueButton") != null));
         }
 

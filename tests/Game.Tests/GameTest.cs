@@ -34,6 +34,33 @@ namespace Game.Tests
                 if (condition()) return true;
             return condition();
         }
+        /// <summary>Holds the joystick towards the target until the player stands within reach of it, then lets go (the match camera looks along z).</summary>
+        protected static void WalkTo(Transform target, float reach = 1)
+        {
+            Transform player = LevelManager.instance.player.transform;
+            Assert.True(Within(10, () =>
+            {
+                Vector3 d = target.position - player.position;
+                d.y = 0;
+                Input.SetAxis("Horizontal", d.x / d.magnitude);
+                Input.SetAxis("Vertical", d.z / d.magnitude);
+                return d.magnitude < reach;
+            }));
+            Input.SetAxis("Horizontal", 0);
+            Input.SetAxis("Vertical", 0);
+        }
+        /// <summary>Leaves the enemy in the ring one life point, walks within a jab's reach and jabs whenever both fighters are idle until it is down.</summary>
+        protected static void KnockOut()
+        {
+            GC.Enemies_Life[GC.Enemy_CurrentActive - 1] = 1;
+            WalkTo(LevelManager.instance.enemy.transform, 1.6f);
+            Assert.True(Within(5, () =>
+            {
+                if (AiScript.currentState == AiScript.EnemyState.idle && playerCombat.currentState == playerCombat.myPlayerState.idle)
+                    Tap("Button_Jab_Cross");
+                return GC.enemyLife <= 0;
+            }));
+        }
         protected static T Live<T>() where T : UnityEngine.Object => UnityEngine.Object.FindObjectOfType<T>();
         protected static void NoExceptions() => Assert.True(Engine.Exceptions.Count == 0, string.Join("\n", Engine.Exceptions));
 

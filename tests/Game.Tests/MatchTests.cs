@@ -49,7 +49,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheJoystickTurnsThePlayerAndReleasingItFacesTheEnemyAgain()
+        public void TheJoystickTurnsAndWalksThePlayerAndReleasingItStopsAndFacesTheEnemyAgain()
         {
             StartFight();
             Transform player = LevelManager.instance.player.transform;
@@ -57,7 +57,14 @@ namespace Game.Tests
             Frames(2);
             Assert.Equal(LevelManager.GameCameraState.Movement_Focus, LevelManager.cameraState);
             Assert.True(Vector3.Angle(player.forward, Vector3.right) < 1);
+            Vector3 from = player.position;
+            Seconds(1);
+            Assert.Equal(1.5f, player.position.x - from.x, 1); // the walk's speed, 1.5 m a second
             Commands.Run("axis 0 0");
+            Frames(2);
+            from = player.position;
+            Seconds(1);
+            Assert.Equal((from.x, from.z), (player.position.x, player.position.z));
             Seconds(2);
             Assert.Equal(LevelManager.GameCameraState.OWN_FOCUS, LevelManager.cameraState);
             Vector3 toEnemy = LevelManager.instance.enemy.transform.position - player.position;

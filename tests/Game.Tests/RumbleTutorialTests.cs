@@ -26,15 +26,11 @@ namespace Game.Tests
 
         static bool In(GameObject g, string state) => new[] { 1, 2, 3 }.Any(i => g.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName(state + i));
 
-        static void KnockOut()
+        /// <summary>Once the ramp's cut scene is over, knocks the enemy in the ring out.</summary>
+        static void KnockOutAfterTheRamp()
         {
-            GC.Enemies_Life[GC.Enemy_CurrentActive - 1] = 1;
-            Assert.True(Within(5, () =>
-            {
-                if (AiScript.currentState == AiScript.EnemyState.idle && playerCombat.currentState == playerCombat.myPlayerState.idle)
-                    Tap("Button_Jab_Cross");
-                return GC.enemyLife <= 0;
-            }));
+            Assert.True(Within(6, () => !Live<RampRumbleManager>().rampCutScene.activeSelf));
+            KnockOut();
         }
 
         [Fact]
@@ -50,8 +46,7 @@ namespace Game.Tests
             Assert.True(GameObject.Find("RumbleCar") != null && GameObject.Find("RampBarrier") == null && GameObject.Find("TimerPanel") == null);
             for (int k = 1; k <= 2; k++)
             {
-                Assert.True(Within(6, () => !ramp.rampCutScene.activeSelf));
-                KnockOut();
+                KnockOutAfterTheRamp();
                 // Its copy rides down the ramp in the cut scene.
                 GameObject Rider() => ramp.rampCutScene.activeSelf ? ramp.rampCutScene.GetComponentInChildren<EntranceEnemyInstantiate>().Enemies.SingleOrDefault(e => e.activeSelf) : null;
                 Assert.True(Within(2, () => Rider() != null));
@@ -59,13 +54,11 @@ namespace Game.Tests
                 Assert.True(Within(2, () => GC.Enemy_CurrentActive == k + 1));
                 Assert.True(LevelManager.instance.Enemies[k].activeSelf && !LevelManager.instance.Enemies[k - 1].activeSelf);
                 Assert.True(Within(3, () => dummies[k - 1].GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("DummyFall")));
-                // The new enemy runs at the player (no root motion here: it is put within reach).
-                Transform player = LevelManager.instance.player.transform;
-                LevelManager.instance.enemy.transform.position = player.position + player.forward * 1.5f;
-                Assert.True(Within(2, () => !GC.enemyInSubstitute && AiScript.currentState == AiScript.EnemyState.idle));
+                // The new enemy runs at the player.
+                Assert.True(Within(4, () => !GC.enemyInSubstitute && AiScript.currentState == AiScript.EnemyState.idle));
                 Assert.Equal(100, GC.enemyLife);
             }
-            KnockOut();
+            KnockOutAfterTheRamp();
             Assert.True(Within(30, () => Live<KOMatchEndMenuListener>() != null));
             Assert.Equal(ManagerConstants.Winner.PLAYER, GC.winner);
             Assert.Equal(3, GC.Enemy_CurrentActive);
@@ -128,6 +121,7 @@ namespace Game.Tests
             Step(t.kicksButton, 2, "Tap, To Perform a Cross Punch!");
             Step(t.cutPunchesButton, 1, "Tap, To Perform Combo!");
             Step(t.comboButton, 1, "Use Joystick to Move towards any weapon to attack with");
+            WalkTo(GameObject.Find("Chair").transform);
             Commands.Touch("PlayerCollider", "Chair");
             Assert.Equal("Tap Button to attack with this Weapon", t.instructionLabel.text);
             Assert.True(t.arrow.activeSelf && GC.inTutorialAttackWithWeapon);

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Weapons, tag-team substitution and the ladder title. Nothing walks the fighters: the tests move them where the walk would take them.</summary>
+    /// <summary>Weapons, tag-team substitution and the ladder title.</summary>
     public class WeaponsSubstitutionTests : GameTest
     {
         static GameObject Player => LevelManager.instance.player;
@@ -22,10 +22,11 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ATouchedChairIsThrownByTheNextAttackAndTheAiThrowsAPropToo()
+        public void ATouchedChairIsThrownByTheNextAttack()
         {
             StartPropsFight();
             GameObject chair = GameObject.Find("Chair");
+            WalkTo(chair.transform);
             Commands.Touch("PlayerCollider", "Chair");
             Assert.True(GC.canAttackWithWeapon);
             Tap("Button_Jab_Cross");
@@ -34,18 +35,47 @@ namespace Game.Tests
             Assert.Null(chair.transform.parent);
             Assert.True(Within(3, () => !GC.weaponEnabled && ChairController._instance.isChairIdle));
             Assert.False(GC.canAttackWithWeapon || GC.attackingWithWeapon);
+            NoExceptions();
+        }
 
-            // The AI's roll for a weapon run comes up; it reaches the prop and throws it at the player.
-            AiScript.instance.shouldHitWithWeapon = true;
-            Assert.True(Within(5, () => AiScript.currentState == AiScript.EnemyState.weapon));
+        [Fact]
+        public void InAPropsMapLevelTheAiRunsToAPropPicksItUpHitsWithItAndTheFightGoesOnToAKnockout()
+        {
+            Frames(2);
+            foreach (string button in new[] { "CareerButton", "Episode3", "Level1", "StartMatch" })
+            {
+                Tap(button);
+                Frames(2);
+            }
+            SkipEntrance();
+            Assert.True(Within(60, () => AiScript.currentState == AiScript.EnemyState.weapon)); // its roll for a weapon run comes up
             GameObject prop = AiScript.instance.pickedWeapon;
-            Enemy.transform.position = prop.transform.position;
-            Assert.True(Within(1, () => prop.transform.parent == AiWeaponController._instance.chairGrip.transform));
+            Assert.True(Within(5, () => prop.transform.parent == AiWeaponController._instance.chairGrip.transform));
             float life = GC.playerLife;
             Assert.True(Within(3, () => GC.playerLife < life));
             Assert.Null(prop.transform.parent);
             Assert.False(GC.enemyCanAttackWithWeapon || GC.enemyWeaponEnabled || GC.enemyAttackingWithWeapon);
+            KnockOut();
+            Assert.True(Within(5, () => HUDMenu.Share.messageText.text == "Pick ladder and put it here to get money briefcase."));
             NoExceptions();
+        }
+
+        [Fact]
+        public void WhenThePlayerLosesALadderMatchTheAiFetchesTheLadderClimbsItAndTakesTheBriefcase()
+        {
+            StartPropsFight();
+            GC.Players_Life[0] = 1;
+            GameObject ladder = GameObject.Find("Ladder");
+            Vector3 lying = ladder.transform.position;
+            Assert.True(Within(30, () => ladder.transform.parent == AiWeaponController._instance.chairGrip.transform));
+            Assert.True(Vector3.Distance(Enemy.transform.position, lying) < 1.5f); // it walked over to pick it up
+            Assert.True(Within(10, () => LevelManager.instance.ladder.activeSelf)); // stood at the ring's origin
+            Assert.True(Vector3.Distance(Enemy.transform.position, LevelManager.instance.ringOrigin.transform.position) < 1);
+            Assert.True(Within(10, () => Enemy.transform.position.y > 1)); // climbing
+            Commands.Touch("Briefcase", "PlayerEnemyIA");
+            Assert.True(Within(10, () => GameObject.Find("KoMatchSummary(Clone)/ContinueButton") != null));
+            Assert.Equal(ManagerConstants.Winner.AI, GC.winner);
+            Assert.StartsWith("Result: lost", Live<KOMatchEndMenuListener>().results.text);
         }
 
         [Fact]
@@ -59,30 +89,26 @@ namespace Game.Tests
             GC.Players_Life[0] = GC.playerLife = 40;
             WhenBothIdle();
             Tap("substituteButton/2");
-            Player.transform.position = LevelManager.instance.Player_Substitutes[1].transform.position;
+            Assert.True(Within(5, () => Vector3.Distance(Player.transform.position, LevelManager.instance.Player_Substitutes[1].transform.position) < 1));
             Commands.Touch("Player", "P2");
             Assert.True(Within(3, () => GC.CurrentActivePlayer == 2));
             Assert.True(LevelManager.instance.Players[1].activeSelf && !LevelManager.instance.Players[0].activeSelf);
             Assert.Equal(PrefabsContainer.instance.playerAvatars[GC.GetSelectedPlayer(1) - 1], hud.subAvatar[0].sprite);
             Assert.Equal(GC.Players_Life[0] / 100f, hud.substituteButtons[1].transform.GetChild(1).GetChild(0).GetComponent<Image>().fillAmount);
             Assert.Equal(100, GC.playerLife);
-            // The newcomer's entry combo, once it has run in.
-            Player.transform.position = Enemy.transform.position + new Vector3(0, 0, -1.2f);
-            Assert.True(Within(3, () => GC.enemyLife < 100));
+            // The newcomer runs in and opens with its entry combo.
+            Assert.True(Within(5, () => GC.enemyLife < 100));
             Assert.False(GC.isSubsituted || GC.substitueInProgress);
 
             WhenBothIdle();
             GC.Enemies_Life[0] = 50;
             Tap("Button_Jab_Cross");
-            Assert.True(Within(3, () => AiMovement._instance.canMove));
-            Enemy.transform.position = LevelManager.instance.Enemy_Substitutes[1].transform.position;
-            Assert.True(Within(3, () => GC.Enemy_CurrentActive == 2));
+            Assert.True(Within(8, () => GC.Enemy_CurrentActive == 2));
             Assert.True(LevelManager.instance.Enemies[1].activeSelf && !LevelManager.instance.Enemies[0].activeSelf);
             Assert.Equal(100, GC.enemyLife);
             Assert.Equal(PrefabsContainer.instance.playerAvatars[GC.GetSelectedEnemy(1)], hud.enemyAvatars[0].sprite);
             Assert.Equal(GC.Enemies_Life[0] / 100f, hud.enemySubProgress[1].fillAmount);
-            Enemy.transform.position = Player.transform.position + new Vector3(0, 0, 1.5f);
-            Assert.True(Within(1, () => !GC.enemyInSubstitute && hud.ActionButtons.activeSelf));
+            Assert.True(Within(5, () => !GC.enemyInSubstitute && hud.ActionButtons.activeSelf));
             NoExceptions();
         }
 
@@ -90,17 +116,15 @@ namespace Game.Tests
         public void AfterAKnockoutThePlayerStandsTheLadderClimbsAndTakesTheBriefcase()
         {
             StartPropsFight();
-            GC.Enemies_Life[0] = 1;
-            WhenBothIdle();
-            Tap("Button_Jab_Cross");
+            KnockOut();
             Text message = HUDMenu.Share.messageText;
             Assert.True(Within(5, () => message.text == "Pick ladder and put it here to get money briefcase."));
             Assert.Equal("", HUDMenu.Share.pinCounter.text);
             GameObject ladder = GameObject.Find("Ladder");
-            Player.transform.position = ladder.transform.position;
+            WalkTo(ladder.transform);
             Commands.Touch("PlayerCollider", "Ladder");
             Assert.True(GC.pickedLadder);
-            Player.transform.position = GameObject.Find("Markers").transform.position;
+            WalkTo(GameObject.Find("Markers").transform, 0.5f);
             Commands.Touch("PlayerCollider", "Markers");
             Frames(1);
             Assert.Equal("Great.", message.text);
