@@ -177,6 +177,7 @@ public class GameConstants : ScriptableObject
     public void saveinitialMaximumLevelPlayed(int num) { AnalyticConstants.saveinitialMaximumLevelPlayed(num); }
 
     public int GetLevels_ForSelectedPlayer() { return PlayerPrefs.GetInt("Levels_" + GetSelectedPlayer(0), 0); }
+    public void SetLevels_ForSelectedPlayer(int level) { if (level > GetLevels_ForSelectedPlayer()) PlayerPrefs.SetInt("Levels_" + GetSelectedPlayer(0), level); }
     public int GetStarsOfLevel_ForSelectedPlayer(int level) { return PlayerPrefs.GetInt("Stars_" + GetSelectedPlayer(0) + "_" + level, 0); }
 
     // The player's gym values; the first run stores the starting values above.

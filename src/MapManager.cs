@@ -21,9 +21,9 @@ public class MapManager : MonoBehaviour {
 
     RectTransform TargetRect;
 
-    public void UnlockLevel(int level)
+    public static void UnlockLevel(int level)
     {
-        PrefabsContainer.instance.gameConstants.unlockItem("1_Level_" + level);
+        PrefabsContainer.instance.gameConstants.unlockItem(PrefabsContainer.instance.gameConstants.EpisodeNumber + "_Level_" + level);
     }
 
     void Awake()

@@ -61,6 +61,11 @@ public class QuickMatchEndMenuManager : MonoBehaviour {
             ManagerConstants.winner = ManagerConstants.Winner.PLAYER;
             winBonusLabel.text = "reward";
             PrefabsContainer.instance.gameConstants.recordAMatchWon();//Analytics.
+            if (PrefabsContainer.instance.gameConstants.mode == GameConstants.GameMode.MAP_MATCH && !PrefabsContainer.instance.gameConstants.isPlayingRumbleGame)
+            {
+                MapManager.UnlockLevel(PrefabsContainer.instance.gameConstants.MapLevelNo + 1);
+                PrefabsContainer.instance.gameConstants.SetLevels_ForSelectedPlayer(PrefabsContainer.instance.gameConstants.MapLevelNo);
+            }
             PrefabsContainer.instance.gameConstants.updateCoins(PrefabsContainer.instance.gameConstants.getCoins() + PrefabsContainer.instance.gameConstants.CoinsEarnQuickMatchWin);
             coinLabel.text = PrefabsContainer.instance.gameConstants.CoinsEarnQuickMatchWin.ToString();
             if (PrefabsContainer.instance.gameConstants.mode == GameConstants.GameMode.DAILY_CHALLENGE)

@@ -68,6 +68,26 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AWonMapLevelOpensTheEpisodesNextLevelAndRaisesTheWrestlersLevels()
+        {
+            GC.UserPlayed();
+            Frames(2);
+            foreach (string button in new[] { "CareerButton", "Episode1", "Level1", "StartMatch" })
+                Open(button);
+            SkipEntrance();
+            Seconds(4);
+            FightTests.KnockOutEnemy();
+            Tap("ContinueButton");
+            Frames(1);
+            Tap("QuickMatchEndMenuManager/ResumeButtonClicked");
+            Frames(3);
+            Assert.True(Live<MapManager>().Levels[1].GetComponent<Button>().interactable);
+            Assert.False(Live<MapManager>().Levels[2].GetComponent<Button>().interactable);
+            Assert.Equal(1, GC.GetLevels_ForSelectedPlayer());
+            NoExceptions();
+        }
+
+        [Fact]
         public void ARumbleLevelSetsRumbleModeItsEnemiesFromTheTableAndSkipsTheVersusScreen()
         {
             Frames(2);

@@ -12,14 +12,14 @@ namespace Game.Tests
     public class FightTests : GameTest
     {
         /// <summary>Taps the jab button once both fighters are idle and the cooldown allows it.</summary>
-        static void Punch()
+        internal static void Punch()
         {
             Assert.True(Within(10, () => ActionSwipeListener.instance.canAttack && AiScript.currentState == AiScript.EnemyState.idle
                 && playerCombat.currentState == playerCombat.myPlayerState.idle));
             Tap("Button_Jab_Cross");
         }
 
-        static void KnockOutEnemy()
+        internal static void KnockOutEnemy()
         {
             GC.Enemies_Life[0] = 1;
             Punch();
@@ -95,6 +95,7 @@ namespace Game.Tests
             Frames(2);
             Assert.Equal(200, GC.getCoins());
             Assert.Equal(0, GC.totalNumberOfMatchesWon());
+            Assert.False(GC.isItemUnlocked("1_Level_2")); // a lost map level opens nothing
 
             Launcher.Relaunch();
             StartFight(1, GameConstants.GameMode.DAILY_CHALLENGE);
