@@ -126,6 +126,7 @@ public class GameConstants : ScriptableObject
     public void loadMySelectedTeam() { mySelectedTeam = GetSelectedPlayer(0) - 1; }
 
     public int ChampionPlayer() { return PlayerPrefs.GetInt("ChampionPlayer", 12); }
+    public void SetChampionPlayer(int id) { PlayerPrefs.SetInt("ChampionPlayer", id); }
     public bool IsPlayerChampion() { return ChampionPlayer() == GetSelectedPlayer(0); }
 
     public bool isSoundOn() { return ControllerScript.isSoundOn(); }

@@ -66,6 +66,8 @@ public class QuickMatchEndMenuManager : MonoBehaviour {
                 MapManager.UnlockLevel(PrefabsContainer.instance.gameConstants.MapLevelNo + 1);
                 PrefabsContainer.instance.gameConstants.SetLevels_ForSelectedPlayer(PrefabsContainer.instance.gameConstants.MapLevelNo);
             }
+            else if (PrefabsContainer.instance.gameConstants.mode == GameConstants.GameMode.BELT_MATCH)
+                PrefabsContainer.instance.gameConstants.SetChampionPlayer(PrefabsContainer.instance.gameConstants.GetSelectedPlayer(0));
             PrefabsContainer.instance.gameConstants.updateCoins(PrefabsContainer.instance.gameConstants.getCoins() + PrefabsContainer.instance.gameConstants.CoinsEarnQuickMatchWin);
             coinLabel.text = PrefabsContainer.instance.gameConstants.CoinsEarnQuickMatchWin.ToString();
             if (PrefabsContainer.instance.gameConstants.mode == GameConstants.GameMode.DAILY_CHALLENGE)

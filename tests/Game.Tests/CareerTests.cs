@@ -189,15 +189,23 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void WhenThePlayerHoldsTheTitleTheBeltIsOnThePlayersSide()
+        public void AWonBeltMatchMakesThePlayerChampionAndTheNextIsADefenceWithThePlayersBelt()
         {
             Frames(2);
-            PlayerPrefs.SetInt("ChampionPlayer", 1);
-            Tap("BeltButton");
+            Open("BeltButton");
+            Open("StartMatch");
+            SkipEntrance();
+            Seconds(4);
+            FightTests.KnockOutEnemy();
+            Tap("ContinueButton");
             Frames(1);
+            Tap("QuickMatchEndMenuManager/EndMatchButtonClicked");
+            Frames(3);
+            Open("BeltButton");
             Assert.NotNull(GameObject.Find("playerBelt"));
             Assert.Null(GameObject.Find("enemyBelt"));
             Assert.NotEqual(0, GC.GetSelectedEnemy(0));
+            NoExceptions();
         }
     }
 }
