@@ -133,6 +133,7 @@ public class MainMenuListener : MonoBehaviour
     public void OnShow()
     {
         Time.timeScale = 1;
+        MenuManager.subState = MenuManager.SubMenuState.MAIN_MENU;
         if (PrefabsContainer.instance && MenuPlayers)
         {
             if (MenuPlayers.transform.childCount <= 0)

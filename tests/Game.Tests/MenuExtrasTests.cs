@@ -39,7 +39,6 @@ namespace Game.Tests
         {
             Frames(2);
             Vector3 view = Live<CameraAdjustments>().transform.position;
-            MenuManager.subState = MenuManager.SubMenuState.MAIN_MENU; // as the main menu leaves it after a match
             Tap("CombosButton");
             Frames(1);
             Vector3 combo = GameObject.FindGameObjectWithTag("ComboTarget").transform.position;
