@@ -439,9 +439,15 @@ public partial class ClashModeMenuListener: MonoBehaviour
 			{
       			int num = UnityEngine.Random.Range(counter , counter + 2);
 				randomTop8Array1[i] =  num;
+				PlayerPrefs.SetInt("ClashTop8_" + i , num);
 				counter += 2;
 			}
 			PlayerPrefs.SetInt("SelectedTop8" , 2);
+		}
+		else
+		{
+			for(int i = 1 ; i < randomTop8Array1.Length ; i++)
+				randomTop8Array1[i] = PlayerPrefs.GetInt("ClashTop8_" + i);
 		}
 
 		for (int i = 0; i < 4; i++)
@@ -550,9 +556,15 @@ public partial class ClashModeMenuListener: MonoBehaviour
 			{
       			int num = UnityEngine.Random.Range(counter , counter + 2);
 				randomTop4Array1[i] =  randomTop8Array1[num];
+				PlayerPrefs.SetInt("ClashTop4_" + i , randomTop4Array1[i]);
 				counter += 2;
 			}
 			PlayerPrefs.SetInt("SelectedTop4" , 2);
+		}
+		else
+		{
+			for(int i = 1 ; i < randomTop4Array1.Length ; i++)
+				randomTop4Array1[i] = PlayerPrefs.GetInt("ClashTop4_" + i);
 		}
 
 		if(PlayerPrefs.GetInt("SelectedTop1") != 2)

@@ -133,6 +133,27 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void LaterVisitsShowTheDrawnQuarterFinalsAndAfterALostFinalTheFinalistFought()
+        {
+            Frames(2);
+            ClashConstants.winClashMatch();
+            ClashConstants.winClashMatch();
+            Open("ClashButton");
+            ClashModeMenuListener clash = Live<ClashModeMenuListener>();
+            string[] quarterFinals = clash.qualifiers.Select(q => Shown(q, 0).name).ToArray();
+            int finalist = GC.GetSelectedEnemy(0);
+            Tap("NextButton");
+            ClashConstants.looseClashMatch();
+            Launcher.Relaunch();
+            Frames(2);
+            Open("ClashButton");
+            clash = Live<ClashModeMenuListener>();
+            Assert.Equal(quarterFinals, clash.qualifiers.Select(q => Shown(q, 0).name));
+            Assert.Equal(PrefabsContainer.instance.playerAvatars[finalist], Shown(clash.Finalist[1], 0));
+            NoExceptions();
+        }
+
+        [Fact]
         public void AfterALossNextIsHiddenAndLeavingResetsTheTournamentWithTheKnockoutAlert()
         {
             Frames(2);
