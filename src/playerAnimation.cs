@@ -187,6 +187,7 @@ public class playerAnimation : MonoBehaviour {
 		// This script is disabled in the same frame after the death trigger is set, so this branch
 		// runs at most once.
 		if (isDead) {
+			StopAllCoroutines ();
 			stopAnimation ("impact");
 			animator.SetFloat ("DeathValue", 1f);
 			playAnimation ("death");

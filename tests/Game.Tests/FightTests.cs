@@ -111,6 +111,21 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AfterThePlayersKnockoutThePlayerStaysDownAndTheEnemyAttacksNoMore()
+        {
+            StartFight();
+            UnityEngine.Random.InitState(0); // draws for which the enemy's first attack is a get-up move
+            GC.Players_Life[0] = GC.playerLife = 24; // under a quarter of life the enemy may pick one
+            Assert.True(Within(30, () => AiScript.currentState == AiScript.EnemyState.attack));
+            // The move's damage lands halfway through it, while the player's impact already plays.
+            GC.Players_Life[0] = 1;
+            Assert.True(Within(5, () => playerStatus.instance.isDead));
+            Assert.True(Within(30, () => playerCombat.currentState != playerCombat.myPlayerState.death || GameObject.Find("KoMatchSummary(Clone)") != null));
+            Assert.Equal(playerCombat.myPlayerState.death, playerCombat.currentState);
+            NoExceptions();
+        }
+
+        [Fact]
         public void PauseStopsTimeAndItsResumeRestartRemoveAdsVideoAndQuitWork()
         {
             StartFight();
