@@ -70,6 +70,7 @@ public class AiSubstituteManager : MonoBehaviour
         }
         AiAnimation.Share.AssignAvatar();
         SubstituteEnemyManager.instance.SubstitutePlayer();
+        SubstituteEnemyManager.instance.GetComponent<BGEnemiesFightManager>().resetPositioningAndEnemiesFight();
         CameraScript.instance.ChangedPlayer();
 
         gc.Enemy_CurrentActive = gc.Enemy_SelectedSubstitute;

@@ -88,6 +88,19 @@ namespace Game.Tests
             NoExceptions();
         }
 
+        [Fact]
+        public void EachKnockoutPairsTheNextTwoWaitingEnemiesForTheBackgroundFight()
+        {
+            PlayerPrefs.SetInt("InRumbleEpisode", 3); // levels 1 and 2 won
+            Rumble(3);
+            List<GameObject> dummies = Live<RampRumbleManager>().rumbleEnemiesDummies;
+            KnockOut();
+            // The second enemy is in the ring: the third and fourth waiting ones fight.
+            Assert.True(Within(6, () => GC.Enemy_CurrentActive == 2));
+            Assert.True(!dummies[1].activeSelf && In(dummies[3], "dummyPlayerAttack") && In(dummies[2], "dummyEnemyImpact"));
+            NoExceptions();
+        }
+
         static TutorialMenuManager Tutorial => Live<TutorialMenuManager>();
 
         /// <summary>The tutorial match up to the fight, skipping the warm-up with its start button.</summary>
