@@ -214,7 +214,7 @@ public partial class AiScript : MonoBehaviour
 
         // When more than one player is in the match and enemy life falls under 50, the tag check
         // runs once per enemy until subChecked is reset.
-        if (PrefabsContainer.instance.gameConstants.TotalPlayers > 1 && PrefabsContainer.instance.gameConstants.enemyLife < 50 &&
+        if (PrefabsContainer.instance.gameConstants.TotalPlayers > 1 && LevelManager.instance.Enemy_Substitutes != null && PrefabsContainer.instance.gameConstants.enemyLife < 50 &&
             !subChecked)
         {
             // MapLevelNo is forced to 1 just above, so the random branch below never runs and a

@@ -145,8 +145,10 @@ namespace Game.Tests
             Assert.Equal("Tap Button to attack with this Weapon", t.instructionLabel.text);
             Assert.True(t.arrow.activeSelf && GC.inTutorialAttackWithWeapon);
             Assert.True(Within(3, () => AiScript.currentState == AiScript.EnemyState.idle && playerCombat.currentState == playerCombat.myPlayerState.idle));
+            GC.Enemies_Life[0] = 50; // the weapon's hit takes the enemy under half its life: it has no partner to tag
             Click(t.punchesButton); // the weapon goes with any attack button
             Assert.True(Within(6, () => t.instructionLabel.text == "Tap button To Substitute!"));
+            Assert.Equal(AiScript.EnemyState.idle, AiScript.currentState);
             Click(t.switchButton.transform.Find("2").gameObject);
             Assert.Equal("Great! You called to Substitute the player", t.instructionLabel.text);
             Assert.True(GC.inTutotialSubstitute);
