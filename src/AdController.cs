@@ -27,8 +27,8 @@ public class AdController : MonoBehaviour
 		case AdConstants.States.OnRewarded:
 			if (Monetization.IsReady(rewardedPlacement))
 				Monetization.Show(rewardedPlacement, RewardedVideoEnded);
-			else
-				noRewardedVideoMethod?.Invoke();
+			else if (noRewardedVideoMethod != null)
+				noRewardedVideoMethod();
 			break;
 		default:
 			// OnMainMenu, OnPause, OnGameOver and OnBecomeActive all show an interstitial.
@@ -41,9 +41,12 @@ public class AdController : MonoBehaviour
 	void RewardedVideoEnded(ShowResult result)
 	{
 		if (result == ShowResult.Finished)
-			gaveRewardMethod?.Invoke();
-		else
-			noRewardedVideoMethod?.Invoke();
+		{
+			if (gaveRewardMethod != null)
+				gaveRewardMethod();
+		}
+		else if (noRewardedVideoMethod != null)
+			noRewardedVideoMethod();
 	}
 
 	public void ShowBannerAd()

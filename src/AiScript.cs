@@ -647,8 +647,6 @@ public partial class AiScript : MonoBehaviour
 
         iaAnimationScript.Hit(hitType);
         LevelManager.cameraState = LevelManager.GameCameraState.OWN_FOCUS;
-        // Integer division: if ENEMY_QUICKNESS_VALUE is an int, (100 - v) / 100 is 1 only when v
-        // is 0 and 0 for 1..100, so the cooldown grows by 8 seconds or by nothing.
         timeForNextAttack += ((100 - PrefabsContainer.instance.gameConstants.ENEMY_QUICKNESS_VALUE) / 100) * 8;
         StartCoroutine(LoseStamina(5));
         float dist = Vector3.Distance(transform.position, player.transform.position);

@@ -40,7 +40,7 @@ public class LevelManager : MonoBehaviour
     [HideInInspector] public bool substitute, shouldPlayPinAnimation, stopReferee;
     [HideInInspector] public string matchResults = "";
 
-    int playerHits, enemyHits, playerHitsLanded, enemyHitsLanded;
+    int playerHits, playerHitsLanded;
     bool matchOver;
 
     void Awake()
@@ -78,7 +78,7 @@ public class LevelManager : MonoBehaviour
 
     public void AddHit(string by)
     {
-        if (by == "player") playerHits++; else enemyHits++;
+        if (by == "player") playerHits++;
     }
 
     /// <summary>A hit landed: counted, and the one hit bleeds on screen.</summary>
@@ -91,7 +91,6 @@ public class LevelManager : MonoBehaviour
         }
         else
         {
-            enemyHitsLanded++;
             InGameEffectsMenuManager.instance.displayOwnPlayerBoold();
         }
     }
