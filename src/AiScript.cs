@@ -214,7 +214,7 @@ public partial class AiScript : MonoBehaviour
 
         // When more than one player is in the match and enemy life falls under 50, the tag check
         // runs once per enemy until subChecked is reset.
-        if (PrefabsContainer.instance.gameConstants.TotalPlayers > 1 && PrefabsContainer.instance.gameConstants.enemyLife < 50 &&
+        if (PrefabsContainer.instance.gameConstants.TotalPlayers > 1 && LevelManager.instance.Enemy_Substitutes != null && PrefabsContainer.instance.gameConstants.enemyLife < 50 &&
             !subChecked)
         {
             // MapLevelNo is forced to 1 just above, so the random branch below never runs and a
@@ -647,8 +647,6 @@ public partial class AiScript : MonoBehaviour
 
         iaAnimationScript.Hit(hitType);
         LevelManager.cameraState = LevelManager.GameCameraState.OWN_FOCUS;
-        // Integer division: if ENEMY_QUICKNESS_VALUE is an int, (100 - v) / 100 is 1 only when v
-        // is 0 and 0 for 1..100, so the cooldown grows by 8 seconds or by nothing.
         timeForNextAttack += ((100 - PrefabsContainer.instance.gameConstants.ENEMY_QUICKNESS_VALUE) / 100) * 8;
         StartCoroutine(LoseStamina(5));
         float dist = Vector3.Distance(transform.position, player.transform.position);

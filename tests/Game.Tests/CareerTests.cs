@@ -68,6 +68,26 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AWonMapLevelOpensTheEpisodesNextLevelAndRaisesTheWrestlersLevels()
+        {
+            GC.UserPlayed();
+            Frames(2);
+            foreach (string button in new[] { "CareerButton", "Episode1", "Level1", "StartMatch" })
+                Open(button);
+            SkipEntrance();
+            Seconds(4);
+            FightTests.KnockOutEnemy();
+            Tap("ContinueButton");
+            Frames(1);
+            Tap("QuickMatchEndMenuManager/ResumeButtonClicked");
+            Frames(3);
+            Assert.True(Live<MapManager>().Levels[1].GetComponent<Button>().interactable);
+            Assert.False(Live<MapManager>().Levels[2].GetComponent<Button>().interactable);
+            Assert.Equal(1, GC.GetLevels_ForSelectedPlayer());
+            NoExceptions();
+        }
+
+        [Fact]
         public void ARumbleLevelSetsRumbleModeItsEnemiesFromTheTableAndSkipsTheVersusScreen()
         {
             Frames(2);
@@ -109,6 +129,27 @@ namespace Game.Tests
             Frames(1);
             Assert.Equal(new[] { drawn[rival, 0] - 1, drawn[rival, 1] - 1 }, new[] { GC.GetSelectedEnemy(0), GC.GetSelectedEnemy(1) });
             Assert.Equal("76 %", Label("enemyStrengthPercentage").text);
+            NoExceptions();
+        }
+
+        [Fact]
+        public void LaterVisitsShowTheDrawnQuarterFinalsAndAfterALostFinalTheFinalistFought()
+        {
+            Frames(2);
+            ClashConstants.winClashMatch();
+            ClashConstants.winClashMatch();
+            Open("ClashButton");
+            ClashModeMenuListener clash = Live<ClashModeMenuListener>();
+            string[] quarterFinals = clash.qualifiers.Select(q => Shown(q, 0).name).ToArray();
+            int finalist = GC.GetSelectedEnemy(0);
+            Tap("NextButton");
+            ClashConstants.looseClashMatch();
+            Launcher.Relaunch();
+            Frames(2);
+            Open("ClashButton");
+            clash = Live<ClashModeMenuListener>();
+            Assert.Equal(quarterFinals, clash.qualifiers.Select(q => Shown(q, 0).name));
+            Assert.Equal(PrefabsContainer.instance.playerAvatars[finalist], Shown(clash.Finalist[1], 0));
             NoExceptions();
         }
 
@@ -169,15 +210,23 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void WhenThePlayerHoldsTheTitleTheBeltIsOnThePlayersSide()
+        public void AWonBeltMatchMakesThePlayerChampionAndTheNextIsADefenceWithThePlayersBelt()
         {
             Frames(2);
-            PlayerPrefs.SetInt("ChampionPlayer", 1);
-            Tap("BeltButton");
+            Open("BeltButton");
+            Open("StartMatch");
+            SkipEntrance();
+            Seconds(4);
+            FightTests.KnockOutEnemy();
+            Tap("ContinueButton");
             Frames(1);
+            Tap("QuickMatchEndMenuManager/EndMatchButtonClicked");
+            Frames(3);
+            Open("BeltButton");
             Assert.NotNull(GameObject.Find("playerBelt"));
             Assert.Null(GameObject.Find("enemyBelt"));
             Assert.NotEqual(0, GC.GetSelectedEnemy(0));
+            NoExceptions();
         }
     }
 }

@@ -12,14 +12,14 @@ namespace Game.Tests
     public class FightTests : GameTest
     {
         /// <summary>Taps the jab button once both fighters are idle and the cooldown allows it.</summary>
-        static void Punch()
+        internal static void Punch()
         {
             Assert.True(Within(10, () => ActionSwipeListener.instance.canAttack && AiScript.currentState == AiScript.EnemyState.idle
                 && playerCombat.currentState == playerCombat.myPlayerState.idle));
             Tap("Button_Jab_Cross");
         }
 
-        static void KnockOutEnemy()
+        internal static void KnockOutEnemy()
         {
             KnockOut();
             Assert.True(Within(20, () => GameObject.Find("KoMatchSummary(Clone)/ContinueButton") != null));
@@ -94,6 +94,7 @@ namespace Game.Tests
             Frames(2);
             Assert.Equal(200, GC.getCoins());
             Assert.Equal(0, GC.totalNumberOfMatchesWon());
+            Assert.False(GC.isItemUnlocked("1_Level_2")); // a lost map level opens nothing
 
             Launcher.Relaunch();
             StartFight(1, GameConstants.GameMode.DAILY_CHALLENGE);
@@ -105,6 +106,21 @@ namespace Game.Tests
             Frames(2);
             // The first punch's cash; the knockout punch sounds after the enemy is down and pays none.
             Assert.Equal(200 + GC.CoinsEarnQuickMatchWin + 10, GC.getCoins());
+            NoExceptions();
+        }
+
+        [Fact]
+        public void AfterThePlayersKnockoutThePlayerStaysDownAndTheEnemyAttacksNoMore()
+        {
+            StartFight();
+            UnityEngine.Random.InitState(0); // draws for which the enemy's first attack is a get-up move
+            GC.Players_Life[0] = GC.playerLife = 24; // under a quarter of life the enemy may pick one
+            Assert.True(Within(30, () => AiScript.currentState == AiScript.EnemyState.attack));
+            // The move's damage lands halfway through it, while the player's impact already plays.
+            GC.Players_Life[0] = 1;
+            Assert.True(Within(5, () => playerStatus.instance.isDead));
+            Assert.True(Within(30, () => playerCombat.currentState != playerCombat.myPlayerState.death || GameObject.Find("KoMatchSummary(Clone)") != null));
+            Assert.Equal(playerCombat.myPlayerState.death, playerCombat.currentState);
             NoExceptions();
         }
 

@@ -81,6 +81,19 @@ namespace Game.Tests
             NoExceptions();
         }
 
+        [Fact]
+        public void EachKnockoutPairsTheNextTwoWaitingEnemiesForTheBackgroundFight()
+        {
+            PlayerPrefs.SetInt("InRumbleEpisode", 3); // levels 1 and 2 won
+            Rumble(3);
+            List<GameObject> dummies = Live<RampRumbleManager>().rumbleEnemiesDummies;
+            KnockOut();
+            // The second enemy is in the ring: the third and fourth waiting ones fight.
+            Assert.True(Within(6, () => GC.Enemy_CurrentActive == 2));
+            Assert.True(!dummies[1].activeSelf && In(dummies[3], "dummyPlayerAttack") && In(dummies[2], "dummyEnemyImpact"));
+            NoExceptions();
+        }
+
         static TutorialMenuManager Tutorial => Live<TutorialMenuManager>();
 
         /// <summary>The tutorial match up to the fight, skipping the warm-up with its start button.</summary>
@@ -126,8 +139,10 @@ namespace Game.Tests
             Assert.Equal("Tap Button to attack with this Weapon", t.instructionLabel.text);
             Assert.True(t.arrow.activeSelf && GC.inTutorialAttackWithWeapon);
             Assert.True(Within(3, () => AiScript.currentState == AiScript.EnemyState.idle && playerCombat.currentState == playerCombat.myPlayerState.idle));
+            GC.Enemies_Life[0] = 50; // the weapon's hit takes the enemy under half its life: it has no partner to tag
             Click(t.punchesButton); // the weapon goes with any attack button
             Assert.True(Within(6, () => t.instructionLabel.text == "Tap button To Substitute!"));
+            Assert.Equal(AiScript.EnemyState.idle, AiScript.currentState);
             Click(t.switchButton.transform.Find("2").gameObject);
             Assert.Equal("Great! You called to Substitute the player", t.instructionLabel.text);
             Assert.True(GC.inTutotialSubstitute);
