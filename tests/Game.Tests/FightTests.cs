@@ -12,7 +12,7 @@ namespace Game.Tests
     public class FightTests : GameTest
     {
         /// <summary>Taps the jab button once both fighters are idle and the cooldown allows it.</summary>
-        internal static void Punch()
+        static void Punch()
         {
             Assert.True(Within(10, () => ActionSwipeListener.instance.canAttack && AiScript.currentState == AiScript.EnemyState.idle
                 && playerCombat.currentState == playerCombat.myPlayerState.idle));
