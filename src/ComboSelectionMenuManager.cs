@@ -561,6 +561,8 @@ public partial class ComboSelectionMenuManager : MonoBehaviour
         // the dialog is created once and reused.
         if (availableCoins < PrefabsContainer.instance.gameConstants.CombosPrice && comboNumber > 0)
         {
+            // Stores the shortfall so the dialog can show it, as the other purchases do.
+            PrefabsContainer.instance.gameConstants.neededCoins = PrefabsContainer.instance.gameConstants.CombosPrice - availableCoins;
             if (insufficientAmountDialog == null)
             {
                 insufficientAmountDialog = Instantiate(PrefabsContainer.instance.InsufficientAmountDialogue);

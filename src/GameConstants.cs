@@ -96,7 +96,13 @@ public class GameConstants : ScriptableObject
     public int CoinsEarnQuickMatchWin = 50, neededCoins;
 
     public int getCoins() { return ManagerConstants.getCoins(); }
-    public void updateCoins(int coins) { ManagerConstants.updateCoins(coins); }
+    /// <summary>Stores the new balance and shows it on the live header, if one is open.</summary>
+    public void updateCoins(int coins)
+    {
+        ManagerConstants.updateCoins(coins);
+        HeaderMenuListener header = FindObjectOfType<HeaderMenuListener>();
+        if (header != null) header.updateCoins();
+    }
     public bool isItemUnlocked(string key) { return ManagerConstants.isItemUnlocked(key); }
     public void unlockItem(string key) { ManagerConstants.unlockItem(key); }
     public bool IsPlayerUnlocked(int index) { return isItemUnlocked("Players" + index); }

@@ -83,9 +83,10 @@ public class InventoryItem : MonoBehaviour
            
             //add coins back
             int coins = PrefabsContainer.instance.gameConstants.getCoins();
-            // Each removal refunds one CombosPrice. For example, 500 coins with a price of 100
-            // gives 600.
-            coins += PrefabsContainer.instance.gameConstants.CombosPrice;
+            // A removal refunds what adding charged: one CombosPrice, none for the free combo 0.
+            // For example, 500 coins with a price of 100 gives 600.
+            if (comboNumber > 0)
+                coins += PrefabsContainer.instance.gameConstants.CombosPrice;
             PrefabsContainer.instance.gameConstants.updateCoins(coins);
 
             ComboSelectionMenuManager.instance.RemovedCombo();

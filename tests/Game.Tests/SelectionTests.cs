@@ -84,6 +84,7 @@ namespace Game.Tests
             GC.updateCoins(600);
             Tap("PurchaseButton");
             Assert.Equal(100, GC.getCoins());
+            Assert.Equal("100", Live<HeaderMenuListener>().coinsLabel.text);
             Assert.True(GC.IsPlayerUnlocked(4));
             Assert.Null(GameObject.Find("Lock5"));
             Launcher.Relaunch();
@@ -164,8 +165,15 @@ namespace Game.Tests
             Assert.Equal("Combo is added to your inventory", tutorial.descriptionText.text);
             Assert.Equal(100, GC.getCoins());
             Assert.Equal(new[] { "0", "1" }, Inventory());
+            // The free combo 0 refunds nothing.
+            Tap("0/RemoveButton");
+            Tap("Combo0");
+            Seconds(2f);
+            Tap("AddButton");
+            Assert.Equal(100, GC.getCoins());
             Tap("1/RemoveButton");
             Assert.Equal(200, GC.getCoins());
+            Assert.Equal("200", Live<HeaderMenuListener>().coinsLabel.text);
             Assert.Equal(ComboSelectionMenuManager.ComboMenuStates.Default, ComboSelectionMenuManager.state);
             Tap("Combo2");
             Tap("AddButton");
@@ -190,7 +198,7 @@ namespace Game.Tests
             Tap("AddButton");
             Assert.Equal(50, GC.getCoins());
             Assert.Equal(new[] { "0" }, Inventory());
-            Assert.NotNull(Live<InsufficientAmountDialogListener>());
+            Assert.Equal("50", Live<InsufficientAmountDialogListener>().neededCoinsLabel.text);
             Assert.Null(GameObject.Find("Combo2/ComboLock2"));
             Assert.Equal("Complete Level 1", TextOf("Combo3/ComboLock3/Level"));
             NoExceptions();
