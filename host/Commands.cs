@@ -25,11 +25,7 @@ namespace Host
                     case "tap": Say(Tap(a[1])); break;
                     case "swipe": Say(Swipe(a[1], a[2])); break;
                     case "type": Say(Type(a[1], a[2])); break;
-                    case "axis":
-                        Input.SetAxis("Horizontal", float.Parse(a[1], CultureInfo.InvariantCulture));
-                        Input.SetAxis("Vertical", float.Parse(a[2], CultureInfo.InvariantCulture));
-                        Say($"axis {a[1]} {a[2]}");
-                        break;
+                    case "axis": Say(Axis(float.Parse(a[1], CultureInfo.InvariantCulture), float.Parse(a[2], CultureInfo.InvariantCulture))); break;
                     case "touch": Say(Touch(a[1], a[2])); break;
                     case "key": Input.SetKey((KeyCode)Enum.Parse(typeof(KeyCode), a[1], true), a[2] == "down"); Say($"key {a[1]} {a[2]}"); break;
                     case "frames": Engine.Step(int.Parse(a[1])); Say($"frame {Engine.Frame}, time {Time.time:F2} s"); break;
@@ -61,16 +57,30 @@ namespace Host
 
         /// <summary>
         /// A player's press: the named live, active Button (a name, or the last parts of its path as
-        /// show prints them, e.g. PauseMenu/OkButton) runs its onClick if it is interactable.
+        /// show prints them, e.g. PauseMenu/OkButton) runs its onClick if it is interactable and its
+        /// canvas is enabled; of buttons on one path, the newest.
         /// </summary>
         public static string Tap(string path)
         {
-            List<Button> found = At(path).Select(g => g.GetComponent<Button>()).Where(b => b != null && b.enabled).ToList();
+            // A Canvas that is not enabled draws nothing and takes no touch.
+            List<Button> found = At(path).Select(g => g.GetComponent<Button>())
+                .Where(b => b != null && b.enabled && b.GetComponentInParent<Canvas>()?.enabled != false).ToList();
             if (found.Count == 0) return $"no active button {path}";
+            // Screens left live under newer ones: the newest is drawn on top and takes the touch.
+            if (found.Select(b => PathOf(b.transform)).Distinct().Count() == 1) found = found.GetRange(found.Count - 1, 1);
             if (found.Count > 1) return $"{found.Count} buttons {path}: name one by its path ({string.Join(", ", found.Select(b => PathOf(b.transform)))})";
             if (!found[0].interactable) return $"{path} is not interactable";
             found[0].Press();
             return $"pressed {path}";
+        }
+
+        /// <summary>Holds the on-screen joystick at h, v, only while the game shows it; a hidden one gives no input.</summary>
+        public static string Axis(float h, float v)
+        {
+            bool shown = HUDMenu.Share?.joystick != null && HUDMenu.Share.joystick.activeInHierarchy;
+            Input.SetAxis("Horizontal", shown ? h : 0);
+            Input.SetAxis("Vertical", shown ? v : 0);
+            return shown ? FormattableString.Invariant($"axis {h} {v}") : "the joystick is hidden";
         }
 
         /// <summary>A swipe on the carousel: the selector's focus moves to the next or previous item.</summary>

@@ -136,7 +136,10 @@ namespace Host
             InputField field = Obj("NameField", h).Add<InputField>(null);
             l.playerName = field.textComponent = Label(field.gameObject, "PlayerName");
             field.onEndEdit.AddPersistentListener(l, "SubmitMyName");
+            l.sp_soundon = new Sprite { name = "SoundOn" };
+            l.sp_soundoff = new Sprite { name = "SoundOff" };
             l.soundButton = Button(h, "SoundButton", l, "gameSoundOnOff").gameObject;
+            l.soundButton.GetComponent<Image>().sprite = l.sp_soundon;
             Button(h, "ProfileButton", l, "updateProfileButtonClicked");
         });
 

@@ -148,11 +148,22 @@ public class LevelManager : MonoBehaviour
         {
             AiScript.currentState = AiScript.EnemyState.death;
             if (!title) currentPlayer.GetComponent<playerMovement>().moveForPin = true;
+            else StartCoroutine(JoystickForTheLadder());
         }
         else if (title)
             AiMovement._instance.StartAfterDeath();
         else
             AiMovement._instance.moveTowardsPlayer = true;
+    }
+
+    /// <summary>
+    /// The title winner walks to the ladder: the joystick comes back once the death camera's slow
+    /// motion is over (walking earlier would leave the camera, which restores time only there).
+    /// </summary>
+    IEnumerator JoystickForTheLadder()
+    {
+        while (cameraState == GameCameraState.ENEMY_DEATH) yield return null;
+        HUDMenu.Share.ShowJoystick();
     }
 
     /// <summary>The winner is over the fallen fighter: the referee counts three and the match ends.</summary>

@@ -313,7 +313,10 @@ namespace UnityEngine
         public static void LoadSceneNow(string name)
         {
             pendingScene = null;
-            foreach (GameObject go in live.Where(g => g.transform.parent == null && !g.dontDestroyOnLoad).ToList()) DestroyNow(go);
+            List<GameObject> roots = live.Where(g => g.transform.parent == null && !g.dontDestroyOnLoad).ToList();
+            // Every OnDisable runs while the whole scene is still there; then it is destroyed.
+            foreach (GameObject go in roots) if (go.activeInHierarchy) Deactivate(go, true);
+            foreach (GameObject go in roots) DestroyNow(go);
             destroyQueue.RemoveAll(e => e.obj.destroyed);
             ActiveSceneName = name;
             Time.levelLoadTime = Time.time;

@@ -74,6 +74,7 @@ namespace Game.Tests
             Punch();
             Assert.True(Within(5, () => HUDMenu.Share.pinCounter.text == "1"));
             Assert.Equal(ManagerConstants.Winner.PLAYER, GC.winner);
+            Assert.Equal("the joystick is hidden", Commands.Axis(1, 0)); // the death camera
             Assert.True(Within(3, () => HUDMenu.Share.pinCounter.text == "3"));
             Assert.True(Within(5, () => GameObject.Find("KoMatchSummary(Clone)/ContinueButton") != null));
             Tap("ContinueButton");
@@ -134,6 +135,13 @@ namespace Game.Tests
             Tap("PauseMenu/ResumeButtonClicked");
             Assert.Equal(1, Time.timeScale);
             Frames(1);
+            Tap("pauseButtonClicked");
+            Frames(1);
+            Tap("PauseMenu/RestartButtonClicked");
+            Frames(2);
+            Assert.Equal(1, Time.timeScale);
+            SkipEntrance();
+            Seconds(4);
             Tap("pauseButtonClicked");
             Frames(1);
             Tap("PauseMenu/RemoveAds");

@@ -42,12 +42,10 @@ namespace Game.Tests
             {
                 Vector3 d = target.position - player.position;
                 d.y = 0;
-                Input.SetAxis("Horizontal", d.x / d.magnitude);
-                Input.SetAxis("Vertical", d.z / d.magnitude);
+                Assert.StartsWith("axis", Commands.Axis(d.x / d.magnitude, d.z / d.magnitude));
                 return d.magnitude < reach;
             }));
-            Input.SetAxis("Horizontal", 0);
-            Input.SetAxis("Vertical", 0);
+            Commands.Axis(0, 0);
         }
         /// <summary>Leaves the enemy in the ring one life point, walks within a jab's reach and jabs whenever both fighters are idle until it is down.</summary>
         protected static void KnockOut()

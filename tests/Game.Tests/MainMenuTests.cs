@@ -56,14 +56,33 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void WhereScreensAreLeftUnderANewMainMenuTheNewestTakesTheTouch()
+        {
+            Frames(2);
+            Tap("CombosButton"); // its Back builds a new main menu over the old one
+            Frames(1);
+            Tap("BackButton");
+            Tap("CareerButton");
+            Frames(1);
+            Tap("EpisodeMenu/BackButton"); // and so does the episode menu's
+            Frames(1);
+            Tap("CareerButton");
+            Frames(1);
+            Assert.Equal(UIManager.Menus.Episode_Menu, UIManager.instance.currentMenu);
+            NoExceptions();
+        }
+
+        [Fact]
         public void SoundOffAndOnFromMenuAndHeaderIsStoredAndKeptOnTheNextLaunch()
         {
             Frames(2);
+            Tap("Header/SoundButton");
+            Assert.False(GC.isSoundOn());
+            Tap("Header/SoundButton");
+            Assert.True(GC.isSoundOn());
             Tap("Main_Menu/SoundButton");
             Assert.False(GC.isSoundOn());
             Assert.False(Music("MainMenu").isPlaying);
-            Tap("Header/SoundButton");
-            Assert.True(GC.isSoundOn());
             Tap("Main_Menu/SoundButton");
             Assert.True(GC.isSoundOn());
             Assert.True(Music("MainMenu").isPlaying);

@@ -34,6 +34,7 @@ namespace Game.Tests
             Assert.True(GameObject.Find("Bike") != null && GameObject.Find("Car") == null && GameObject.Find("Dance") == null);
             Assert.True(AudioManager.instance.mySounds.First(s => s.soundName == "EntranceMusic").source[0].isPlaying);
             Assert.False(GC.isGameStarted);
+            Assert.Equal("no active button pauseButtonClicked", Commands.Tap("pauseButtonClicked")); // the HUD's canvas is off
             Seconds(13.2f);
             Assert.Equal(LevelManager.GameCameraState.ENEMY_FOCUS, LevelManager.cameraState);
             Seconds(14);

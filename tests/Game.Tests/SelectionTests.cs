@@ -73,6 +73,8 @@ namespace Game.Tests
         public void BuyingALockedWrestlerTakesItsPriceAndKeepsItUnlockedTooFewCoinsOpenTheDialog()
         {
             OpenCarousel();
+            Assert.Equal("0", TextOf("Price")); // the first focus shows at once
+            Assert.Null(GameObject.Find("PurchaseButton"));
             Swipe(4);
             Assert.Equal("500", TextOf("Price"));
             Tap("PurchaseButton");

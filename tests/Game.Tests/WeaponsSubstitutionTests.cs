@@ -121,7 +121,9 @@ namespace Game.Tests
             Assert.True(Within(5, () => message.text == "Pick ladder and put it here to get money briefcase."));
             Assert.Equal("", HUDMenu.Share.pinCounter.text);
             GameObject ladder = GameObject.Find("Ladder");
+            Assert.True(Within(5, () => HUDMenu.Share.joystick.activeSelf)); // after the slow motion
             WalkTo(ladder.transform);
+            Assert.Equal(1, Time.timeScale);
             Commands.Touch("PlayerCollider", "Ladder");
             Assert.True(GC.pickedLadder);
             WalkTo(GameObject.Find("Markers").transform, 0.5f);
