@@ -53,12 +53,18 @@ namespace Game.Tests
             StartFight();
             ActionSwipeListener hud = ActionSwipeListener.instance;
             Tap("Combo0");
+            float used = Time.time;
             Assert.True(Within(2, () => Log.ToString().Contains("ShakeOnce")));
             Assert.True(GC.enemyLife < 100);
             Assert.Contains("Vibrate 20 ms", Log.ToString());
             Assert.All(hud.comboBtns, b => Assert.False(b.interactable));
-            Seconds(6);
-            Assert.All(hud.comboBtns, b => Assert.True(b.interactable));
+            // The others come back after 6 s; the used one stays locked until its refill (0 to 1.1 over 15 s) passes .99.
+            Seconds(7);
+            Assert.Equal(new[] { false, true, true }, hud.comboBtns.Select(b => b.interactable));
+            Assert.True(Within(10, () => hud.comboBtns[0].interactable));
+            Assert.InRange(Time.time - used, 13, 14);
+            Tap("Combo0");
+            Assert.True(Within(8, () => hud.comboBtns[1].interactable));
             GC.Enemies_Life[0] = 19;
             Punch();
             Seconds(1);
@@ -195,12 +201,14 @@ namespace Game.Tests
             StartFight();
             InGameEffectsMenuManager fx = InGameEffectsMenuManager.instance;
             Assert.False(fx.opponentPlayerBlood.activeSelf || fx.ownPlayerBlood.activeSelf || fx.ownPlayerLowPowerBlood.activeSelf);
-            // The flash shows, fades out and hides again (a tween here ends at once).
+            // The flash shows, fades over 0.7 s and hides again.
             Image blood = fx.opponentPlayerBlood.GetComponent<Image>();
-            Assert.Equal(1, blood.color.a);
             Punch();
-            Assert.True(Within(2, () => blood.color.a == 0));
-            Assert.False(fx.opponentPlayerBlood.activeSelf);
+            Assert.True(Within(2, () => fx.opponentPlayerBlood.activeSelf));
+            float shown = Time.time;
+            Assert.True(Within(1, () => !fx.opponentPlayerBlood.activeSelf));
+            Assert.InRange(Time.time - shown, 0.6f, 0.8f);
+            Assert.Equal(0, blood.color.a);
             GC.Players_Life[0] = 26;
             Seconds(8);
             Assert.True(fx.ownPlayerLowPowerBlood.activeSelf);
