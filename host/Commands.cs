@@ -44,14 +44,14 @@ namespace Host
         {
             var parts = new List<string>();
             var sb = new StringBuilder();
-            bool quoted = false;
+            bool quoted = false, started = false; // a quoted "" is an argument too: the empty text
             foreach (char c in line.Trim())
             {
-                if (c == '"') { quoted = !quoted; continue; }
-                if (c == ' ' && !quoted) { if (sb.Length > 0) { parts.Add(sb.ToString()); sb.Clear(); } continue; }
+                if (c == '"') { quoted = !quoted; started = true; continue; }
+                if (c == ' ' && !quoted) { if (sb.Length > 0 || started) { parts.Add(sb.ToString()); sb.Clear(); started = false; } continue; }
                 sb.Append(c);
             }
-            if (sb.Length > 0) parts.Add(sb.ToString());
+            if (sb.Length > 0 || started) parts.Add(sb.ToString());
             return parts;
         }
 
@@ -62,9 +62,7 @@ namespace Host
         /// </summary>
         public static string Tap(string path)
         {
-            // A Canvas that is not enabled draws nothing and takes no touch.
-            List<Button> found = At(path).Select(g => g.GetComponent<Button>())
-                .Where(b => b != null && b.enabled && b.GetComponentInParent<Canvas>()?.enabled != false).ToList();
+            List<Button> found = At(path).Select(g => g.GetComponent<Button>()).Where(b => b != null && b.enabled && Drawn(b.gameObject)).ToList();
             if (found.Count == 0) return $"no active button {path}";
             // Screens left live under newer ones: the newest is drawn on top and takes the touch.
             if (found.Select(b => PathOf(b.transform)).Distinct().Count() == 1) found = found.GetRange(found.Count - 1, 1);
@@ -74,13 +72,28 @@ namespace Host
             return $"pressed {path}";
         }
 
-        /// <summary>Holds the on-screen joystick at h, v, only while the game shows it; a hidden one gives no input.</summary>
+        /// <summary>Shown: active, and its nearest Canvas enabled (a disabled Canvas draws nothing and takes no touch).</summary>
+        static bool Drawn(GameObject g) => g != null && g.activeInHierarchy && g.GetComponentInParent<Canvas>()?.enabled != false;
+
+        /// <summary>
+        /// Holds the on-screen joystick at h, v, only while the game shows it; a hidden one gives no
+        /// input, and the finger lifts when it hides.
+        /// </summary>
         public static string Axis(float h, float v)
         {
-            bool shown = HUDMenu.Share?.joystick != null && HUDMenu.Share.joystick.activeInHierarchy;
-            Input.SetAxis("Horizontal", shown ? h : 0);
-            Input.SetAxis("Vertical", shown ? v : 0);
+            GameObject joystick = HUDMenu.Share?.joystick;
+            bool shown = Drawn(joystick);
+            if (shown && joystick.GetComponent<Finger>() == null) joystick.AddComponent<Finger>();
+            Finger.Hold(shown ? h : 0, shown ? v : 0);
             return shown ? FormattableString.Invariant($"axis {h} {v}") : "the joystick is hidden";
+        }
+
+        /// <summary>The player's finger on the joystick: it lifts (the axes read 0) once the joystick is hidden or its canvas is off.</summary>
+        class Finger : MonoBehaviour
+        {
+            public static void Hold(float h, float v) { Input.SetAxis("Horizontal", h); Input.SetAxis("Vertical", v); }
+            void Update() { if (!Drawn(gameObject)) Hold(0, 0); }
+            void OnDisable() => Hold(0, 0);
         }
 
         /// <summary>A swipe on the carousel: the selector's focus moves to the next or previous item.</summary>
@@ -120,7 +133,10 @@ namespace Host
         {
             GameObject go = At(objectName).FirstOrDefault(), other = At(otherName).FirstOrDefault();
             if (go == null || other == null) return $"no active object {(go == null ? objectName : otherName)}";
-            Collider c = other.GetComponent<Collider>() ?? other.AddComponent<BoxCollider>();
+            // A collider that is off enters no trigger.
+            static bool Off(GameObject g) => g.GetComponents<Collider>().Length > 0 && g.GetComponents<Collider>().All(c => !c.enabled);
+            if (Off(go) || Off(other)) return $"the collider of {(Off(go) ? objectName : otherName)} is off: no trigger";
+            Collider c = other.GetComponents<Collider>().FirstOrDefault(x => x.enabled) ?? other.AddComponent<BoxCollider>();
             go.SendMessage("OnTriggerEnter", c, SendMessageOptions.DontRequireReceiver);
             return $"{otherName} entered {objectName}";
         }

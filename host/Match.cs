@@ -52,7 +52,7 @@ namespace Host
             player.Add<PlayerSubstituteManager>(null);
             GameObject playerCollider = Obj("PlayerCollider", player, tag: "PlayerCollider");
             playerCollider.AddComponent<BoxCollider>().isTrigger = true;
-            playerCollider.Add<ChairController>(c => { c.pickupChair = chair; c.ladder = ladderProp; });
+            playerCollider.Add<ChairController>(c => { c.pickupChair = chair; Blank.LeaveEmpty(c, nameof(c.ladder)); }); // its ladder is the prop it picks up
 
             enemy.Add<EnemyInstantiationScript>(s => { s.enemiesTransforms = Poses(5).Select(p => new EnemyInstantiationScript.EnemyTransform { scale = Vector3.one }).ToList(); s.anim = enemy.GetComponent<Animator>(); });
             enemy.Add<AiScript>(a => { a.player = player; a.staminaRecuperationFactor = 5; a.timeForNextWeapon = 20; }); // the first weapon run is weighed after 20 s
@@ -60,13 +60,15 @@ namespace Host
             enemy.Add<AiMovement>(m => { m.anim = enemy.GetComponent<Animator>(); m.death_Weapon = ladderProp; m.upMoveSpeed = 0.3f; m.gravitySpeed = 9.8f; m.idleTime = new Vector2(2, 4); m.leftTime = m.rightTime = m.forwardTime = new Vector2(1, 2); });
             enemy.Add<AiWeaponController>(null);
 
+            // Each bench stands beside the ring, more than 5 m from anywhere the fight goes on (within
+            // 2 m of the ring's centre), so that the bench buttons come back 10 s after a tag.
             GameObject bench = Obj("SubstitutePlayer", manager, tag: "SubstitutePlayer");
-            bench.transform.position = new Vector3(-4, 0, -4);
+            bench.transform.position = new Vector3(-6, 0, -6);
             bench.Add<PlayerInstantiationScript>(s => s.myPlayers_Transfrom = Poses(5).Select((p, i) => new PlayerInstantiationScript.PlayersTransform { position = new Vector3(i, 0, 0), scale = Vector3.one }).ToList());
             GameObject subPositioner = Obj("SubPositioner", manager);
             bench.Add<SubstitutePlayerManager>(m => { m.subPositioner = subPositioner; m.substitutePositions = BenchSpots<SubstitutePlayerManager.SubstitutePositions>(-1, (s, inc, outg) => { s.incoming = inc; s.outgoing = outg; }); });
             GameObject enemyBench = Obj("SecondaryEnemy", manager, tag: "SubstituteEnemy");
-            enemyBench.transform.position = new Vector3(4, 0, 4);
+            enemyBench.transform.position = new Vector3(6, 0, 6);
             enemyBench.Add<EnemyInstantiationScript>(s => s.enemiesTransforms = Poses(5).Select((p, i) => new EnemyInstantiationScript.EnemyTransform { position = new Vector3(i, 0, 0), scale = Vector3.one }).ToList());
             GameObject enemySubPositioner = Obj("EnemySubPositioner", manager);
             enemyBench.Add<SubstituteEnemyManager>(m => { m.enemySubPositioner = enemySubPositioner; m.substitutePositions = BenchSpots<SubstituteEnemyManager.SubstitutePositions>(1, (s, inc, outg) => { s.incoming = inc; s.outgoing = outg; }); });
@@ -127,7 +129,7 @@ namespace Host
         static List<T> BenchSpots<T>(int side, Action<T, Vector3, Vector3> set) where T : new() => Enumerable.Range(0, 5).Select(i =>
         {
             var s = new T();
-            set(s, new Vector3(side * 4 + i, 0, side * 2), new Vector3(side * 4 + i, 0, side * 4));
+            set(s, new Vector3(side * 6 + i, 0, side * 4), new Vector3(side * 6 + i, 0, side * 6));
             return s;
         }).ToList();
 

@@ -267,7 +267,7 @@ public class AiWeaponController : MonoBehaviour
     {
         colliderThis.gameObject.SetActive(true);
         focusWeapon = false;
-        LevelManager.cameraState = LevelManager.GameCameraState.OWN_FOCUS;
+        LevelManager.EndWeaponFocus();
         PrefabsContainer.instance.gameConstants.weaponEnabled = false;
         p_collider.isTrigger = false;
         isChairIdle = true;
@@ -277,7 +277,7 @@ public class AiWeaponController : MonoBehaviour
     {
         isChairIdle = true;
         focusWeapon = false;
-        LevelManager.cameraState = LevelManager.GameCameraState.OWN_FOCUS;
+        LevelManager.EndWeaponFocus();
     }
     void ChangeCameraFocus()
     {

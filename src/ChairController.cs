@@ -431,7 +431,7 @@ public partial class ChairController : MonoBehaviour {
 
     {
         focusWeapon = false;
-        LevelManager.cameraState = LevelManager.GameCameraState.OWN_FOCUS;
+        LevelManager.EndWeaponFocus();
         PrefabsContainer.instance.gameConstants.weaponEnabled = false;
         p_collider.isTrigger = false;
         isChairIdle = true;

@@ -106,6 +106,16 @@ public class LevelManager : MonoBehaviour
     }
 
     /// <summary>
+    /// A weapon's focus ends, seconds after its hit: the camera goes back to the own player, unless
+    /// a knockout's death camera runs (it ends itself and only then restores the time scale).
+    /// </summary>
+    public static void EndWeaponFocus()
+    {
+        if (cameraState != GameCameraState.ENEMY_DEATH && cameraState != GameCameraState.OWN_DEATH)
+            cameraState = GameCameraState.OWN_FOCUS;
+    }
+
+    /// <summary>
     /// Heavy hits (combos, get-ups, weapons) play in slow motion for a moment of real time.
     /// </summary>
     public void cameraSlowMotionEffectForEvent(int hitType, bool slowMotion, bool zoom)

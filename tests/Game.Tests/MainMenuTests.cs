@@ -115,6 +115,8 @@ namespace Game.Tests
             Launcher.Relaunch();
             Frames(2);
             Assert.Equal("Hulk", Live<HeaderMenuListener>().playerName.text);
+            Commands.Run("type NameField \"\""); // cleared and submitted: the game saves it as it is
+            Assert.Equal(("", ""), (PlayerPrefs.GetString("playerName", "none"), Live<HeaderMenuListener>().playerName.text));
         }
 
         [Fact]

@@ -35,6 +35,7 @@ namespace Game.Tests
             Assert.True(AudioManager.instance.mySounds.First(s => s.soundName == "EntranceMusic").source[0].isPlaying);
             Assert.False(GC.isGameStarted);
             Assert.Equal("no active button pauseButtonClicked", Commands.Tap("pauseButtonClicked")); // the HUD's canvas is off
+            Assert.Equal("the joystick is hidden", Commands.Axis(0, 1));
             Seconds(13.2f);
             Assert.Equal(LevelManager.GameCameraState.ENEMY_FOCUS, LevelManager.cameraState);
             Seconds(14);

@@ -55,8 +55,10 @@ namespace Game.Tests
             Assert.True(Within(3, () => GC.playerLife < life));
             Assert.Null(prop.transform.parent);
             Assert.False(GC.enemyCanAttackWithWeapon || GC.enemyWeaponEnabled || GC.enemyAttackingWithWeapon);
-            KnockOut();
+            KnockOut(); // before the prop's late focus reset: the death camera still ends at full speed
             Assert.True(Within(5, () => HUDMenu.Share.messageText.text == "Pick ladder and put it here to get money briefcase."));
+            Assert.True(Within(5, () => HUDMenu.Share.joystick.activeSelf));
+            Assert.Equal(1, Time.timeScale);
             NoExceptions();
         }
 
@@ -76,6 +78,8 @@ namespace Game.Tests
             Assert.True(Within(10, () => GameObject.Find("KoMatchSummary(Clone)/ContinueButton") != null));
             Assert.Equal(ManagerConstants.Winner.AI, GC.winner);
             Assert.StartsWith("Result: lost", Live<KOMatchEndMenuListener>().results.text);
+            Assert.DoesNotContain("Is Kinematic", Log.ToString());
+            NoExceptions();
         }
 
         [Fact]
@@ -85,6 +89,9 @@ namespace Game.Tests
             ActionSwipeListener hud = ActionSwipeListener.instance;
             Button mate = hud.substituteButtons[1].GetComponent<Button>();
             Assert.False(mate.interactable);
+            Commands.Axis(-0.7f, -0.7f); // pushed back half a metre towards the bench, which is beside the ring
+            Seconds(0.4f);
+            Commands.Axis(0, 0);
             Assert.True(Within(11, () => mate.interactable));
             GC.Players_Life[0] = GC.playerLife = 40;
             WhenBothIdle();
@@ -116,7 +123,15 @@ namespace Game.Tests
         public void AfterAKnockoutThePlayerStandsTheLadderClimbsAndTakesTheBriefcase()
         {
             StartPropsFight();
-            KnockOut();
+            GC.Enemies_Life[0] = 1;
+            WalkTo(Enemy.transform, 1.6f);
+            WhenBothIdle();
+            Tap("Button_Jab_Cross");
+            Commands.Axis(0, 1); // held through the knockout: the finger lifts when the joystick hides
+            Assert.True(Within(5, () => GC.enemyLife <= 0 && !HUDMenu.Share.joystick.activeSelf));
+            Vector3 at = Player.transform.position;
+            Seconds(1);
+            Assert.Equal(at, Player.transform.position);
             Text message = HUDMenu.Share.messageText;
             Assert.True(Within(5, () => message.text == "Pick ladder and put it here to get money briefcase."));
             Assert.Equal("", HUDMenu.Share.pinCounter.text);
@@ -130,6 +145,7 @@ namespace Game.Tests
             Commands.Touch("PlayerCollider", "Markers");
             Frames(1);
             Assert.Equal("Great.", message.text);
+            Assert.Equal("the collider of Briefcase is off: no trigger", Commands.Touch("Briefcase", "PlayerCollider")); // before the climb
             Assert.True(LevelManager.instance.ladder.activeSelf && !ladder.activeSelf);
             Assert.True(Within(3, () => playerMovement._instance.moveUp));
             GameObject briefcase = GameObject.Find("Briefcase");
