@@ -17,10 +17,10 @@ namespace Host
     public static class Blank
     {
         static readonly Assembly Game = typeof(PrefabsContainer).Assembly;
-        static readonly HashSet<(object, string)> leftEmpty = new HashSet<(object, string)>();
+        static readonly HashSet<(Type, string)> leftEmpty = new HashSet<(Type, string)>();
 
-        /// <summary>A field the table leaves empty on purpose, as the inspector can: the game's code fills it.</summary>
-        public static void LeaveEmpty(object target, string field) => leftEmpty.Add((target, field));
+        /// <summary>A field the tables leave empty on purpose, as the inspector can: the game's code fills it.</summary>
+        public static void LeaveEmpty(Type declaring, string field) => leftEmpty.Add((declaring, field));
 
         public static void Fill(GameObject root)
         {
@@ -34,7 +34,7 @@ namespace Host
             for (Type type = target.GetType(); type != null && type.Assembly == Game; type = type.BaseType)
                 foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsNotSerialized || f.IsInitOnly || f.GetCustomAttribute<HideInInspector>() != null || leftEmpty.Contains((target, f.Name))) continue;
+                    if (f.IsNotSerialized || f.IsInitOnly || f.GetCustomAttribute<HideInInspector>() != null || leftEmpty.Contains((type, f.Name))) continue;
                     if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
                     object v = f.GetValue(target);
                     Type ft = f.FieldType;

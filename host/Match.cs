@@ -52,7 +52,8 @@ namespace Host
             player.Add<PlayerSubstituteManager>(null);
             GameObject playerCollider = Obj("PlayerCollider", player, tag: "PlayerCollider");
             playerCollider.AddComponent<BoxCollider>().isTrigger = true;
-            playerCollider.Add<ChairController>(c => { c.pickupChair = chair; Blank.LeaveEmpty(c, nameof(c.ladder)); }); // its ladder is the prop it picks up
+            playerCollider.Add<ChairController>(c => c.pickupChair = chair);
+            Blank.LeaveEmpty(typeof(ChairController), nameof(ChairController.ladder)); // its ladder is the prop it picks up
 
             enemy.Add<EnemyInstantiationScript>(s => { s.enemiesTransforms = Poses(5).Select(p => new EnemyInstantiationScript.EnemyTransform { scale = Vector3.one }).ToList(); s.anim = enemy.GetComponent<Animator>(); });
             enemy.Add<AiScript>(a => { a.player = player; a.staminaRecuperationFactor = 5; a.timeForNextWeapon = 20; }); // the first weapon run is weighed after 20 s
