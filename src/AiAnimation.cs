@@ -276,6 +276,7 @@ public class AiAnimation : MonoBehaviour
         {
             stopAnimation(currentAnimation);
             stopAnimation("dodge");
+            currentAnimation = ("walking");
             playAnimation("walking");
             animator.SetFloat("BlendValue", 1);
             playAnimation(currentAnimation);
@@ -420,7 +421,7 @@ public class AiAnimation : MonoBehaviour
         impactType = hitType;
         if (isDead == false)
         {
-            StartCoroutine(ImpactAnimation());
+            impactCoroutine = StartCoroutine(ImpactAnimation());
         }
     }
 
@@ -467,12 +468,12 @@ public class AiAnimation : MonoBehaviour
             }
         }
 
-        if (impactType > 29)
+        if (impactNo > 29)
         {
             animator.SetBool("GetUp", true);
             // getUp is the offset above 29, so impactType 31 gives 2. Offsets 2, 9 and 13 always
             // use get-up clip 3, and the rest pick 0, 1 or 2 at random.
-            getUp = impactType - 29;
+            getUp = impactNo - 29;
             if (getUp < 20)
             {
                 if (getUp == 2 || getUp == 9 || getUp == 13)
@@ -489,7 +490,7 @@ public class AiAnimation : MonoBehaviour
                 animator.SetFloat("GetUp_Initial", 0);
             }
 
-            if (impactType == PrefabsContainer.instance.gameConstants.Table_Attack)
+            if (impactNo == PrefabsContainer.instance.gameConstants.Table_Attack)
             {
                 yield return new WaitForSeconds(0.6f);
             }

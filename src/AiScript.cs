@@ -573,8 +573,7 @@ public partial class AiScript : MonoBehaviour
         }
 
         // The index is turned into an attack code. Codes 1 to 6 fall in the simple branch and 30
-        // to 45 in the later branches; no code in this list falls between 20 and 29, and 40 to 45
-        // match no branch, so those keep hitType from the previous attack.
+        // to 45 in the get-up branch; no code in this list falls between 20 and 29.
         value = attacks[value];
         
         if (value < 19)
@@ -597,7 +596,7 @@ public partial class AiScript : MonoBehaviour
             SetPosition();
 
         }
-        else if (value > 29 && value < 40)
+        else if (value > 29 && value < 46)
         {
             // Draws up to index 8, so Attack_GetUp and Attacking_Distance_ComboGetup must each
             // have at least 9 entries.

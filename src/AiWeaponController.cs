@@ -43,16 +43,18 @@ public class AiWeaponController : MonoBehaviour
         // never begins mid-pickup.
         PrefabsContainer.instance.gameConstants.enemyCanAttackWithWeapon = PrefabsContainer.instance.gameConstants.enemyWeaponEnabled = PrefabsContainer.instance.gameConstants.enemyAttackingWithWeapon = PrefabsContainer.instance.gameConstants.enemyIsWeaponTable = false;
         colliderThis = GetComponent<CharacterController>();
+        itemsContainer = PickupItemsContainer.instance.gameObject;
     }
     public void AssignToHand(GameObject target)
     {
-        // Finds the grip by tag and then calls itself again; if no object carries the tag, this
-        // recursion never ends.
+        // Finds the grip by tag and then calls itself again once it is found; if no object carries
+        // the tag, the item stays where it is.
         if (chairGrip == null)
         {
             if (GameObject.FindGameObjectWithTag("EnemyChairGrip"))
                 chairGrip = GameObject.FindGameObjectWithTag("EnemyChairGrip");
-            AssignToHand(target);
+            if (chairGrip != null)
+                AssignToHand(target);
         }
         else
         {
@@ -155,6 +157,7 @@ public class AiWeaponController : MonoBehaviour
         PrefabsContainer.instance.gameConstants.enemyWeaponEnabled = true;
         pickupChair = tempCollided_GO.gameObject;
         p_rbody = pickupChair.GetComponent<Rigidbody>();
+        p_collider = pickupChair.GetComponent<BoxCollider>();
         // Kinematic stops physics from pulling the item out of the hand while it is carried.
         p_rbody.isKinematic = true;
         // Under 2.4 units of distance the player is made to jump back from the pickup.
@@ -180,9 +183,10 @@ public class AiWeaponController : MonoBehaviour
         else
         {
             setHandsForChair();
-            // Retries after looking the grip up again; if either the item or the tagged grip is
-            // missing, this recursion never ends.
-            AssignPosition();
+            // Retries once after looking the grip up again; if either the item or the tagged grip
+            // is still missing, the item is left where it is.
+            if (pickupChair && chairGrip)
+                AssignPosition();
         }
         if (PrefabsContainer.instance.gameConstants.enemyIsWeaponTable)
         {
@@ -268,7 +272,7 @@ public class AiWeaponController : MonoBehaviour
         colliderThis.gameObject.SetActive(true);
         focusWeapon = false;
         LevelManager.EndWeaponFocus();
-        PrefabsContainer.instance.gameConstants.weaponEnabled = false;
+        PrefabsContainer.instance.gameConstants.enemyWeaponEnabled = false;
         p_collider.isTrigger = false;
         isChairIdle = true;
         Invoke("TriggerOn", 1.5f);
@@ -285,8 +289,7 @@ public class AiWeaponController : MonoBehaviour
     }
     public void DropChair()
     {
-        // itemsContainer is never assigned in this class, so this parenting relies on it being set
-        // elsewhere.
+        // The item goes back under the scene's pickup items container, taken in Start.
         pickupChair.transform.parent = itemsContainer.transform;
         p_rbody.useGravity = true;
         p_collider.isTrigger = false;

@@ -91,7 +91,7 @@ public class AttackSMB : StateMachineBehaviour
     if (stateInfo.normalizedTime > 0.5f)
     {
       // A blend of 7 or more damages the player later, past half the clip.
-      if (animator.GetFloat("AttackBlend") >= 7 && !isDamageDone)
+      if (animator.GetFloat("BlendValue") >= 7 && !isDamageDone)
       {
         LevelManager.instance.currentPlayer.GetComponent<playerAnimation>().DamageDone(true);
         isDamageDone = true;

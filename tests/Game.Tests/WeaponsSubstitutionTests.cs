@@ -116,6 +116,11 @@ namespace Game.Tests
             Assert.Equal(PrefabsContainer.instance.playerAvatars[GC.GetSelectedEnemy(1)], hud.enemyAvatars[0].sprite);
             Assert.Equal(GC.Enemies_Life[0] / 100f, hud.enemySubProgress[1].fillAmount);
             Assert.True(Within(5, () => !GC.enemyInSubstitute && hud.ActionButtons.activeSelf));
+            // The newcomer opens with a get-up move (and its combo lift), whichever code from 36 to
+            // 45 it draws: 42 with these draws.
+            UnityEngine.Random.InitState(2);
+            Assert.True(Within(10, () => AiScript.currentState == AiScript.EnemyState.attack));
+            Assert.True(AiWeaponController._instance.inComboAttack);
             NoExceptions();
         }
 
