@@ -67,7 +67,9 @@ namespace Host
             }
             ComboAdjustmentTester attacker = Wrestler("Attacker", -2.5f), defender = Wrestler("Defender", 2.5f);
             Set(attacker, "opponent", defender);
+            Set(defender, "opponent", attacker);
             Button(tester, "TestComboButton", attacker, "Attack");
+            Button(tester, "ResetComboButton", attacker, "ResetPos");
         }
     }
 }

@@ -925,7 +925,7 @@ public partial class ActionSwipeListener : MonoBehaviour
                 MyCombosData[i].counts--;
                 if (MyCombosData[i].counts <= 0)
                 {
-                    MyCombosData.RemoveAt(i); // remove empty combodata
+                    MyCombosData.RemoveAt(i--); // remove empty combodata
                 }
             }
         }

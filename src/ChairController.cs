@@ -406,13 +406,12 @@ public partial class ChairController : MonoBehaviour {
         }
         pickupChair.GetComponent<PickItemManager>().StartClamping();
         pickupChair.transform.parent = null;
-        // The item is aimed at the opponent, but the force below uses this object's forward
-        // direction, not the item's.
+        // The item is aimed at the opponent and pushed along its own forward direction.
         pickupChair.transform.LookAt(GameObject.FindGameObjectWithTag("OponentTeam").gameObject.transform);
         p_rbody.useGravity = true;
         p_collider.isTrigger = false;
         p_rbody.isKinematic = false;
-        p_rbody.AddForce(transform.forward * force);
+        p_rbody.AddForce(pickupChair.transform.forward * force);
         PrefabsContainer.instance.gameConstants.attackingWithWeapon = false;
         playerAnimation.Share.animator.SetBool("PickUp", false);
         playerAnimation.Share.animator.SetBool("Weapon", false);
@@ -452,7 +451,10 @@ public partial class ChairController : MonoBehaviour {
 
     public void DropChair()
     {
-        // DropChair relies on p_rbody and p_collider cached by the pickup.
+        // DropChair relies on p_rbody and p_collider cached by the pickup. The item leaves the
+        // grip and is idle, so Update no longer snaps it back.
+        pickupChair.transform.parent = null;
+        isChairIdle = true;
         p_rbody.useGravity = true;
         p_collider.isTrigger = false;
         p_rbody.isKinematic = false;

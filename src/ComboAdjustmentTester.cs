@@ -89,14 +89,14 @@ public partial class ComboAdjustmentTester : MonoBehaviour
     }
 
     /// <summary>
-    /// Resets both wrestlers through each other's opponent field, so two wrestlers that point at
-    /// each other recurse forever.
+    /// Resets this wrestler and its opponent to where they started.
     /// </summary>
     public void ResetPos()
     {
         transform.position = startPosition;
         transform.eulerAngles = startRotation;
 
-        opponent.ResetPos();
+        opponent.transform.position = opponent.startPosition;
+        opponent.transform.eulerAngles = opponent.startRotation;
     }
 }

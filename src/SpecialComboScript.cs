@@ -148,8 +148,8 @@ public class SpecialComboScript : MonoBehaviour
         // The wave is placed under the enemy on x and z, at a fixed 0.1 just above the floor.
         shockWaveEffect.transform.position = new Vector3(shockWaveEffect.transform.position.x, 0.1f, shockWaveEffect.transform.position.z);
         shockWaveEffect.GetComponent<ParticleSystem>().Play();
-        // Every call queues another hide after 1.2 s. A hide queued by an earlier call can cut a
-        // newer wave short.
+        // Every call queues the hide 1.2 s on, dropping a hide queued by an earlier call.
+        CancelInvoke("DeActivateEffect");
         Invoke("DeActivateEffect", 1.2f);
     }
 

@@ -307,9 +307,9 @@ public class playerAnimation : MonoBehaviour {
 		}
 		// Types above 29 are knockdowns; the get-up variant is the type minus 29, so 31 gives 2,
 		// which always picks GetUpValue 3.
-		if (impactType > 29) {
+		if (impactNo > 29) {
 			animator.SetBool ("GetUp", true);
-			int getUp = impactType - 29;
+			int getUp = impactNo - 29;
 			if (getUp < 20) {
 				if (getUp == 2 || getUp == 9 || getUp == 13) {
 					animator.SetFloat ("GetUpValue", 3);
@@ -324,7 +324,7 @@ public class playerAnimation : MonoBehaviour {
 			}
 
 			#region Penalty - Std Backward Getup
-			if (impactType == PrefabsContainer.instance.gameConstants.Table_Attack) {
+			if (impactNo == PrefabsContainer.instance.gameConstants.Table_Attack) {
 				yield return new WaitForSeconds (0.6f);
 			}
 			#endregion

@@ -76,8 +76,8 @@ public partial class playerCombat : MonoBehaviour
 	}
 
 	public void Update () {
-		// GetKey is true on every frame the key is held, so this flips each frame while T is held.
-		if (Input.GetKey (KeyCode.T)) {
+		// Flips once per press of T.
+		if (Input.GetKeyDown (KeyCode.T)) {
 			testMode = !testMode;
 		}
 
@@ -92,20 +92,19 @@ public partial class playerCombat : MonoBehaviour
 	/// ********************For Distance Setting
 	/// </summary>
 	public void SaveDistanceValues () {
-		// Each loop writes every element to one key, so only the last element of each array is
-		// saved in PlayerPrefs.
+		// Each element is saved under its array's key followed by its index.
 		for (int i = 0; i < distanceToHitSimple.Length; i++) {
-			PlayerPrefs.SetFloat ("Distance_Simple", distanceToHitSimple[i]);
+			PlayerPrefs.SetFloat ("Distance_Simple" + i, distanceToHitSimple[i]);
 			PrefabsContainer.instance.gameConstants.Attacking_Distance_Simple[i] = distanceToHitSimple[i];
 		}
 
 		for (int i = 0; i < distanceToHitCombo.Length; i++) {
-			PlayerPrefs.SetFloat ("Distance_Combo", distanceToHitCombo[i]);
+			PlayerPrefs.SetFloat ("Distance_Combo" + i, distanceToHitCombo[i]);
 			PrefabsContainer.instance.gameConstants.Attacking_Distance_Combo[i] = distanceToHitCombo[i];
 		}
 
 		for (int i = 0; i < distanceToHitGetupCombo.Length; i++) {
-			PlayerPrefs.SetFloat ("Distance_GetupCombo", distanceToHitGetupCombo[i]);
+			PlayerPrefs.SetFloat ("Distance_GetupCombo" + i, distanceToHitGetupCombo[i]);
 			PrefabsContainer.instance.gameConstants.Attacking_Distance_ComboGetup[i] = distanceToHitGetupCombo[i];
 		}
 

@@ -64,6 +64,8 @@ namespace Game.Tests
             Assert.Equal(GC.Attacking_Distance_ComboGetup[3], Vector3.Distance(At("Attacker").position, At("Defender").position), 3);
             Assert.True(At("Defender").GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("Impact"));
             Assert.True(At("Attacker").GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("Attack"));
+            Tap("ResetComboButton"); // the two wrestlers name each other as opponents
+            Assert.Equal((new Vector3(12, 0, -2.5f), new Vector3(12, 0, 2.5f)), (At("Attacker").position, At("Defender").position));
 
             Commands.Run("key D down");
             Frames(2);

@@ -132,6 +132,19 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AKnockdownThatLandsWhileAnEarlierHitWaitsToShowEndsTheReaction()
+        {
+            StartFight();
+            Animator player = LevelManager.instance.player.GetComponent<Animator>();
+            LevelManager.instance.player.SendMessage("Impact", 1); // a jab's reaction shows after 0.25 s
+            Frames(6);
+            LevelManager.instance.player.SendMessage("Impact", GC.Table_Attack);
+            Seconds(1);
+            Assert.Equal(GC.Table_Attack, player.GetFloat("ImpactBlend"));
+            NoExceptions();
+        }
+
+        [Fact]
         public void PauseStopsTimeAndItsResumeRestartRemoveAdsVideoAndQuitWork()
         {
             StartFight();
