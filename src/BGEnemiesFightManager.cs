@@ -108,6 +108,10 @@ public class BGEnemiesFightManager : MonoBehaviour
                     }
                     previousActive = true;
                 }
+                else
+                {
+                    previousActive = false;
+                }
             }
             // With a count of 0, slot 0 also idles facing the player, unless the early return
             // above ran.

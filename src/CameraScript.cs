@@ -448,6 +448,10 @@ public class CameraScript : MonoBehaviour
                     return;
                 }
             }
+            else if (target == null)
+            {
+                return;
+            }
         }
 
         // Calculate the current rotation angles

@@ -135,6 +135,7 @@ public class ComboTutorialManager : MonoBehaviour
         // Leaving the tutorial changes the shared state, so later Attack and BuyCombo calls skip
         // the tutorial steps.
         ComboSelectionMenuManager.state = ComboSelectionMenuManager.ComboMenuStates.Default;
+        CancelInvoke("ChangeText");
         descriptionText.text = "Selected combo will be used by Player to Hit Enemy";
         iTween.ScaleFrom(descriptionText.gameObject, iTween.Hash("x", 0f, "y", 0f, "z", 0, "Time", .6f, "ignoretimescale", true, "EaseType", "easeOutBounce"));
         iTween.ScaleTo(descriptionText.gameObject, iTween.Hash("x", 1, "y", 1, "z", 1, "Time", .6f, "ignoretimescale", true, "EaseType", "easeOutBounce", "delay", 1));

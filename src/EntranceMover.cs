@@ -361,7 +361,7 @@ public partial class EntranceMover : MonoBehaviour
                 break;
             case GameConstants.EntranceModes.Bike:
                 AnimatePlayersFor("Bike");
-                // extraElements[0] is the player's vehicle; the enemy car uses index 1.
+                // extraElements[0] is the player's vehicle; the enemy's vehicle uses index 1.
                 bikeModel = modesAndReferences[currentModeIndex].MainObjectOfMode.GetComponent<EntranceExtraElements>().extraElements[0];
                 bikeAnimator = bikeModel.GetComponent<Animator>();
                 break;
@@ -492,7 +492,7 @@ enemyAnim [index].gameObject.SetActive(true);
 break;
         case GameConstants.EntranceModes.Bike:
             AnimateEnemiesFor ("Bike");
-            bikeModelEnemy = modesAndReferences[currentModeIndex].MainObjectOfMode.GetComponent<EntranceExtraElements>().extraElements[0];
+            bikeModelEnemy = modesAndReferences[currentModeIndex].MainObjectOfMode.GetComponent<EntranceExtraElements>().extraElements[1];
 
                 bikeAnimatorEnemy = bikeModelEnemy.GetComponent<Animator>();
                 if (isRumbleEnemyObject)
@@ -530,9 +530,16 @@ break;
 
         case GameConstants.EntranceModes.Skateboard:
             AnimateEnemiesFor ("Skateboard");
-            skateboardModelEnemy = modesAndReferences[currentModeIndex].MainObjectOfMode.GetComponent<EntranceExtraElements>().extraElements[0];
+            skateboardModelEnemy = modesAndReferences[currentModeIndex].MainObjectOfMode.GetComponent<EntranceExtraElements>().extraElements[1];
 
                 skateboardAnimatorEnemy = skateboardModelEnemy.GetComponent<Animator>();
+                if (isRumbleEnemyObject)
+                {
+                    int index = GameObject.Find("ForRumbleReferences").GetComponent<RumbleGamePlayReferences>().rumbleGamePlayObjectSript.GetComponent<RampRumbleManager>().nextEnemyIndex;
+                    enemyAnim[index].gameObject.SetActive(true);
+                    enemyAnim[index].SetBool("PlayerSkateboard", true);
+                    enemyAnim[index].transform.position = enemyAnim[0].transform.position;
+                }
 
                 break;
         default:

@@ -247,9 +247,8 @@ public partial class HUDMenu : MonoBehaviour
         // Enemy_SelectedSubstitute and Enemy_CurrentActive are 1-based and become array indexes
         // after subtracting 1.
         enemySubButtons[PrefabsContainer.instance.gameConstants.Enemy_SelectedSubstitute-1].transform.GetChild(0).GetComponent<Image>().sprite = PrefabsContainer.instance.playerAvatars[PrefabsContainer.instance.gameConstants.GetSelectedEnemy(PrefabsContainer.instance.gameConstants.Enemy_CurrentActive-1)];
-        // The fill is set on child 1 itself here, while InitialiseEnemySubs sets it on child 0 of
-        // child 1.
-        enemySubButtons[PrefabsContainer.instance.gameConstants.Enemy_SelectedSubstitute-1].transform.GetChild(1).GetComponent<Image>().fillAmount = PrefabsContainer.instance.gameConstants.Enemies_Life[PrefabsContainer.instance.gameConstants.Enemy_CurrentActive-1] / 100f;
+        // The fill is on child 0 of child 1, as InitialiseEnemySubs sets it.
+        enemySubButtons[PrefabsContainer.instance.gameConstants.Enemy_SelectedSubstitute-1].transform.GetChild(1).transform.GetChild(0).GetComponent<Image>().fillAmount = PrefabsContainer.instance.gameConstants.Enemies_Life[PrefabsContainer.instance.gameConstants.Enemy_CurrentActive-1] / 100f;
     }
 
     public void ChangeCamera()

@@ -43,7 +43,7 @@ public class MovementCameraFocus : MonoBehaviour
         }
         }
 
-        if (!playerMovement._instance.moving)
+        if (player != null && !playerMovement._instance.moving)
         {
 
             // The view turns only around Y, following the player's facing while the player is not

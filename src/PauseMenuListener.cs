@@ -18,13 +18,16 @@ public class PauseMenuListener : MonoBehaviour
 		// Pausing stops gameplay by setting timeScale to 0; resume and restart must set it back to
 		// 1.
 		Time.timeScale = 0.0f;
-		GameObject.FindGameObjectWithTag("UI").GetComponent<AdController>().ShowBannerAd();
+		if (ui != null)
+			ui.GetComponent<AdController>().ShowBannerAd();
 
 	}
 
     private void OnDisable()
     {
-        GameObject.FindGameObjectWithTag("UI").GetComponent<AdController>().HideBannerAd();
+        GameObject ui = GameObject.FindGameObjectWithTag("UI");
+        if (ui != null)
+            ui.GetComponent<AdController>().HideBannerAd();
     }
 
 	void Awake()
@@ -102,6 +105,8 @@ public class PauseMenuListener : MonoBehaviour
     private void OnDestroy()
     {
         AlertDialogManager.AlertDialogConfirmButtonClicked -= AlertDialogConfirmButtonClicked;
+        AdController.gaveRewardMethod -= GaveReward;
+        AdController.noRewardedVideoMethod -= OpenAlert;
     }
 	
 	public void MoreGamesButtonClicked()

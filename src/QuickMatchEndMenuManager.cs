@@ -177,7 +177,9 @@ public class QuickMatchEndMenuManager : MonoBehaviour {
 
     void OnDestroy()
     {
-
+        // A video still pending when the screen goes must not reward or alert through it.
+        AdController.gaveRewardMethod -= GaveReward;
+        AdController.noRewardedVideoMethod -= OpenAlert;
     }
 
     public void showRecording()

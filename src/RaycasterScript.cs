@@ -15,9 +15,8 @@ public class RaycasterScript : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
    {
-      // Shifts rather than ORs: with 11 and 12 this is 11 << 12 = 45056, which sets bits 12, 13
-      // and 15, not layers 11 and 12.
-      int layerMask = minLayerMask << maxLayerMask;
+      // One bit per layer: with 11 and 12 the mask selects layers 11 and 12.
+      int layerMask = (1 << minLayerMask) | (1 << maxLayerMask);
 
        // Casts only while no winner is set and a HUD object exists; FindGameObjectWithTag runs
        // every frame.

@@ -15,9 +15,10 @@ public partial class RotateFocus : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-        // Time.deltaTime is one frame's duration, not running time, so the PingPong input stays
-        // small and the angle does not sweep across the 0 to 90 range.
-        transform.rotation = Quaternion.Euler(0, Mathf.PingPong(Time.deltaTime * speed, 90f), 0);
+        // The sweep across the 0 to 90 range waits until the Start tween has ended, and runs on the
+        // running time.
+        if (GetComponent<iTween>() != null) return;
+        transform.rotation = Quaternion.Euler(0, Mathf.PingPong(Time.time * speed, 90f), 0);
         
     }
 }

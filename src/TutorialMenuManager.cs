@@ -84,8 +84,8 @@ public class TutorialMenuManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Hides the main buttons and their pointers. doublePunchButton, cutPunchesButton and their
-    /// pointers are not touched here.
+    /// Hides the main buttons and their pointers. doublePunchButton and its pointer are not touched
+    /// here.
     /// </summary>
     void SetAllButton_Inactive()    {
 
@@ -93,11 +93,13 @@ public class TutorialMenuManager : MonoBehaviour
         kicksButton.gameObject.SetActive(false);
         comboButton.gameObject.SetActive(false);
         switchButton.gameObject.SetActive(false);
+        cutPunchesButton.gameObject.SetActive(false);
 
         pointer_punchesButton.gameObject.SetActive(false);
         pointer_kicksButton.gameObject.SetActive(false);
         pointer_comboButton.gameObject.SetActive(false);
         pointer_switchButton.gameObject.SetActive(false);
+        pointer_cutPunchesButton.gameObject.SetActive(false);
 
         if (pointer_punchesButton.GetComponent<Animator>())
         { 

@@ -28,8 +28,8 @@ public class WarmUpPlayersMenuManager : MonoBehaviour {
 	public Button startBtn;
 
 	/// <summary>
-	/// Counts entrance steps: 1 while our fighter is shown, 2 after the enemy focus; a second
-	/// button press at 2 starts the fight.
+	/// Counts entrance steps: 1 while our fighter is shown, 2 after the enemy focus (by the timer
+	/// or a press); a button press at 2 starts the fight.
 	/// </summary>
 	private int count = 1;
 
@@ -141,6 +141,7 @@ public class WarmUpPlayersMenuManager : MonoBehaviour {
 			Invoke ("startGame", 2);
 			return;
 		}
+		count++;
 
 
 		EntranceCamera.instance.changeDistance = false;
@@ -166,6 +167,8 @@ public class WarmUpPlayersMenuManager : MonoBehaviour {
 
 	void startGame()
 	{
+		// A press just before the enemy-focus timer must not let that focus run in the fight.
+		CancelInvoke ("focusEnemyPlayer");
 		if (AdConstants.shouldBannerShowInMatch == 1 && AdConstants.shouldDisplayAds()) {
 			GameObject.FindGameObjectWithTag ("UI").GetComponent<AdController> ().HideBannerAd ();
 			Debug.Log ("Banner ad values: hide" + AdConstants.shouldBannerShowInMatch + "  " + AdConstants.shouldDisplayAds());
@@ -236,7 +239,6 @@ public class WarmUpPlayersMenuManager : MonoBehaviour {
 				startGame ();
 			} else {
 				focusEnemyPlayer ();
-				count++;
 			}
 		}
 	}

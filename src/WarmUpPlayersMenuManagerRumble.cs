@@ -117,6 +117,8 @@ public class WarmUpPlayersMenuManagerRumble : MonoBehaviour
 	/// </summary>
 	void startGame()
 	{
+		// A press just before the enemy-focus timer must not let that focus run in the fight.
+		CancelInvoke("focusEnemyPlayer");
 		if (AdConstants.shouldBannerShowInMatch == 1 && AdConstants.shouldDisplayAds())
 		{
 			GameObject.FindGameObjectWithTag("UI").GetComponent<AdController>().HideBannerAd();

@@ -51,6 +51,17 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheStartButtonAfterTheTimedEnemyFocusStartsTheFightWithTheBell()
+        {
+            LoadMatch();
+            Seconds(13.2f);
+            Assert.Equal(LevelManager.GameCameraState.ENEMY_FOCUS, LevelManager.cameraState);
+            SkipEntrance(1);
+            Assert.True(GC.isGameStarted);
+            Assert.True(AudioManager.instance.mySounds.First(s => s.soundName == "BellSound").source[0].isPlaying);
+        }
+
+        [Fact]
         public void TheJoystickTurnsAndWalksThePlayerAndReleasingItStopsAndFacesTheEnemyAgain()
         {
             StartFight();

@@ -10,16 +10,18 @@ namespace Game.Tests
     /// <summary>The rumble (enemies one after another down the ramp) and the tutorial match.</summary>
     public class RumbleTutorialTests : GameTest
     {
-        /// <summary>Picks the first rumble episode's level on the rumble menu and starts it when the start button shows.</summary>
-        static void Rumble(int level)
+        /// <summary>Picks the first rumble episode's level on the rumble menu (in the given entrance mode) and starts it when the start button shows, or after the given wait.</summary>
+        static void Rumble(int level, GameConstants.EntranceModes? mode = null, float wait = 0)
         {
             Frames(2);
             foreach (string button in new[] { "CareerButton", "RumbleButton", "RumbleEpisode1", "RumbleLevel" + level })
             {
+                if (mode != null) GC.entranceMode = mode.Value;
                 Tap(button);
                 Frames(1);
             }
             Frames(1);
+            Seconds(wait);
             SkipEntrance(1);
             Seconds(3);
         }
@@ -91,6 +93,24 @@ namespace Game.Tests
             // The second enemy is in the ring: the third and fourth waiting ones fight.
             Assert.True(Within(6, () => GC.Enemy_CurrentActive == 2));
             Assert.True(!dummies[1].activeSelf && In(dummies[3], "dummyPlayerAttack") && In(dummies[2], "dummyEnemyImpact"));
+            NoExceptions();
+        }
+
+        [Fact]
+        public void ASkateboardEntranceRidesTheNextRumbleEnemyDownTheRamp()
+        {
+            Rumble(1, GameConstants.EntranceModes.Skateboard);
+            RampRumbleManager ramp = Live<RampRumbleManager>();
+            KnockOutAfterTheRamp();
+            Assert.True(Within(2, () => ramp.rampCutScene.activeSelf && ramp.rampCutScene.GetComponentInChildren<EntranceEnemyInstantiate>().Enemies.Any(e => e.activeSelf)));
+            NoExceptions();
+        }
+
+        [Fact]
+        public void AStartPressJustBeforeTheEnemyFocusTimerStartsTheRumbleAtOnce()
+        {
+            Rumble(1, wait: 11.9f); // the timer's focus comes at 13 s
+            Assert.Equal("axis 0 0", Commands.Axis(0, 0));
             NoExceptions();
         }
 
