@@ -40,7 +40,6 @@ public class ClashConstants : MonoBehaviour
     public static void clashLoadtournamentStaticVariablesValue()
     {
         clashTournamentSave = PlayerPrefs.GetInt("clashTournamentSave", 0);
-        clashPlayingTeams.Clear();
         matchNumber = PlayerPrefs.GetInt("clashMatchNumber", 0);
         if (IsClashLoadWinningMyTeam())
         {
@@ -57,6 +56,7 @@ public class ClashConstants : MonoBehaviour
     {
         clashPlayingTeams.Clear();
         clashQuarterFinalTeams.Clear();
+        clashKOTeams.Clear();
         clashSFTeams.Clear();
         clashFinalTeams.Clear();
         matchNumber = 0;

@@ -39,7 +39,7 @@ public class ClashGameStorage : MonoBehaviour
         {
             BinaryFormatter bf = new BinaryFormatter();
 
-            FileStream file = File.Open(Application.persistentDataPath + "/clashTeamInfo.dat", FileMode.Open);
+            using FileStream file = File.Open(Application.persistentDataPath + "/clashTeamInfo.dat", FileMode.Open);
 
             ClashConstants.clashPlayingTeams = (ArrayList)bf.Deserialize(file);
 
@@ -72,7 +72,7 @@ public class ClashGameStorage : MonoBehaviour
         {
             BinaryFormatter bf = new BinaryFormatter();
 
-            FileStream file = File.Open(Application.persistentDataPath + "/clashSuper16TeamInfo.dat", FileMode.Open);
+            using FileStream file = File.Open(Application.persistentDataPath + "/clashSuper16TeamInfo.dat", FileMode.Open);
             ClashConstants.clashQuarterFinalTeams = (ArrayList)bf.Deserialize(file);
 
             for (int i = 0; i < ClashConstants.clashQuarterFinalTeams.Count; i++)
@@ -104,7 +104,7 @@ public class ClashGameStorage : MonoBehaviour
         {
             BinaryFormatter bf = new BinaryFormatter();
 
-            FileStream file = File.Open(Application.persistentDataPath + "/clashSuper8TeamInfo.dat", FileMode.Open);
+            using FileStream file = File.Open(Application.persistentDataPath + "/clashSuper8TeamInfo.dat", FileMode.Open);
             ClashConstants.clashKOTeams = (ArrayList)bf.Deserialize(file);
 
             for (int i = 0; i < ClashConstants.clashKOTeams.Count; i++)
@@ -136,7 +136,7 @@ public class ClashGameStorage : MonoBehaviour
         {
             BinaryFormatter bf = new BinaryFormatter();
 
-            FileStream file = File.Open(Application.persistentDataPath + "/clashSFTeamInfo.dat", FileMode.Open);
+            using FileStream file = File.Open(Application.persistentDataPath + "/clashSFTeamInfo.dat", FileMode.Open);
             ClashConstants.clashSFTeams = (ArrayList)bf.Deserialize(file);
 
             for (int i = 0; i < ClashConstants.clashSFTeams.Count; i++)
@@ -168,7 +168,7 @@ public class ClashGameStorage : MonoBehaviour
         {
             BinaryFormatter bf = new BinaryFormatter();
 
-            FileStream file = File.Open(Application.persistentDataPath + "/clashfinalTeamInfo.dat", FileMode.Open);
+            using FileStream file = File.Open(Application.persistentDataPath + "/clashfinalTeamInfo.dat", FileMode.Open);
             ClashConstants.clashFinalTeams = (ArrayList)bf.Deserialize(file);
 
             for (int i = 0; i < ClashConstants.clashFinalTeams.Count; i++)

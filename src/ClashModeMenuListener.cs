@@ -261,7 +261,7 @@ public partial class ClashModeMenuListener: MonoBehaviour
             {
                 for (int i = 0; i < PrefabsContainer.instance.gameConstants.TotalPlayers; i++)
                 {
-                    Winner.transform.GetChild(i).gameObject.GetComponent<Image>().sprite = PrefabsContainer.instance.playerAvatars[myTeams[14, i] - 1];
+                    Winner.transform.GetChild(i).gameObject.GetComponent<Image>().sprite = PrefabsContainer.instance.playerAvatars[myTeams[finalist, i] - 1];
                     Winner.transform.GetChild(i).gameObject.GetComponent<Image>().color = Color.white;
 
                 }
@@ -501,9 +501,15 @@ public partial class ClashModeMenuListener: MonoBehaviour
 			{
       			int num = UnityEngine.Random.Range(counter , counter + 2);
 				randomTop4Array1[i] =  randomTop8Array1[num];
+				PlayerPrefs.SetInt("ClashTop4_" + i , randomTop4Array1[i]);
 				counter += 2;
 			}
 			PlayerPrefs.SetInt("SelectedTop4" , 2);
+		}
+		else
+		{
+			for(int i = 1 ; i < randomTop4Array1.Length ; i++)
+				randomTop4Array1[i] = PlayerPrefs.GetInt("ClashTop4_" + i);
 		}
 
 		for (int i = 0; i < 4; i++)
@@ -590,7 +596,9 @@ public partial class ClashModeMenuListener: MonoBehaviour
                 Finalist[i].transform.GetChild(j).gameObject.GetComponent<Image>().color = Color.white;
            }
 
-			if(ClashConstants.lastMatchWinbyMe)
+			// Slot 0 shows the local team after a win or a lost final. Otherwise it shows the
+			// quarter-final rival that beat it.
+			if(ClashConstants.lastMatchWinbyMe || ClashConstants.matchNumber >= 3)
 			{
 				for(int j = 0 ; j < PrefabsContainer.instance.gameConstants.TotalPlayers ; j++)
 				{
@@ -601,7 +609,7 @@ public partial class ClashModeMenuListener: MonoBehaviour
 			{
 				for(int j = 0 ; j < PrefabsContainer.instance.gameConstants.TotalPlayers ; j++)
 				{
-					Finalist[0].transform.GetChild(j).gameObject.GetComponent<Image>().sprite = PrefabsContainer.instance.playerAvatars[myTeams[2 , j] - 1];
+					Finalist[0].transform.GetChild(j).gameObject.GetComponent<Image>().sprite = PrefabsContainer.instance.playerAvatars[myTeams[randomTop8Array1[1] , j] - 1];
 				}
 			}
 			

@@ -150,6 +150,8 @@ namespace Game.Tests
             clash = Live<ClashModeMenuListener>();
             Assert.Equal(quarterFinals, clash.qualifiers.Select(q => Shown(q, 0).name));
             Assert.Equal(PrefabsContainer.instance.playerAvatars[finalist], Shown(clash.Finalist[1], 0));
+            Assert.Equal((Avatar(GC.GetSelectedPlayer(0)), "AI"), (Shown(clash.Finalist[0], 0), clash.WinnerLabel.text));
+            Assert.Equal(PrefabsContainer.instance.playerAvatars[finalist], Shown(clash.Winner, 0));
             NoExceptions();
         }
 
@@ -175,16 +177,19 @@ namespace Game.Tests
         public void AfterTheFinalTheChampionShowsAndConfirmingStartsANewTournament()
         {
             Frames(2);
+            ClashConstants.clashPlayingTeams.Add(new tournamentTeam());
+            ClashConstants.clashKOTeams.Add(new tournamentTeam());
             for (int i = 0; i < 3; i++) ClashConstants.winClashMatch();
             Open("ClashButton");
             ClashModeMenuListener clash = Live<ClashModeMenuListener>();
+            Assert.Single(ClashConstants.clashPlayingTeams);
             Assert.Equal("YOU", clash.WinnerLabel.text);
             Assert.Equal(Avatar(GC.GetSelectedPlayer(0)), Shown(clash.Winner, 0));
             Assert.False(clash.nextBtn.activeSelf);
             Seconds(3.1f);
             Assert.StartsWith("Congatulations", Live<AlertDialogManager>().descriptionLabel.text);
             Tap("AlertDialogue/OkButton");
-            Assert.Equal(0, ClashConstants.matchNumber);
+            Assert.Equal((0, 0), (ClashConstants.matchNumber, ClashConstants.clashKOTeams.Count));
             Assert.True(clash.nextBtn.activeSelf);
             Assert.Equal(clash.defaultAvatar, Shown(clash.Winner, 0));
             NoExceptions();
