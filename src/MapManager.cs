@@ -79,6 +79,7 @@ public class MapManager : MonoBehaviour {
             PrefabsContainer.instance.gameConstants.levelTable[number] == true ||
             PrefabsContainer.instance.gameConstants.levelLadder[number] == true)
         {
+            tlcImage.gameObject.SetActive(true);
             tlcImage.GetComponent<RectTransform>().SetParent(Levels[number].gameObject.transform);
             tlcImage.GetComponent<RectTransform>().localPosition = Vector3.zero;
         }
@@ -197,7 +198,7 @@ public class MapManager : MonoBehaviour {
                 MenuItems item1 = UIManager.instance.allMenusAsset.Menus.Find(x => x.menuName == changeNext);
                 if (item1 != null)
                 {
-                    item.nextMenu = item1.nextMenu;
+                    item.nextMenu = item1.menu;
                 }
             }
 

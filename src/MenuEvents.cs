@@ -24,9 +24,9 @@ public class MenuEvents : MonoBehaviour
 				MenuItems findNextMenu = UIManager.instance.allMenusAsset.Menus.Find(x => x.menuName == changeNext);
                 if(findNextMenu != null)
                 {
-					// Copies the found menu's nextMenu, not that menu itself, into the shared
-					// asset entry, which changes it for all later use.
-					m.nextMenu = findNextMenu.nextMenu;
+					// Makes the found menu the next one in the shared asset entry, which changes it
+					// for all later use.
+					m.nextMenu = findNextMenu.menu;
                 }
 			}
 			if (changePrevious)

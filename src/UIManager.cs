@@ -144,6 +144,8 @@ public class UIManager : MonoBehaviour
         {
             Destroy(instantiatedMenu);
             instantiatedMenu = previosMenu;
+            currentMenu = nextMenu;
+            InstantiateSharedMenu(currentMenu);
             return;
         }
         if (previosMenu != null)
@@ -186,6 +188,8 @@ public class UIManager : MonoBehaviour
         {
             Destroy(instantiatedMenu);
             instantiatedMenu = this.previosMenu;
+            currentMenu = previosMenu;
+            InstantiateSharedMenu(currentMenu);
             return;
         }
 
@@ -235,6 +239,8 @@ public class UIManager : MonoBehaviour
         {
             Destroy(instantiatedMenu);
             instantiatedMenu = previosMenu;
+            currentMenu = openMyMenu;
+            InstantiateSharedMenu(openMyMenu);
             return;
         }
 
@@ -249,6 +255,11 @@ public class UIManager : MonoBehaviour
             allMenusAsset.Menus.Find(menuFind => menuFind.menu == openMyMenu).previosMenu = currentMenu;
         }
 
+        // A previous menu kept alive by an earlier open goes now, unless a reuse made it the current one.
+        if (previosMenu != null && previosMenu != instantiatedMenu)
+        {
+            Destroy(previosMenu);
+        }
         previosMenu = instantiatedMenu;
         currentMenu = openMyMenu;
         instantiatedMenu = GameObject.Instantiate(itemPref) as GameObject;

@@ -68,11 +68,25 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheMapOpenedByNameWithAChangedNextMenuMovesOnToThatMenu()
+        {
+            Frames(2);
+            Open("CareerButton");
+            Open("Episode1");
+            Live<MapManager>().changeNext = "Main_Menu";
+            Live<MapManager>().OpenMenu("Level_Selection");
+            Frames(1);
+            Open("Level1");
+            Assert.Equal(UIManager.Menus.Main_Menu, UIManager.instance.currentMenu);
+            NoExceptions();
+        }
+
+        [Fact]
         public void AWonMapLevelOpensTheEpisodesNextLevelAndRaisesTheWrestlersLevels()
         {
             GC.UserPlayed();
             Frames(2);
-            foreach (string button in new[] { "CareerButton", "Episode1", "Level1", "StartMatch" })
+            foreach (string button in new[] { "CareerButton", "Episode2", "Level1", "StartMatch" })
                 Open(button);
             SkipEntrance();
             Seconds(4);

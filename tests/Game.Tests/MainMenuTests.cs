@@ -52,6 +52,26 @@ namespace Game.Tests
             Assert.Equal(UIManager.Menus.Clashmode_Menu, UIManager.instance.currentMenu);
             Assert.NotNull(GameObject.Find("clashModeMenu(Clone)"));
             Assert.Null(GameObject.Find("Main_Menu(Clone)"));
+            // a menu kept alive under the next one: back, next or open to it makes it current again
+            UIManager ui = UIManager.instance;
+            ui.OpenMenu(UIManager.Menus.Main_Menu);
+            foreach (var (menu, back) in new[] { (UIManager.Menus.Episode_Menu, "EpisodeMenu/BackButton"), (UIManager.Menus.Player_Selection, "NextButton"), (UIManager.Menus.Player_Selection, null) })
+            {
+                ui.OpenMenu(menu, null, false);
+                Frames(1);
+                if (back == null) ui.OpenMenu(UIManager.Menus.Main_Menu); else Tap(back);
+                Frames(1);
+                Assert.Equal(UIManager.Menus.Main_Menu, ui.currentMenu);
+            }
+            ui.OpenMenu(UIManager.Menus.Episode_Menu, null, false);
+            ui.OpenMenu(UIManager.Menus.Player_Selection);
+            Frames(1);
+            Assert.Null(GameObject.Find("Main_Menu(Clone)")); // the kept menu goes with the next open
+            Live<MenuEvents>().changeNext = "Episode_Menu";
+            Live<MenuEvents>().OpenMenu("Player_Selection");
+            Frames(1);
+            Tap("NextButton");
+            Assert.Equal(UIManager.Menus.Episode_Menu, ui.currentMenu);
             NoExceptions();
         }
 
