@@ -343,7 +343,8 @@ public partial class ComboSelectionMenuManager : MonoBehaviour
         {
             return;
         }
-        if (PrefabsContainer.instance.gameConstants.CombosUnlock_AtLevel[comboNumber + 1] < levelsUnlocked
+        if (comboNumber + 1 < totalCombosUnlocked
+            && PrefabsContainer.instance.gameConstants.CombosUnlock_AtLevel[comboNumber + 1] < levelsUnlocked
             && !myCombos.Contains(comboNumber + 1))
         {
             comboNumber++;

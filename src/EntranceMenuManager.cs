@@ -68,8 +68,9 @@ public class EntranceMenuManager : MonoBehaviour
 
         targetPosition = GameObject.FindGameObjectWithTag("EntranceTarget");
         selector.transform.position = danceButton.transform.position;
-        // eMode is set only here and never changed afterwards, so no Select method ever returns
-        // early and selecting the same mode again replays its sound.
+        // eMode starts at None and each Select method stores its mode, so selecting the shown mode
+        // again returns early without replaying its sound, unless another screen changed the
+        // stored entrance since.
         eMode = GameConstants.EntranceModes.None;
         audioSource = GetComponent<AudioSource>();
 
@@ -189,8 +190,9 @@ public class EntranceMenuManager : MonoBehaviour
     /// </summary>
     public void SelectDancesEntrance()
     {
-        if (eMode == GameConstants.EntranceModes.Dance)
+        if (eMode == GameConstants.EntranceModes.Dance && PrefabsContainer.instance.gameConstants.entranceMode == eMode)
             return;
+        eMode = GameConstants.EntranceModes.Dance;
         PrefabsContainer.instance.gameConstants.entranceMode = GameConstants.EntranceModes.Dance;
         for (int i = 0; i < PrefabsContainer.instance.gameConstants.TotalPlayers; i++)
         {
@@ -209,8 +211,9 @@ public class EntranceMenuManager : MonoBehaviour
 
     public void SelectCarEntrance()
     {
-        if (eMode == GameConstants.EntranceModes.Car)
+        if (eMode == GameConstants.EntranceModes.Car && PrefabsContainer.instance.gameConstants.entranceMode == eMode)
             return;
+        eMode = GameConstants.EntranceModes.Car;
         PrefabsContainer.instance.gameConstants.entranceMode = GameConstants.EntranceModes.Car;
         car.SetActive(true);
         bike.SetActive(false);
@@ -232,8 +235,9 @@ public class EntranceMenuManager : MonoBehaviour
 
     public void SelectBikeEntrance()
     {
-        if (eMode == GameConstants.EntranceModes.Bike)
+        if (eMode == GameConstants.EntranceModes.Bike && PrefabsContainer.instance.gameConstants.entranceMode == eMode)
             return;
+        eMode = GameConstants.EntranceModes.Bike;
         PrefabsContainer.instance.gameConstants.entranceMode = GameConstants.EntranceModes.Bike;
         car.SetActive(false);
         bike.SetActive(true);

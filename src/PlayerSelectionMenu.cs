@@ -106,13 +106,10 @@ public class PlayerSelectionMenu : MonoBehaviour
 		primaryPlayerIndex = PrefabsContainer.instance.gameConstants.GetSelectedPlayer (0);
 		secondaryPlayerIndex = PrefabsContainer.instance.gameConstants.GetSelectedPlayer (1);
 
-		primaryPlayerIndex = 1;
-		secondaryPlayerIndex = 2;
-
 		// PrimaryPlayer and SecondaryPlayer take a slot number, not a fighter index, so the stored
-		// value is shifted down by one first.
-		PrimaryPlayer (primaryPlayerIndex - 1);
-		SecondaryPlayer (secondaryPlayerIndex - 1);
+		// value (fighter index plus one) is turned back into its slot: stored 3 is fighter 2, slot 1.
+		PrimaryPlayer ((primaryPlayerIndex - 1) / 2);
+		SecondaryPlayer ((secondaryPlayerIndex - 2) / 2);
 		// Runs after both sides are shown so lock icons and the unlock-all button match the saved
 		// unlock state.
 		CheckForLockedPlayers ();

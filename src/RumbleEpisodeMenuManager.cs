@@ -38,9 +38,9 @@ public class RumbleEpisodeMenuManager : MonoBehaviour
 	public void SnapTo(RectTransform target)
 	{
 		Canvas.ForceUpdateCanvases();
-		// Shifts the content so the target's x lines up with the scroll view; ForceUpdateCanvases
-		// runs first so the layout positions are current.
-		contentPanel.anchoredPosition = (Vector2)scrollRect.transform.InverseTransformPoint(contentPanel.localPosition) - (Vector2)scrollRect.transform.InverseTransformPoint(new Vector3(target.localPosition.x, 0));
+		// Shifts the content so the target lines up with the scroll view, both world positions taken
+		// into its space; ForceUpdateCanvases runs first so the layout positions are current.
+		contentPanel.anchoredPosition = (Vector2)scrollRect.transform.InverseTransformPoint(contentPanel.position) - (Vector2)scrollRect.transform.InverseTransformPoint(target.position);
 	}
 
 	public void openRumbleLevel(int buttonNo)

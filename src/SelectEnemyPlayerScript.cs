@@ -78,8 +78,9 @@ public partial class SelectEnemyPlayerScript : MonoBehaviour
             Destroy(MenuPlayers.transform.GetChild(0).transform.GetChild(i).gameObject);
         }
         // The second child of MenuPlayers is removed as well, so the next OnShow finds at most one
-        // child and creates the menu players again.
+        // child and creates the menu players again; the opponents are placed again too.
         Destroy(MenuPlayers.transform.GetChild(1).gameObject);
+        enemyinstantiated = false;
     }
 
     public void OnShow()
@@ -119,8 +120,8 @@ public partial class SelectEnemyPlayerScript : MonoBehaviour
         if (PrefabsContainer.instance.gameConstants.mode == GameConstants.GameMode.MAP_MATCH ||
             PrefabsContainer.instance.gameConstants.mode == GameConstants.GameMode.BELT_MATCH)
         {
-            // In map and belt matches the opponents are placed only once for the life of this
-            // component, even if the screen is shown again.
+            // In map and belt matches the opponents are placed only once per show, until OnHide
+            // destroys them.
             if (!enemyinstantiated)
             {
                 GetEnemiesFromCustomArray();
@@ -136,11 +137,15 @@ public partial class SelectEnemyPlayerScript : MonoBehaviour
         }
         else
         {
-            // In other modes the opponent numbers come from ControllerScript, yet the models still
-            // come from the level table in GetEnemiesFromCustomArray.
+            // In other modes the opponents come from ControllerScript: team2 is a 0-based index,
+            // secTeam2 a 1-based id.
             playerNum = ControllerScript.team2;
             subPlayerNum = ControllerScript.secTeam2;
-            GetEnemiesFromCustomArray();
+            for (int i = 0; i < PrefabsContainer.instance.gameConstants.TotalPlayers; i++)
+            {
+                PrefabsContainer.instance.gameConstants.SetSelectedEnemy(i, i == 0 ? playerNum : subPlayerNum - 1);
+                InstantiateMyEnemies(enemiesTransforms[i], PrefabsContainer.instance.gameConstants.GetSelectedEnemy(i));
+            }
             Debug.Log("i am here");
         }
 
@@ -252,8 +257,8 @@ public partial class SelectEnemyPlayerScript : MonoBehaviour
         int e2 = CanvasManager.Enemies[PrefabsContainer.instance.gameConstants.MapLevelNo - 1, 1];
         e2--;
 
-        // selectedEnemies is never cleared here, so a second call appends two more entries while
-        // the loop below still reads indexes 0 and 1, which hold the first pair.
+        // Cleared first, so indexes 0 and 1 hold this level's pair on every call.
+        selectedEnemies.Clear();
         selectedEnemies.Add(e);
         selectedEnemies.Add(e2);
 

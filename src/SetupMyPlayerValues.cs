@@ -58,6 +58,8 @@ public class SetupMyPlayerValues : MonoBehaviour
             // value of 0.75.
             winPercentage = (temp1 / temp2) * 100;
         }
+        progressSlider.value = (winPercentage / 100f);
+        percentageSliderLabel.text = winPercentage.ToString("f0") + "%";
 
     }
     void Update ()

@@ -289,7 +289,7 @@ public class MainMenuListener : MonoBehaviour
         }
         else if (PrefabsContainer.instance.gameConstants.ChampionPlayer() == PrefabsContainer.instance.gameConstants.GetSelectedPlayer(0))
         {
-            int indexPlayer = UnityEngine.Random.Range(1, 11);
+            int indexPlayer = UnityEngine.Random.Range(1, 12);
 
             while (indexPlayer == PrefabsContainer.instance.gameConstants.GetSelectedPlayer(0))
             {
@@ -329,6 +329,7 @@ public class MainMenuListener : MonoBehaviour
 		{
 			var applicationInfo = installed.Call<AndroidJavaObject>("get", i);
 			string packageNew = applicationInfo.Get<string>("packageName");
+			applicationInfo.Dispose();
 			if (packageNew.CompareTo(package) == 0) {
 				return true;
 			}

@@ -41,6 +41,9 @@ namespace Game.Tests
             Tap("NextButton");
             Frames(3);
             Assert.Equal(new[] { "Wrestler3" }, Live<SetupMyPlayerScript>().Players.Where(p => p.activeSelf).Select(p => p.name));
+            Tap("PlayerSelectionButton"); // opened again, the saved picks stay
+            Frames(1);
+            Assert.Equal((3, 2), (GC.GetSelectedPlayer(0), GC.GetSelectedPlayer(1)));
             NoExceptions();
         }
 
@@ -188,6 +191,14 @@ namespace Game.Tests
             Assert.Equal(ComboSelectionMenuManager.ComboMenuStates.Default, ComboSelectionMenuManager.state);
             Assert.Equal(new[] { "0", "2" }, Inventory());
             Assert.Equal(100, GC.getCoins());
+            // With every combo open and a slot left, buying the last one moves the selection back.
+            GC.unlockItem("1_Level_10");
+            Launcher.Relaunch();
+            OpenCombos();
+            Tap("Combo14");
+            Tap("AddButton");
+            Assert.Equal(new[] { "0", "2", "14" }, Inventory());
+            Assert.Equal(GC.ComboNames[13], Live<ComboSelectionMenuManager>().comboNameDisplayer.text);
             NoExceptions();
         }
 
