@@ -110,8 +110,10 @@ public class AlertMenuListener : MonoBehaviour
     {
 		if(PrefabsContainer.instance.AdController != null)
 		{
-			// Handlers subscribe only while a request is pending; each outcome removes both so a
-			// later video cannot reward twice.
+			// Handlers subscribe only while a request is pending, once however often this is tapped;
+			// each outcome removes both so a later video cannot reward twice.
+			AdController.gaveRewardMethod -= RewardCoins;
+			AdController.noRewardedVideoMethod -= NoVideoAvailable;
 			AdController.gaveRewardMethod += RewardCoins;
 			AdController.noRewardedVideoMethod += NoVideoAvailable;
 			

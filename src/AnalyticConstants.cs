@@ -46,13 +46,11 @@ public class AnalyticConstants : MonoBehaviour
 
     public static void UpdateAnalytics()
     {
-        // Levels above 10 count toward MaximumLevelPlayed; others fall to the initial counter. The
-        // stored value only goes up by one per call, while the in-memory value jumps to the
-        // current level, so the two can differ: at stored 12 and level 15, 13 is saved and 15 is
-        // kept in memory.
+        // Levels above 10 count toward MaximumLevelPlayed; levels up to 10 toward the initial
+        // counter. Each stores the level reached, so at stored 12 and level 15, 15 is saved.
         if(PrefabsContainer.instance.gameConstants.MapLevelNo > 10 && PrefabsContainer.instance.gameConstants.MapLevelNo > MaximumLevelPlayed)
         {
-            MaximumLevelPlayed = MaximumLevelPlayed + 1;
+            MaximumLevelPlayed = PrefabsContainer.instance.gameConstants.MapLevelNo;
             saveMaximumLevelPlayed(MaximumLevelPlayed);
             MaximumLevelPlayed = PrefabsContainer.instance.gameConstants.MapLevelNo;
             string Level = "LevelNumber";
@@ -60,9 +58,9 @@ public class AnalyticConstants : MonoBehaviour
             {
                 { "levelHigh", PrefabsContainer.instance.gameConstants.MapLevelNo },
             });
-        }else if(PrefabsContainer.instance.gameConstants.MapLevelNo > initialMaximumLevelPlayed)
+        }else if(PrefabsContainer.instance.gameConstants.MapLevelNo <= 10 && PrefabsContainer.instance.gameConstants.MapLevelNo > initialMaximumLevelPlayed)
         {
-            initialMaximumLevelPlayed = initialMaximumLevelPlayed + 1;
+            initialMaximumLevelPlayed = PrefabsContainer.instance.gameConstants.MapLevelNo;
             saveinitialMaximumLevelPlayed(initialMaximumLevelPlayed);
             initialMaximumLevelPlayed = PrefabsContainer.instance.gameConstants.MapLevelNo;
             string Level = "LevelNumber";

@@ -26,10 +26,10 @@ public class AudioManager : MonoBehaviour
 			return;
 		}
 		foreach (Sound s in mySounds) {
-			// A missing first clip stops setup for this entry and for every entry after it.
+			// A missing first clip skips setup for this entry only; the entries after it are set up.
 			if (s.sounds [0].clip == null) {
 				Debug.LogWarning ("Clip Missing for sound : " + s.soundName);
-				break;
+				continue;
 			}
 			s.source = new AudioSource[s.sounds.Count];
 			if (s.shouldGenerateSource) {
@@ -97,7 +97,9 @@ public class AudioManager : MonoBehaviour
 	{
 		for (int i = 0; i < allMusic.Count; i++) {
 			for (int j = 0; j < allMusic [i].source.Length; j++) {
-				allMusic [i].source [j].Stop ();
+				if (allMusic [i].source [j]) {
+					allMusic [i].source [j].Stop ();
+				}
 			}
 		}
 	}
@@ -139,9 +141,9 @@ public class AudioManager : MonoBehaviour
 	{
 		for (int i = 0; i < allOtherSounds.Count; i++) {
 			for (int j = 0; j < allOtherSounds [i].source.Length; j++) {
-				// Sources that never had one generated are null here, and unlike StopAllSounds
-				// this loop does not check for that.
-				if (allOtherSounds [i].source [j].loop) {
+				// Sources that never had one generated are null here and are skipped, as in
+				// StopAllSounds.
+				if (allOtherSounds [i].source [j] && allOtherSounds [i].source [j].loop) {
 					allOtherSounds [i].source [j].Stop ();
 				}
 			}

@@ -79,12 +79,14 @@ public class InsufficientAmountDialogListener : MonoBehaviour
         // Marks the reward as coming from this dialog before the ad starts.
         PrefabsContainer.instance.gameConstants.rewardCurrentState = GameConstants.AdRewardStates.Insufficient;
         GameObject adObject = GameObject.FindGameObjectWithTag("UI");
-        // Each handler removes both subscriptions, so whichever result arrives first detaches the
-        // pair.
-        AdController.gaveRewardMethod += GaveReward;
-        AdController.noRewardedVideoMethod += OpenAlert;
         if (adObject != null)
         {
+            // Subscribed only when an ad is asked for, once however often this is tapped; each
+            // handler removes both subscriptions, so whichever result arrives first detaches the pair.
+            AdController.gaveRewardMethod -= GaveReward;
+            AdController.noRewardedVideoMethod -= OpenAlert;
+            AdController.gaveRewardMethod += GaveReward;
+            AdController.noRewardedVideoMethod += OpenAlert;
             AdConstants.currentState = AdConstants.States.OnRewarded;
             adObject.GetComponent<AdController>().ChangeState();
 

@@ -101,6 +101,7 @@ public class ManagerConstants : MonoBehaviour
         if (winner == Winner.PLAYER)
         { //If player won then menu is just called because of wrestlers were taking time to wrestle
             managerAdvice = "Your wrestlers look tired, lets substitute them";
+            totalConsecutiveLoses = 0;
 
             // Avoids a second header when one tagged "Header" already exists.
             if (GameObject.FindGameObjectWithTag("Header") == null)
@@ -111,8 +112,8 @@ public class ManagerConstants : MonoBehaviour
         }
         else
         { //Player Lose
-            // Incremented on every loss call and never reset here, so the advice picks the message
-            // by the running count.
+            // Incremented on every loss call and reset by a win, so the advice picks the message
+            // by the losses in a row.
             totalConsecutiveLoses += 1;
             if (totalConsecutiveLoses == 1)
             {

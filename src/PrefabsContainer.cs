@@ -34,13 +34,15 @@ public class PrefabsContainer : MonoBehaviour
     public List<string> removedTags = new List<string>();
 
     /// <summary>
-    /// Only the first instance becomes the shared one; a later copy still runs but is never reached
-    /// through instance.
+    /// Only the first instance becomes the shared one; a later copy (the menu scene loaded again) is
+    /// destroyed.
     /// </summary>
     void Awake()
     {
         if (instance == null)
             instance = this;
+        else
+            Destroy(gameObject);
 
         // A fresh GameConstants is created only when none was assigned in the Inspector, so code
         // reading gameConstants never meets null.

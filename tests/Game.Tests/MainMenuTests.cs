@@ -95,6 +95,21 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void SoundsAfterOneWithoutAClipStillPlayAndLoopsStopPastSoundsWithoutSources()
+        {
+            Frames(2);
+            var sounds = Prefabs.Sounds();
+            sounds[1].sounds[0].clip = null; // EntranceMusic's clip is missing
+            sounds[10].shouldGenerateSource = false; // Pin is not played by the manager
+            AudioManager.instance = null; // a launch whose manager holds this list
+            Engine.Build(() => new GameObject("AudioManager").AddComponent<AudioManager>().mySounds = sounds);
+            Tap("YoutubeButton");
+            Assert.True(sounds[5].source[0].isPlaying);
+            AudioManager.instance.StopAllLoopSounds();
+            NoExceptions();
+        }
+
+        [Fact]
         public void VibrationOffAndOnIsStoredAndTurningItOnVibrates()
         {
             Frames(2);
