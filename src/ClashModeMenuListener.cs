@@ -686,7 +686,7 @@ public partial class ClashModeMenuListener: MonoBehaviour
 	public bool changePrevios {private get;  set;}
 
 	/// <summary>
-	/// A non-empty changeNext borrows that menu's nextMenu. changePrevios makes the current menu
+	/// A non-empty changeNext makes that menu the next one. changePrevios makes the current menu
 	/// the back target. An unknown name only logs.
 	/// </summary>
 	public void OpenMenu(string menu)
@@ -699,7 +699,7 @@ public partial class ClashModeMenuListener: MonoBehaviour
 				MenuItems menuItem1 = UIManager.instance.allMenusAsset.Menus.Find(x => x.menuName == changeNext);
 				if(menuItem1 != null)
 				{
-					menuItem.nextMenu = menuItem1.nextMenu;
+					menuItem.nextMenu = menuItem1.menu;
 				}
 			}	
 			if(changePrevios)

@@ -91,7 +91,7 @@ public class EpisodeMenuListener : MonoBehaviour
             {
                 MenuItems item = UIManager.instance.allMenusAsset.Menus.Find(x => x.menuName == this.changeNext);
                 if (item != null)
-                    menuItem.nextMenu = item.nextMenu;
+                    menuItem.nextMenu = item.menu;
             }
             // The previous menu is set to the one open now, so BackButton returns to it.
             if (changePrevios)

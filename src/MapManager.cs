@@ -149,7 +149,7 @@ public class MapManager : MonoBehaviour {
             case GameConstants.LEVELMODE.EPISODE:
                 if (level > 14 && level > PrefabsContainer.instance.gameConstants.MaximumLevelPlayed)
                 {
-                    PrefabsContainer.instance.gameConstants.MaximumLevelPlayed = PrefabsContainer.instance.gameConstants.MaximumLevelPlayed + 1;
+                    PrefabsContainer.instance.gameConstants.MaximumLevelPlayed = level;
                     PrefabsContainer.instance.gameConstants.saveMaximumLevelPlayed(PrefabsContainer.instance.gameConstants.MaximumLevelPlayed);
 
                     PrefabsContainer.instance.gameConstants.MaximumLevelPlayed = level;
@@ -159,9 +159,9 @@ public class MapManager : MonoBehaviour {
                     e1.Add("levelHigh", level);
                     Analytics.CustomEvent(id, e1);
                 }
-                else if (level > PrefabsContainer.instance.gameConstants.initialMaximumLevelPlayed)
+                else if (level <= 14 && level > PrefabsContainer.instance.gameConstants.initialMaximumLevelPlayed)
                 {
-                    PrefabsContainer.instance.gameConstants.initialMaximumLevelPlayed = PrefabsContainer.instance.gameConstants.initialMaximumLevelPlayed + 1;
+                    PrefabsContainer.instance.gameConstants.initialMaximumLevelPlayed = level;
                     PrefabsContainer.instance.gameConstants.saveinitialMaximumLevelPlayed(PrefabsContainer.instance.gameConstants.initialMaximumLevelPlayed);
 
                     PrefabsContainer.instance.gameConstants.initialMaximumLevelPlayed = level;

@@ -306,9 +306,8 @@ public class PlayerSelectionManager : MonoBehaviour
                 MenuItems changeNxt = UIManager.instance.allMenusAsset.Menus.Find(x => x.menuName == changeNext);
                 if (changeNxt != null)
                 {
-                    // Takes over the next menu of the changeNext menu, changing the shared menu
-                    // asset.
-                    findMenu.nextMenu = changeNxt.nextMenu;
+                    // Makes the changeNext menu the next one, changing the shared menu asset.
+                    findMenu.nextMenu = changeNxt.menu;
                 }
             }
 

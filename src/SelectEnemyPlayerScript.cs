@@ -590,9 +590,9 @@ public partial class SelectEnemyPlayerScript : MonoBehaviour
                 MenuItems backMenu = UIManager.instance.allMenusAsset.Menus.Find(x => x.menuName == changeNext);
                 if (backMenu != null)
                 {
-                    // Borrows the next menu of the menu named by changeNext, changing the shared
-                    // menu asset for later opens too.
-                    Menu.nextMenu = backMenu.nextMenu;
+                    // Makes the menu named by changeNext the next one, changing the shared menu
+                    // asset for later opens too.
+                    Menu.nextMenu = backMenu.menu;
                 }
             }
             if (changePrevios)

@@ -364,7 +364,7 @@ public class MainMenuListener : MonoBehaviour
 				MenuItems _NextMenu = UIManager.instance.allMenusAsset.Menus.Find(x => x.menuName == changeNext);
 				if(_NextMenu!=null)
 				{
-					_currentMenu.nextMenu = _NextMenu.nextMenu;
+					_currentMenu.nextMenu = _NextMenu.menu;
 				}
 
 			}

@@ -364,7 +364,7 @@ public class playerAnimation : MonoBehaviour {
 	}
 
 	public bool isPlayingPunchAnimation () {
-		// Reads the current player's child animator, not the root animator this script drives.
+		// Reads the current player's animator, found as Start finds the one this script drives.
 		Animator childAnimator = LevelManager.instance.currentPlayer.GetComponentInChildren<Animator> ();
 		return childAnimator.GetBool ("attack");
 	}
