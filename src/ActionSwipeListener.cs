@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
-public partial class ActionSwipeListener : MonoBehaviour
+public class ActionSwipeListener : MonoBehaviour
 {
     [HideInInspector]
     public playerCombat playerCombatScript;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-public partial class AiMovement : MonoBehaviour
+public class AiMovement : MonoBehaviour
 {
 
     /// <summary>

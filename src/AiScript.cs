@@ -5,7 +5,7 @@ using System.Linq;
 using UnityEngine;
 using Random = UnityEngine.Random;
 
-public partial class AiScript : MonoBehaviour
+public class AiScript : MonoBehaviour
 {
     public GameObject player;
 

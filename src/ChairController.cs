@@ -2,7 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-public partial class ChairController : MonoBehaviour {
+public class ChairController : MonoBehaviour {
 
     public GameObject chairGrip;
     public GameObject pickupChair;

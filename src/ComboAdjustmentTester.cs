@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class ComboAdjustmentTester : MonoBehaviour
+public class ComboAdjustmentTester : MonoBehaviour
 {
     [SerializeField]
     private GameConstants gameConstants;

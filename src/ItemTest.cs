@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class ItemTest : MonoBehaviour
+public class ItemTest : MonoBehaviour
 {
     public Rigidbody rigidBody;
     public float forceToThrow;

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-public partial class SubstituteEnemyManager : MonoBehaviour {
+public class SubstituteEnemyManager : MonoBehaviour {
 
 	public static SubstituteEnemyManager instance;
 	public Animator[] substituteAnim;
@@ -24,7 +24,7 @@ public partial class SubstituteEnemyManager : MonoBehaviour {
 	}
 
 	[System.Serializable]
-	public partial class SubstitutePositions
+	public class SubstitutePositions
 	{
 		public Vector3 incoming;
 		public Vector3 outgoing;

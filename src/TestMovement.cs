@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class TestMovement : MonoBehaviour {
+public class TestMovement : MonoBehaviour {
 
     public GameObject objB;
 

@@ -2,7 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-public partial class playerCombat : MonoBehaviour
+public class playerCombat : MonoBehaviour
 {
 	public enum playerState {
 		None,//no uses until now

@@ -4,7 +4,7 @@ using UnityEngine;
 using CnControls;
 using UnityEngine.SceneManagement;
 
-public partial class playerMovement : MonoBehaviour
+public class playerMovement : MonoBehaviour
 {
 
     [Header("Timeline Animation for Substitution")]
