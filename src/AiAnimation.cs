@@ -92,7 +92,7 @@ public class AiAnimation : MonoBehaviour
         {
             if (!LevelManager.instance.Enemies[i].gameObject.activeInHierarchy)
             {
-                LevelManager.instance.Enemies[i].transform.parent = enemyContainer.gameObject.transform;
+                LevelManager.instance.Enemies[i].transform.parent = enemyContainer.transform;
             }
             else if (LevelManager.instance.Enemies[i].gameObject.activeInHierarchy)
             {

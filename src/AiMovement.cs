@@ -404,7 +404,7 @@ public class AiMovement : MonoBehaviour
     /// </summary>
     void EnableWeaponCollider()
     {
-        transform.gameObject.layer = 9;
+        gameObject.layer = 9;
         for (int i = 0; i < LevelManager.instance.pickupItems.Length; i++)
         {
             LevelManager.instance.pickupItems[i].gameObject.layer = 9;
@@ -413,7 +413,7 @@ public class AiMovement : MonoBehaviour
     }
     void DisableWeaponCollider()
     {
-        transform.gameObject.layer = 13;
+        gameObject.layer = 13;
         for (int i = 0; i < LevelManager.instance.pickupItems.Length; i++)
         {
             LevelManager.instance.pickupItems[i].gameObject.layer = 16;

@@ -98,11 +98,11 @@ public class AiScript : MonoBehaviour
         // height, and Dead is sent.
         PrefabsContainer.instance.gameConstants.enemyLife = 0;
         isDead = true;
-        transform.gameObject.transform.position = new Vector3(transform.gameObject.transform.position.x, 0.05f,
-            transform.gameObject.transform.position.z);
+        transform.position = new Vector3(transform.position.x, 0.05f,
+            transform.position.z);
         LevelManager.instance.enemyAnim = AiAnimation.Share.animator;
         LevelManager.instance.playerAnim = playerAnimation.Share.animator;
-        transform.gameObject.SendMessage("Dead");
+        gameObject.SendMessage("Dead");
     }
 
     Vector3 startPosition;
@@ -759,11 +759,11 @@ public class AiScript : MonoBehaviour
                 isDead = true;
             }
 
-            transform.gameObject.transform.position = new Vector3(transform.gameObject.transform.position.x, 0.05f,
-                transform.gameObject.transform.position.z);
+            transform.position = new Vector3(transform.position.x, 0.05f,
+                transform.position.z);
             LevelManager.instance.enemyAnim = AiAnimation.Share.animator;
             LevelManager.instance.playerAnim = playerAnimation.Share.animator;
-            transform.gameObject.SendMessage("Dead");
+            gameObject.SendMessage("Dead");
 
         }
 

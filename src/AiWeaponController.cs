@@ -153,7 +153,7 @@ public class AiWeaponController : MonoBehaviour
         // Parenting to the hand is delayed 0.2 s, presumably so the pickup animation can reach the
         // item first.
         Invoke("AssignPosition", 0.2f);
-        CameraScript.instance.AssignGameobject(tempCollided_GO.gameObject.transform.GetChild(0).transform);
+        CameraScript.instance.AssignGameobject(tempCollided_GO.transform.GetChild(0));
         PrefabsContainer.instance.gameConstants.enemyWeaponEnabled = true;
         pickupChair = tempCollided_GO.gameObject;
         p_rbody = pickupChair.GetComponent<Rigidbody>();

@@ -16,7 +16,7 @@ public class AnimationMixer : MonoBehaviour
         // cross then blends only on the shoulder and the bones below it, so the punch plays over
         // the walk on the legs.
         GetComponent<Animation>()["cross"].AddMixingTransform(shoulder);
-        GetComponent<Animation>()["box_walk"].AddMixingTransform(this.gameObject.transform);
+        GetComponent<Animation>()["box_walk"].AddMixingTransform(transform);
         // Stops every clip so nothing plays until a CrossFade is called.
         GetComponent<Animation>().Stop();
         print("hello world");

@@ -19,7 +19,7 @@ public class AttackSMB : StateMachineBehaviour
     PrefabsContainer.instance.gameConstants.isPlayerIdle = false;
     PrefabsContainer.instance.gameConstants.isEnemyIdle = false;
 
-    if (animator.transform.gameObject.tag == "MyPlayer")
+    if (animator.gameObject.tag == "MyPlayer")
     {
       isPlayer = true;
       playerAnimation.Share.waitingForAttack = true;

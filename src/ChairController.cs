@@ -325,7 +325,7 @@ public class ChairController : MonoBehaviour {
         AiWeaponController._instance.ReleaseChair();
         // tempCollided_GO must be set by a trigger or collision beforehand; this method fails on
         // null.
-        CameraScript.instance.AssignGameobject(tempCollided_GO.gameObject.transform.GetChild(0).transform);
+        CameraScript.instance.AssignGameobject(tempCollided_GO.transform.GetChild(0));
         PrefabsContainer.instance.gameConstants.weaponEnabled = true;
         pickupChair = tempCollided_GO.gameObject;
         p_rbody = pickupChair.GetComponent<Rigidbody>();
@@ -407,7 +407,7 @@ public class ChairController : MonoBehaviour {
         pickupChair.GetComponent<PickItemManager>().StartClamping();
         pickupChair.transform.parent = null;
         // The item is aimed at the opponent and pushed along its own forward direction.
-        pickupChair.transform.LookAt(GameObject.FindGameObjectWithTag("OponentTeam").gameObject.transform);
+        pickupChair.transform.LookAt(GameObject.FindGameObjectWithTag("OponentTeam").transform);
         p_rbody.useGravity = true;
         p_collider.isTrigger = false;
         p_rbody.isKinematic = false;

@@ -13,7 +13,7 @@ public class ImpactSMB : StateMachineBehaviour
         // Entering an impact marks any weapon attack as finished.
         ChairController._instance.weaponAttackCompleted = true;
         // Anything not tagged MyPlayer is treated as the AI side.
-        if (animator.transform.gameObject.tag == "MyPlayer")
+        if (animator.gameObject.tag == "MyPlayer")
         {
             Debug.Log("Wait for state length : " + stateInfo.length);
             isPlayer = true;

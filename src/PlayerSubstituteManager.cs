@@ -51,7 +51,7 @@ public class PlayerSubstituteManager : MonoBehaviour
     private void OnTriggerEnter (Collider other)
 	{
 		// Reacts only to colliders whose parent is tagged SubstitutePlayer.
-		if (other.gameObject.transform.parent&& other.gameObject.transform.parent.tag.Equals("SubstitutePlayer" ))
+		if (other.transform.parent&& other.transform.parent.tag.Equals("SubstitutePlayer" ))
         {
 			triggeredWith = other.gameObject;
 			if ((ActionSwipeListener.instance.isSubstitutionTriggered) || (PrefabsContainer.instance.gameConstants.inTutotialSubstitute))
@@ -72,7 +72,7 @@ public class PlayerSubstituteManager : MonoBehaviour
     }
     private void OnTriggerExit (Collider other)
 	{
-		if (other.gameObject.transform.parent && other.gameObject.transform.parent.tag.Equals("SubstitutePlayer"))
+		if (other.transform.parent && other.transform.parent.tag.Equals("SubstitutePlayer"))
 
 		{
 		}

@@ -78,7 +78,7 @@ public class playerAnimation : MonoBehaviour {
 		// object at zero local offset and rotation.
 		for (int i = 0; i < PrefabsContainer.instance.gameConstants.TotalPlayers; i++) {
 			if (LevelManager.instance.Players[i].gameObject.activeInHierarchy == false) {
-				LevelManager.instance.Players[i].transform.parent = playerContainer.gameObject.transform;
+				LevelManager.instance.Players[i].transform.parent = playerContainer.transform;
 			} else if (LevelManager.instance.Players[i].gameObject.activeInHierarchy == true) {
 				LevelManager.instance.Players[i].transform.parent = this.transform;
 				LevelManager.instance.Players[i].transform.localPosition = Vector3.zero;

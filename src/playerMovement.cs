@@ -237,7 +237,7 @@ public class playerMovement : MonoBehaviour
         {
             shouldRotate = false;
             // SelectedSubstitute counts from 1. A value of 0 or one past the list size throws.
-            transform.LookAt(LevelManager.instance.Player_Substitutes[PrefabsContainer.instance.gameConstants.SelectedSubstitute - 1].gameObject.transform.position);
+            transform.LookAt(LevelManager.instance.Player_Substitutes[PrefabsContainer.instance.gameConstants.SelectedSubstitute - 1].transform.position);
             playerAnimation.Share.Walk(1);
         }
         else if (ActionSwipeListener.instance && ActionSwipeListener.instance.isSubstitutionTriggered)
@@ -245,7 +245,7 @@ public class playerMovement : MonoBehaviour
             if (!playerSubstituteManagerScript.isSubstitutionTriggered)
             {
                 PrefabsContainer.instance.gameConstants.substitueInProgress = true;
-                transform.LookAt(LevelManager.instance.Player_Substitutes[PrefabsContainer.instance.gameConstants.SelectedSubstitute - 1].gameObject.transform.position);
+                transform.LookAt(LevelManager.instance.Player_Substitutes[PrefabsContainer.instance.gameConstants.SelectedSubstitute - 1].transform.position);
                 playerAnimationScript.Sprint(true);
             }
         }
@@ -415,7 +415,7 @@ public class playerMovement : MonoBehaviour
             }
         }
 
-        Vector3 subPlayerPosition = LevelManager.instance.Player_Substitutes[PrefabsContainer.instance.gameConstants.SelectedSubstitute - 1].gameObject.transform.position;
+        Vector3 subPlayerPosition = LevelManager.instance.Player_Substitutes[PrefabsContainer.instance.gameConstants.SelectedSubstitute - 1].transform.position;
         currentPos = transform.position;
 
         float t = 0f;
