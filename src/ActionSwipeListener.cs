@@ -514,11 +514,11 @@ public class ActionSwipeListener : MonoBehaviour
                 // SelectedSubstitute is 1-based.
                 if (i == PrefabsContainer.instance.gameConstants.SelectedSubstitute - 1)
                 {
-                    LevelManager.instance.Players[i].gameObject.SetActive(true);
+                    LevelManager.instance.Players[i].SetActive(true);
                 }
                 else
                 {
-                    LevelManager.instance.Players[i].gameObject.SetActive(false);
+                    LevelManager.instance.Players[i].SetActive(false);
                 }
 
             }
@@ -604,7 +604,7 @@ public class ActionSwipeListener : MonoBehaviour
         yield return new WaitForSeconds(1f);
         ActionButtons.SetActive(true);
         // Once the entry is over, the wall returns to the Environment layer and pickups come back.
-        GameObject.FindGameObjectWithTag("wall").gameObject.layer = LayerMask.NameToLayer("Environment");
+        GameObject.FindGameObjectWithTag("wall").layer = LayerMask.NameToLayer("Environment");
         LevelManager.instance.Activate_PickupItems();
     }
 
@@ -1522,14 +1522,14 @@ public class ActionSwipeListener : MonoBehaviour
 
     public bool isPlayingPunchAnimation()
     {
-        Animator playerAnim = playeranimation.gameObject.GetComponentInChildren<Animator>();
+        Animator playerAnim = playeranimation.GetComponentInChildren<Animator>();
         // Reads the attack flag from the child animator.
         return playerAnim.GetBool("attack");
     }
 
     public bool isPlayingImpactAnimation()
     {
-        Animator enemyAnim = enemy.gameObject.GetComponent<Animator>();
+        Animator enemyAnim = enemy.GetComponent<Animator>();
         return enemyAnim.GetBool("impact");
     }
 

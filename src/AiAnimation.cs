@@ -90,11 +90,11 @@ public class AiAnimation : MonoBehaviour
     {
         for (int i = 0; i < PrefabsContainer.instance.gameConstants.TotalPlayers; i++)
         {
-            if (!LevelManager.instance.Enemies[i].gameObject.activeInHierarchy)
+            if (!LevelManager.instance.Enemies[i].activeInHierarchy)
             {
                 LevelManager.instance.Enemies[i].transform.parent = enemyContainer.transform;
             }
-            else if (LevelManager.instance.Enemies[i].gameObject.activeInHierarchy)
+            else if (LevelManager.instance.Enemies[i].activeInHierarchy)
             {
                 LevelManager.instance.Enemies[i].transform.parent = this.transform;
                 LevelManager.instance.Enemies[i].transform.localPosition = Vector3.zero;

@@ -281,8 +281,8 @@ public class AiMovement : MonoBehaviour
         float dist = Vector3.Distance(transform.position, LevelManager.instance.ringOrigin.transform.position);
         if (dist < 1)
         {
-            death_Weapon.gameObject.SetActive(false);
-            LevelManager.instance.ladder.gameObject.SetActive(true);
+            death_Weapon.SetActive(false);
+            LevelManager.instance.ladder.SetActive(true);
             Vector3 targetLadderPos = new Vector3(transform.position.x, LevelManager.instance.ladder.transform.position.y, transform.position.z);
             LevelManager.instance.ladder.transform.LookAt(targetLadderPos);
             transform.LookAt(LevelManager.instance.ladder.transform);
@@ -407,7 +407,7 @@ public class AiMovement : MonoBehaviour
         gameObject.layer = 9;
         for (int i = 0; i < LevelManager.instance.pickupItems.Length; i++)
         {
-            LevelManager.instance.pickupItems[i].gameObject.layer = 9;
+            LevelManager.instance.pickupItems[i].layer = 9;
         }
 
     }
@@ -416,7 +416,7 @@ public class AiMovement : MonoBehaviour
         gameObject.layer = 13;
         for (int i = 0; i < LevelManager.instance.pickupItems.Length; i++)
         {
-            LevelManager.instance.pickupItems[i].gameObject.layer = 16;
+            LevelManager.instance.pickupItems[i].layer = 16;
         }
     }
 

@@ -460,7 +460,7 @@ public class AiScript : MonoBehaviour
 
         // Any pickup whose name contains "Ta" is treated as a table, which covers every table
         // variant.
-        if (pickedWeapon.gameObject.name.Contains("Ta")) //second table should be handled as table
+        if (pickedWeapon.name.Contains("Ta")) //second table should be handled as table
         {
             PrefabsContainer.instance.gameConstants.enemyIsWeaponTable = true;
         }

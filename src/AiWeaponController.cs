@@ -124,7 +124,7 @@ public class AiWeaponController : MonoBehaviour
                 if (LevelManager.instance )
                 {
                     if(LevelManager.instance.pickupItems[i] != null)
-                    LevelManager.instance.pickupItems[i].gameObject.layer = 9;
+                    LevelManager.instance.pickupItems[i].layer = 9;
                 }
         }
     }
@@ -147,7 +147,7 @@ public class AiWeaponController : MonoBehaviour
     {
         ChairController._instance.ReleaseChair();
 
-        tempCollided_GO = weapon.gameObject;
+        tempCollided_GO = weapon;
 
         PrefabsContainer.instance.gameConstants.enemyCanAttackWithWeapon = true;
         // Parenting to the hand is delayed 0.2 s, presumably so the pickup animation can reach the
@@ -155,7 +155,7 @@ public class AiWeaponController : MonoBehaviour
         Invoke("AssignPosition", 0.2f);
         CameraScript.instance.AssignGameobject(tempCollided_GO.transform.GetChild(0));
         PrefabsContainer.instance.gameConstants.enemyWeaponEnabled = true;
-        pickupChair = tempCollided_GO.gameObject;
+        pickupChair = tempCollided_GO;
         p_rbody = pickupChair.GetComponent<Rigidbody>();
         p_collider = pickupChair.GetComponent<BoxCollider>();
         // Kinematic stops physics from pulling the item out of the hand while it is carried.
@@ -229,7 +229,7 @@ public class AiWeaponController : MonoBehaviour
         p_collider = pickupChair.transform.GetComponent<BoxCollider>();
 
 
-        if (pickupChair.gameObject.name.Contains("Table"))
+        if (pickupChair.name.Contains("Table"))
         {
             // Any object whose name contains "Table" gets the extra force: 8000 + 2500 = 10500
             // with the defaults.

@@ -270,7 +270,7 @@ public class ChairController : MonoBehaviour {
         // ladder's own height.
         Vector3 pos = new Vector3(LevelManager.instance.player.transform.position.x, LevelManager.instance.ladder.transform.position.y, LevelManager.instance.player.transform.position.z);
         LevelManager.instance.ladder.transform.LookAt(pos);
-        ladder.gameObject.SetActive(false);
+        ladder.SetActive(false);
         // Setting afterDeath ends the death state, which also ends the ladder debug check in
         // Update.
         playerCombat.currentState = playerCombat.myPlayerState.afterDeath;
@@ -327,7 +327,7 @@ public class ChairController : MonoBehaviour {
         // null.
         CameraScript.instance.AssignGameobject(tempCollided_GO.transform.GetChild(0));
         PrefabsContainer.instance.gameConstants.weaponEnabled = true;
-        pickupChair = tempCollided_GO.gameObject;
+        pickupChair = tempCollided_GO;
         p_rbody = pickupChair.GetComponent<Rigidbody>();
         p_collider = pickupChair.GetComponent<BoxCollider>();
         p_rbody.isKinematic = true;
@@ -395,7 +395,7 @@ public class ChairController : MonoBehaviour {
         Debug.Log("Throw Chair method is called");
         p_rbody = pickupChair.GetComponent<Rigidbody>();
         p_collider = pickupChair.transform.GetComponent<BoxCollider>();
-        if (pickupChair.gameObject.name.Contains("Table"))
+        if (pickupChair.name.Contains("Table"))
         {
             // Tables get 8000 + 2500 = 10500 with the default values, chairs get 8000.
             force = forceToThrow + forceForHeavyObjects;

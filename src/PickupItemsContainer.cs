@@ -25,15 +25,15 @@ public class PickupItemsContainer : MonoBehaviour
         // Props are shown only outside clash mode and only when shouldEnableProps is set.
         if ((PrefabsContainer.instance.gameConstants.mode != GameConstants.GameMode.CLASHMODE) &&(PrefabsContainer.instance.gameConstants.shouldEnableProps ))
         {
-            chair.gameObject.SetActive(true);
-            table.gameObject.SetActive(true);
-            ladder.gameObject.SetActive(true);
+            chair.SetActive(true);
+            table.SetActive(true);
+            ladder.SetActive(true);
         }
         else
         {
-            chair.gameObject.SetActive(false);
-            table.gameObject.SetActive(false);
-            ladder.gameObject.SetActive(false);
+            chair.SetActive(false);
+            table.SetActive(false);
+            ladder.SetActive(false);
             // Hidden props cannot be fought with.
             isChairAllowed = isTableAllowed = isLadderAllowed = false;
         }

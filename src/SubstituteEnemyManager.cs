@@ -62,8 +62,8 @@ public class SubstituteEnemyManager : MonoBehaviour {
 	/// </summary>
 	public void SetPositionForSub () {
 
-		subTo=LevelManager.instance.Enemy_Substitutes[PrefabsContainer.instance.gameConstants.Enemy_SelectedSubstitute-1].gameObject;
-		switch (subTo.gameObject.name) {
+		subTo=LevelManager.instance.Enemy_Substitutes[PrefabsContainer.instance.gameConstants.Enemy_SelectedSubstitute-1];
+		switch (subTo.name) {
 		
 			case "P1" :
 			enemySubPositioner.transform.localPosition = substitutePositions[0].outgoing;
@@ -100,7 +100,7 @@ public class SubstituteEnemyManager : MonoBehaviour {
 	public void SetPositionForIncoming () {
 		// Relies on subTo having been set by SetPositionForSub first; otherwise subTo is null and
 		// this throws.
-		switch (subTo.gameObject.name) {
+		switch (subTo.name) {
 			case "P1" :
 			enemySubPositioner.transform.localPosition = substitutePositions[0].incoming;
 			break;
@@ -133,7 +133,7 @@ public class SubstituteEnemyManager : MonoBehaviour {
 	{
 		// The active fighter takes the substitute's name. Later name lookups then see it in the
 		// substitute's slot.
-		LevelManager.instance.Enemy_Substitutes[PrefabsContainer.instance.gameConstants.Enemy_CurrentActive-1].gameObject.name=LevelManager.instance.Enemy_Substitutes[PrefabsContainer.instance.gameConstants.Enemy_SelectedSubstitute-1].gameObject.name;
+		LevelManager.instance.Enemy_Substitutes[PrefabsContainer.instance.gameConstants.Enemy_CurrentActive-1].name=LevelManager.instance.Enemy_Substitutes[PrefabsContainer.instance.gameConstants.Enemy_SelectedSubstitute-1].name;
 		
 		for (int i = 0; i < PrefabsContainer.instance.gameConstants.TotalPlayers; i++)
 		{
@@ -142,7 +142,7 @@ public class SubstituteEnemyManager : MonoBehaviour {
 			// and scale.
 			if(i==PrefabsContainer.instance.gameConstants.Enemy_SelectedSubstitute-1)
 			{
-				LevelManager.instance.Enemy_Substitutes[i].gameObject.SetActive(false);
+				LevelManager.instance.Enemy_Substitutes[i].SetActive(false);
 				
 				LevelManager.instance.Enemy_Substitutes[PrefabsContainer.instance.gameConstants.Enemy_CurrentActive-1].transform.localPosition = LevelManager.instance.Enemy_Substitutes[i].transform.localPosition;
 				LevelManager.instance.Enemy_Substitutes[PrefabsContainer.instance.gameConstants.Enemy_CurrentActive-1].transform.localEulerAngles = LevelManager.instance.Enemy_Substitutes[i].transform.localEulerAngles;
@@ -155,11 +155,11 @@ public class SubstituteEnemyManager : MonoBehaviour {
 					// In rumble play only slots up to TotalKilledInRumble are shown again. For
 					// example, with 2 killed, slots 0, 1 and 2 return.
 					if(i <= PrefabsContainer.instance.gameConstants.TotalKilledInRumble)
-					{    LevelManager.instance.Enemy_Substitutes[i].gameObject.SetActive(true);
+					{    LevelManager.instance.Enemy_Substitutes[i].SetActive(true);
 					}
 				}
 				else{
-					LevelManager.instance.Enemy_Substitutes[i].gameObject.SetActive(true);
+					LevelManager.instance.Enemy_Substitutes[i].SetActive(true);
 				}
 				
 			}

@@ -77,9 +77,9 @@ public class playerAnimation : MonoBehaviour {
 		// Inactive characters are parked under playerContainer; active ones are moved under this
 		// object at zero local offset and rotation.
 		for (int i = 0; i < PrefabsContainer.instance.gameConstants.TotalPlayers; i++) {
-			if (LevelManager.instance.Players[i].gameObject.activeInHierarchy == false) {
+			if (LevelManager.instance.Players[i].activeInHierarchy == false) {
 				LevelManager.instance.Players[i].transform.parent = playerContainer.transform;
-			} else if (LevelManager.instance.Players[i].gameObject.activeInHierarchy == true) {
+			} else if (LevelManager.instance.Players[i].activeInHierarchy == true) {
 				LevelManager.instance.Players[i].transform.parent = this.transform;
 				LevelManager.instance.Players[i].transform.localPosition = Vector3.zero;
 				LevelManager.instance.Players[i].transform.localEulerAngles = Vector3.zero;
@@ -148,7 +148,7 @@ public class playerAnimation : MonoBehaviour {
 	}
 
 	void changeLayer () {
-		GameObject.FindGameObjectWithTag ("wall").gameObject.layer = LayerMask.NameToLayer ("Environment");
+		GameObject.FindGameObjectWithTag ("wall").layer = LayerMask.NameToLayer ("Environment");
 	}
 
 	public IEnumerator WaitForAttack (float wait) {
