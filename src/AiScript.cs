@@ -649,34 +649,34 @@ public class AiScript : MonoBehaviour
         timeForNextAttack += ((100 - PrefabsContainer.instance.gameConstants.ENEMY_QUICKNESS_VALUE) / 100) * 8;
         StartCoroutine(LoseStamina(5));
         float dist = Vector3.Distance(transform.position, player.transform.position);
-        int h = hitType;
-        int dt = PrefabsContainer.instance.gameConstants.Damage_Simple_CausedByEnemy[0];
+        int damageIndex = hitType;
+        int baseDamage = PrefabsContainer.instance.gameConstants.Damage_Simple_CausedByEnemy[0];
 
         // Hit codes map to damage tables: below 10 index the simple table directly, 20 to 29 index
         // the combo table from 0, 30 to 39 the get-up table from 0. Any other code, such as chair
         // or table attacks, keeps the default of the first simple entry.
-        if (h < 10)
+        if (damageIndex < 10)
         {
-            dt = PrefabsContainer.instance.gameConstants.Damage_Simple_CausedByEnemy[h];
+            baseDamage = PrefabsContainer.instance.gameConstants.Damage_Simple_CausedByEnemy[damageIndex];
         }
-        else if (h > 19 && h < 30)
+        else if (damageIndex > 19 && damageIndex < 30)
         {
-            h -= 20;
-            dt = PrefabsContainer.instance.gameConstants.Damage_Combo_CausedByEnemy[h];
+            damageIndex -= 20;
+            baseDamage = PrefabsContainer.instance.gameConstants.Damage_Combo_CausedByEnemy[damageIndex];
         }
-        else if (h > 29 && h < 40)
+        else if (damageIndex > 29 && damageIndex < 40)
         {
-            h -= 30;
-            dt = PrefabsContainer.instance.gameConstants.Damage_GetUp_CausedByEnemy[h];
+            damageIndex -= 30;
+            baseDamage = PrefabsContainer.instance.gameConstants.Damage_GetUp_CausedByEnemy[damageIndex];
         }
         if (testDamage)
         {
-            dt = damageForTest;
+            baseDamage = damageForTest;
         }
 
         // Damage scales with current stamina: a base of 20 at stamina 50 gives 10, and at stamina
         // 0 the strike does no damage.
-        damageCaused = (stamina * dt) / 100;
+        damageCaused = (stamina * baseDamage) / 100;
 
         initiatePlayerReaction(damageCaused, hitType);
         LevelManager.instance.AddHit("enemy");
