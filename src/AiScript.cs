@@ -557,14 +557,13 @@ public class AiScript : MonoBehaviour
         playerCombat.currentState = playerCombat.myPlayerState.impact;
         currentState = EnemyState.attack;
 
-        int j = 0;
         // With player life under 25, drawLimit = 7 picks index 0 to 6, that is codes 1 to 6 or 30.
         int drawLimit = attacks.Count; 
         if (PrefabsContainer.instance.gameConstants.playerLife < 25)
         {
             drawLimit = 7;
         }
-        int value = Random.Range(j, drawLimit);
+        int value = Random.Range(0, drawLimit);
         if (attackWhenSubstitute)
         {
             // Chooses among the last ten entries, indices 12 to 21, which are codes 36 to 45.
