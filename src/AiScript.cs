@@ -723,10 +723,10 @@ public class AiScript : MonoBehaviour
     {
 
         Invoke("enableHit", 1f);
-        float life;
+        float lifeLost;
 
         int specialBonus = 0;
-        life = amount + specialBonus;
+        lifeLost = amount + specialBonus;
         LevelManager.instance.AddSuccessfulHit("player");
         float total;
         // Splits life between the primary and substitute pools by whether enemyTotalSubstitute is
@@ -734,17 +734,17 @@ public class AiScript : MonoBehaviour
         // Enemies_Life entry, which is the value actually used.
         if (PrefabsContainer.instance.gameConstants.enemyTotalSubstitute % PrefabsContainer.instance.gameConstants.TotalPlayers == 0)
         {
-            PrefabsContainer.instance.gameConstants.subEnemyLife = PrefabsContainer.instance.gameConstants.subEnemyLife - life;
+            PrefabsContainer.instance.gameConstants.subEnemyLife = PrefabsContainer.instance.gameConstants.subEnemyLife - lifeLost;
             total = PrefabsContainer.instance.gameConstants.subEnemyLife;
         }
         else
         {
-            PrefabsContainer.instance.gameConstants.priEnemyLife = PrefabsContainer.instance.gameConstants.priEnemyLife - life;
+            PrefabsContainer.instance.gameConstants.priEnemyLife = PrefabsContainer.instance.gameConstants.priEnemyLife - lifeLost;
             total = PrefabsContainer.instance.gameConstants.priEnemyLife;
         }
 
         // Enemy_CurrentActive is 1-based; a value of 0 would index -1 and throw.
-        PrefabsContainer.instance.gameConstants.Enemies_Life[PrefabsContainer.instance.gameConstants.Enemy_CurrentActive - 1] -= life;
+        PrefabsContainer.instance.gameConstants.Enemies_Life[PrefabsContainer.instance.gameConstants.Enemy_CurrentActive - 1] -= lifeLost;
         total = PrefabsContainer.instance.gameConstants.Enemies_Life[PrefabsContainer.instance.gameConstants.Enemy_CurrentActive - 1];
 
         PrefabsContainer.instance.gameConstants.enemyLife = total;
