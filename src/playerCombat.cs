@@ -140,22 +140,22 @@ public class playerCombat : MonoBehaviour
 		}
 
 		int type = attackType;
-		int getUpType = attackType;
+		int damageIndex = attackType;
 		int damageValue = PrefabsContainer.instance.gameConstants.Damage_Simple[0];
 		int stamina_value = staminaLoose_SimpleAttack;
 		// Types 0 to 9 are simple attacks, 20 to 29 combos, 30 to 39 get-up combos; types 10 to 19
 		// or 40 and above keep Damage_Simple[0] and the simple stamina cost.
-		if (getUpType < 10) {
-			damageValue = PrefabsContainer.instance.gameConstants.Damage_Simple[getUpType];
+		if (damageIndex < 10) {
+			damageValue = PrefabsContainer.instance.gameConstants.Damage_Simple[damageIndex];
 			stamina_value = staminaLoose_SimpleAttack;
-		} else if (getUpType >= 20 && getUpType < 30) {
-			getUpType = getUpType - 20; //reducing 20 because damage_combo array staring with 0;
-			damageValue = PrefabsContainer.instance.gameConstants.Damage_Combo[getUpType];
+		} else if (damageIndex >= 20 && damageIndex < 30) {
+			damageIndex = damageIndex - 20; //reducing 20 because damage_combo array staring with 0;
+			damageValue = PrefabsContainer.instance.gameConstants.Damage_Combo[damageIndex];
 			stamina_value = staminaLoose_Combos;
 			AttackingCombo ();
-		} else if (getUpType >= 30 && getUpType < 40) {
-			getUpType = getUpType - 30;
-			damageValue = PrefabsContainer.instance.gameConstants.Damage_GetUp[getUpType];
+		} else if (damageIndex >= 30 && damageIndex < 40) {
+			damageIndex = damageIndex - 30;
+			damageValue = PrefabsContainer.instance.gameConstants.Damage_GetUp[damageIndex];
 			stamina_value = staminaLoose_Combos;
 			AttackingCombo ();
 		}
