@@ -280,10 +280,10 @@ public class playerMovement : MonoBehaviour
         
 
             LevelManager.instance.currentPlayer.transform.position = new Vector3(LevelManager.instance.currentPlayer.transform.position.x, LevelManager.instance.currentPlayer.transform.position.y, LevelManager.instance.currentPlayer.transform.position.z);
-            Vector3 TemVector = new Vector3(input.x, 0, input.y);
+            Vector3 stickDirection = new Vector3(input.x, 0, input.y);
             // The stick input is turned into camera space, so pushing the stick up points away
             // from the camera.
-            TemVector = cameraObject.transform.TransformDirection(TemVector);
+            stickDirection = cameraObject.transform.TransformDirection(stickDirection);
 
             if (moving)
             {
@@ -299,9 +299,9 @@ public class playerMovement : MonoBehaviour
 
             // This check keeps LookRotation from getting a zero vector. This method only turns the
             // fighter and pulls it down; it moves it sideways nowhere.
-            if (TemVector != Vector3.zero || input != Vector2.zero)
+            if (stickDirection != Vector3.zero || input != Vector2.zero)
             {
-                LevelManager.instance.currentPlayer.transform.rotation = Quaternion.LookRotation(TemVector);
+                LevelManager.instance.currentPlayer.transform.rotation = Quaternion.LookRotation(stickDirection);
 
             }
             if (gravity)
