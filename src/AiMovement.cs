@@ -176,9 +176,9 @@ public class AiMovement : MonoBehaviour
 
         if (gravity)
         {
-            Vector3 gravity = Vector3.zero;
-            gravity.y -= gravitySpeed;
-            cController.Move(gravity * Time.deltaTime);
+            Vector3 gravityVec = Vector3.zero;
+            gravityVec.y -= gravitySpeed;
+            cController.Move(gravityVec * Time.deltaTime);
         }
 
     }
