@@ -362,16 +362,16 @@ public class ChairController : MonoBehaviour {
 
     void DecreaseCollider()
     {
-        BoxCollider bo = pickupChair.GetComponent<BoxCollider>();
+        BoxCollider boxCollider = pickupChair.GetComponent<BoxCollider>();
         // divisionValue 3 shrinks each side to a third, so IncreaseCollider must follow exactly
         // once to restore the size.
-        bo.size = new Vector3(bo.size.x / divisionValue, bo.size.y / divisionValue, bo.size.z / divisionValue);
+        boxCollider.size = new Vector3(boxCollider.size.x / divisionValue, boxCollider.size.y / divisionValue, boxCollider.size.z / divisionValue);
     }
 
     void IncreaseCollider()
     {
-        BoxCollider bo = pickupChair.GetComponent<BoxCollider>();
-        bo.size = new Vector3(bo.size.x * divisionValue, bo.size.y * divisionValue, bo.size.z * divisionValue);
+        BoxCollider boxCollider = pickupChair.GetComponent<BoxCollider>();
+        boxCollider.size = new Vector3(boxCollider.size.x * divisionValue, boxCollider.size.y * divisionValue, boxCollider.size.z * divisionValue);
     }
 
     void StopPickUp_Anim()
