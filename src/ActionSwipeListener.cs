@@ -478,13 +478,13 @@ public class ActionSwipeListener : MonoBehaviour
         playerAnimation.Share.animator.SetBool("ringEntry", true);
 
         // add ringEntry = true to all active players of the substitute team
-        var Players = LevelManager.instance.substitutePlayer.GetComponent<PlayerInstantiationScript>();
-        Animator anim = Players.Players[0].GetComponent<Animator>();
-        for (int i = 0; i < Players.Players.Count; i++)
+        var subPlayer = LevelManager.instance.substitutePlayer.GetComponent<PlayerInstantiationScript>();
+        Animator anim = subPlayer.Players[0].GetComponent<Animator>();
+        for (int i = 0; i < subPlayer.Players.Count; i++)
         {
-            if (Players.Players[i].activeInHierarchy)
+            if (subPlayer.Players[i].activeInHierarchy)
             {
-                anim = Players.Players[i].GetComponent<Animator>();
+                anim = subPlayer.Players[i].GetComponent<Animator>();
                 anim.SetBool("ringEntry", true);
             }
 
