@@ -1288,8 +1288,8 @@ public class ActionSwipeListener : MonoBehaviour
             else
             {
                 // Picks 0 to 3, each with a 1 in 4 chance.
-                int attackType = Random.Range(0, 4);
-                switch (attackType)
+                int attack = Random.Range(0, 4);
+                switch (attack)
                 {
                     case 0:
                         Button_Jab_Cross();
@@ -1337,8 +1337,8 @@ public class ActionSwipeListener : MonoBehaviour
                 }
                 else
                 {
-                    int attackType = Random.Range(0, 2);
-                    if (attackType < 1)
+                    int attack = Random.Range(0, 2);
+                    if (attack < 1)
                     {
                         AttackJab();
                     }
@@ -1359,8 +1359,8 @@ public class ActionSwipeListener : MonoBehaviour
             else
             {
                 // Jab comes up 1 time in 4 and swipe 3 times in 4.
-                int attackType = Random.Range(0, 4);
-                if (attackType < 1)
+                int attack = Random.Range(0, 4);
+                if (attack < 1)
                 {
                     AttackJab();
                 }
@@ -1401,8 +1401,8 @@ public class ActionSwipeListener : MonoBehaviour
                 }
                 else
                 {
-                    int attackType = Random.Range(0, 2);
-                    if (attackType < 1)
+                    int attack = Random.Range(0, 2);
+                    if (attack < 1)
                     {
                         AttackUpperCutLeft();
                     }
@@ -1423,8 +1423,8 @@ public class ActionSwipeListener : MonoBehaviour
             }
             else
             {
-                int attackType = Random.Range(0, 2);
-                if (attackType < 1)
+                int attack = Random.Range(0, 2);
+                if (attack < 1)
                 {
                     AttackUpperCutLeft();
                 }
@@ -1465,8 +1465,8 @@ public class ActionSwipeListener : MonoBehaviour
                 }
                 else
                 {
-                    int attackType = Random.Range(0, 2);
-                    if (attackType < 1)
+                    int attack = Random.Range(0, 2);
+                    if (attack < 1)
                     {
                         AttackCross();
                     }
@@ -1487,8 +1487,8 @@ public class ActionSwipeListener : MonoBehaviour
             }
             else
             {
-                int attackType = Random.Range(0, 2);
-                if (attackType < 1)
+                int attack = Random.Range(0, 2);
+                if (attack < 1)
                 {
                     AttackCross();
                 }
