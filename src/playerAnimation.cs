@@ -90,10 +90,10 @@ public class playerAnimation : MonoBehaviour {
 
 		// Every active child animator not tagged MyPlayer lends its avatar to the root animator
 		// and is disabled, so only the root drives the rig.
-		foreach (Animator i in childAnimator) {
-			if (i.gameObject.tag != "MyPlayer" && i.gameObject.activeInHierarchy) {
-				animator.avatar = i.avatar;
-				i.enabled = false;
+		foreach (Animator child in childAnimator) {
+			if (child.gameObject.tag != "MyPlayer" && child.gameObject.activeInHierarchy) {
+				animator.avatar = child.avatar;
+				child.enabled = false;
 				animator.Rebind ();
 			}
 		}
