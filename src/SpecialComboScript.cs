@@ -30,7 +30,7 @@ public class SpecialComboScript : MonoBehaviour
         {
             // One instance of each punch effect prefab is made up front and kept for the life of
             // this script.
-            GameObject thisEffect = (GameObject)Instantiate(PunchEffects[i]);
+            GameObject thisEffect = Instantiate(PunchEffects[i]);
             p_Effects.Add(thisEffect);
         }
     }
