@@ -415,8 +415,7 @@ public class ActionSwipeListener : MonoBehaviour
         }
 
         LevelManager.instance.substitute = true;
-        playerMovement playerMovementScript = playerCombat.instance.GetComponent<playerMovement>();
-        playerMovementScript.shouldRotate = false;
+        playerCombat.instance.GetComponent<playerMovement>().shouldRotate = false;
         AiWeaponController._instance.DisableCollider();
     }
 

@@ -36,8 +36,7 @@ public class IdleSMB : StateMachineBehaviour
         // to the weapon idle.
         if (animator.GetBool("Weapon") &&  !PrefabsContainer.instance.gameConstants.attackingWithWeapon && !PrefabsContainer.instance.gameConstants.enemyAttackingWithWeapon && animator.GetFloat("BlendValue") != 20)
         {
-            int random = 20;
-            animator.SetFloat("BlendValue", random);
+            animator.SetFloat("BlendValue", 20);
 
         }
 

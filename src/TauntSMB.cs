@@ -8,7 +8,6 @@ public class TauntSMB : StateMachineBehaviour
     /// </summary>
     public override void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
-        int id = 0;
-        animator.SetFloat("BlendValue", id);
+        animator.SetFloat("BlendValue", 0);
     }
 }
