@@ -3,7 +3,7 @@ using UnityEngine;
 public class EnemyAnimationControllerScript : MonoBehaviour
 {
     RaycastHit hit;
-    int layerName;
+    int playerLayer;
     /// <summary>
     /// Layer indices; not used by the code in this class.
     /// </summary>
@@ -17,7 +17,7 @@ public class EnemyAnimationControllerScript : MonoBehaviour
     void Start()
     {
         // NameToLayer returns -1 if no layer is named Player.
-        layerName = LayerMask.NameToLayer("Player");
+        playerLayer = LayerMask.NameToLayer("Player");
         aiAnimation = transform.root.gameObject.GetComponent<AiAnimation>();
     }
 

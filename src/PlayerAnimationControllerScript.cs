@@ -3,7 +3,7 @@ using UnityEngine;
 public class PlayerAnimationControllerScript : MonoBehaviour
 {
     RaycastHit hit;
-    int layerName;
+    int enemyLayer;
     public static float gloveDistance;
 
     int frameCount = 0;
@@ -11,7 +11,7 @@ public class PlayerAnimationControllerScript : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        layerName = LayerMask.NameToLayer("Enemy");
+        enemyLayer = LayerMask.NameToLayer("Enemy");
         pAnimation = transform.root.gameObject.GetComponent<playerAnimation>();
     }
 
@@ -24,7 +24,7 @@ public class PlayerAnimationControllerScript : MonoBehaviour
         {
             frameCount = 0;
 
-            // Layers 13, 15 and 16 only; layerName is not used in the mask.
+            // Layers 13, 15 and 16 only; enemyLayer is not used in the mask.
             int layerMask = 1 << 13 | 1 << 15 | 1 << 16;
 
             if (PrefabsContainer.instance.gameConstants.winStatus == GameConstants.WinStatus.NONE && GameObject.FindGameObjectWithTag("HUD") != null)
