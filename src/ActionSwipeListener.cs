@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
-public partial class ActionSwipeListener : MonoBehaviour
+public class ActionSwipeListener : MonoBehaviour
 {
     [HideInInspector]
     public playerCombat playerCombatScript;
@@ -415,8 +415,7 @@ public partial class ActionSwipeListener : MonoBehaviour
         }
 
         LevelManager.instance.substitute = true;
-        playerMovement playerMovementScript = playerCombat.instance.GetComponent<playerMovement>();
-        playerMovementScript.shouldRotate = false;
+        playerCombat.instance.GetComponent<playerMovement>().shouldRotate = false;
         AiWeaponController._instance.DisableCollider();
     }
 
@@ -478,13 +477,13 @@ public partial class ActionSwipeListener : MonoBehaviour
         playerAnimation.Share.animator.SetBool("ringEntry", true);
 
         // add ringEntry = true to all active players of the substitute team
-        var Players = LevelManager.instance.substitutePlayer.GetComponent<PlayerInstantiationScript>();
-        Animator anim = Players.Players[0].GetComponent<Animator>();
-        for (int i = 0; i < Players.Players.Count; i++)
+        var subPlayer = LevelManager.instance.substitutePlayer.GetComponent<PlayerInstantiationScript>();
+        Animator anim = subPlayer.Players[0].GetComponent<Animator>();
+        for (int i = 0; i < subPlayer.Players.Count; i++)
         {
-            if (Players.Players[i].activeInHierarchy)
+            if (subPlayer.Players[i].activeInHierarchy)
             {
-                anim = Players.Players[i].GetComponent<Animator>();
+                anim = subPlayer.Players[i].GetComponent<Animator>();
                 anim.SetBool("ringEntry", true);
             }
 
@@ -514,11 +513,11 @@ public partial class ActionSwipeListener : MonoBehaviour
                 // SelectedSubstitute is 1-based.
                 if (i == PrefabsContainer.instance.gameConstants.SelectedSubstitute - 1)
                 {
-                    LevelManager.instance.Players[i].gameObject.SetActive(true);
+                    LevelManager.instance.Players[i].SetActive(true);
                 }
                 else
                 {
-                    LevelManager.instance.Players[i].gameObject.SetActive(false);
+                    LevelManager.instance.Players[i].SetActive(false);
                 }
 
             }
@@ -604,7 +603,7 @@ public partial class ActionSwipeListener : MonoBehaviour
         yield return new WaitForSeconds(1f);
         ActionButtons.SetActive(true);
         // Once the entry is over, the wall returns to the Environment layer and pickups come back.
-        GameObject.FindGameObjectWithTag("wall").gameObject.layer = LayerMask.NameToLayer("Environment");
+        GameObject.FindGameObjectWithTag("wall").layer = LayerMask.NameToLayer("Environment");
         LevelManager.instance.Activate_PickupItems();
     }
 
@@ -1288,8 +1287,8 @@ public partial class ActionSwipeListener : MonoBehaviour
             else
             {
                 // Picks 0 to 3, each with a 1 in 4 chance.
-                int attackType = Random.Range(0, 4);
-                switch (attackType)
+                int attack = Random.Range(0, 4);
+                switch (attack)
                 {
                     case 0:
                         Button_Jab_Cross();
@@ -1337,8 +1336,8 @@ public partial class ActionSwipeListener : MonoBehaviour
                 }
                 else
                 {
-                    int attackType = Random.Range(0, 2);
-                    if (attackType < 1)
+                    int attack = Random.Range(0, 2);
+                    if (attack < 1)
                     {
                         AttackJab();
                     }
@@ -1359,8 +1358,8 @@ public partial class ActionSwipeListener : MonoBehaviour
             else
             {
                 // Jab comes up 1 time in 4 and swipe 3 times in 4.
-                int attackType = Random.Range(0, 4);
-                if (attackType < 1)
+                int attack = Random.Range(0, 4);
+                if (attack < 1)
                 {
                     AttackJab();
                 }
@@ -1401,8 +1400,8 @@ public partial class ActionSwipeListener : MonoBehaviour
                 }
                 else
                 {
-                    int attackType = Random.Range(0, 2);
-                    if (attackType < 1)
+                    int attack = Random.Range(0, 2);
+                    if (attack < 1)
                     {
                         AttackUpperCutLeft();
                     }
@@ -1423,8 +1422,8 @@ public partial class ActionSwipeListener : MonoBehaviour
             }
             else
             {
-                int attackType = Random.Range(0, 2);
-                if (attackType < 1)
+                int attack = Random.Range(0, 2);
+                if (attack < 1)
                 {
                     AttackUpperCutLeft();
                 }
@@ -1465,8 +1464,8 @@ public partial class ActionSwipeListener : MonoBehaviour
                 }
                 else
                 {
-                    int attackType = Random.Range(0, 2);
-                    if (attackType < 1)
+                    int attack = Random.Range(0, 2);
+                    if (attack < 1)
                     {
                         AttackCross();
                     }
@@ -1487,8 +1486,8 @@ public partial class ActionSwipeListener : MonoBehaviour
             }
             else
             {
-                int attackType = Random.Range(0, 2);
-                if (attackType < 1)
+                int attack = Random.Range(0, 2);
+                if (attack < 1)
                 {
                     AttackCross();
                 }
@@ -1522,14 +1521,14 @@ public partial class ActionSwipeListener : MonoBehaviour
 
     public bool isPlayingPunchAnimation()
     {
-        Animator playerAnim = playeranimation.gameObject.GetComponentInChildren<Animator>();
+        Animator playerAnim = playeranimation.GetComponentInChildren<Animator>();
         // Reads the attack flag from the child animator.
         return playerAnim.GetBool("attack");
     }
 
     public bool isPlayingImpactAnimation()
     {
-        Animator enemyAnim = enemy.gameObject.GetComponent<Animator>();
+        Animator enemyAnim = enemy.GetComponent<Animator>();
         return enemyAnim.GetBool("impact");
     }
 

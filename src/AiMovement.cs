@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-public partial class AiMovement : MonoBehaviour
+public class AiMovement : MonoBehaviour
 {
 
     /// <summary>
@@ -176,9 +176,9 @@ public partial class AiMovement : MonoBehaviour
 
         if (gravity)
         {
-            Vector3 gravity = Vector3.zero;
-            gravity.y -= gravitySpeed;
-            cController.Move(gravity * Time.deltaTime);
+            Vector3 gravityVec = Vector3.zero;
+            gravityVec.y -= gravitySpeed;
+            cController.Move(gravityVec * Time.deltaTime);
         }
 
     }
@@ -281,8 +281,8 @@ public partial class AiMovement : MonoBehaviour
         float dist = Vector3.Distance(transform.position, LevelManager.instance.ringOrigin.transform.position);
         if (dist < 1)
         {
-            death_Weapon.gameObject.SetActive(false);
-            LevelManager.instance.ladder.gameObject.SetActive(true);
+            death_Weapon.SetActive(false);
+            LevelManager.instance.ladder.SetActive(true);
             Vector3 targetLadderPos = new Vector3(transform.position.x, LevelManager.instance.ladder.transform.position.y, transform.position.z);
             LevelManager.instance.ladder.transform.LookAt(targetLadderPos);
             transform.LookAt(LevelManager.instance.ladder.transform);
@@ -404,19 +404,19 @@ public partial class AiMovement : MonoBehaviour
     /// </summary>
     void EnableWeaponCollider()
     {
-        transform.gameObject.layer = 9;
+        gameObject.layer = 9;
         for (int i = 0; i < LevelManager.instance.pickupItems.Length; i++)
         {
-            LevelManager.instance.pickupItems[i].gameObject.layer = 9;
+            LevelManager.instance.pickupItems[i].layer = 9;
         }
 
     }
     void DisableWeaponCollider()
     {
-        transform.gameObject.layer = 13;
+        gameObject.layer = 13;
         for (int i = 0; i < LevelManager.instance.pickupItems.Length; i++)
         {
-            LevelManager.instance.pickupItems[i].gameObject.layer = 16;
+            LevelManager.instance.pickupItems[i].layer = 16;
         }
     }
 

@@ -5,7 +5,7 @@ using System.Linq;
 using UnityEngine;
 using Random = UnityEngine.Random;
 
-public partial class AiScript : MonoBehaviour
+public class AiScript : MonoBehaviour
 {
     public GameObject player;
 
@@ -98,11 +98,11 @@ public partial class AiScript : MonoBehaviour
         // height, and Dead is sent.
         PrefabsContainer.instance.gameConstants.enemyLife = 0;
         isDead = true;
-        transform.gameObject.transform.position = new Vector3(transform.gameObject.transform.position.x, 0.05f,
-            transform.gameObject.transform.position.z);
+        transform.position = new Vector3(transform.position.x, 0.05f,
+            transform.position.z);
         LevelManager.instance.enemyAnim = AiAnimation.Share.animator;
         LevelManager.instance.playerAnim = playerAnimation.Share.animator;
-        transform.gameObject.SendMessage("Dead");
+        gameObject.SendMessage("Dead");
     }
 
     Vector3 startPosition;
@@ -460,7 +460,7 @@ public partial class AiScript : MonoBehaviour
 
         // Any pickup whose name contains "Ta" is treated as a table, which covers every table
         // variant.
-        if (pickedWeapon.gameObject.name.Contains("Ta")) //second table should be handled as table
+        if (pickedWeapon.name.Contains("Ta")) //second table should be handled as table
         {
             PrefabsContainer.instance.gameConstants.enemyIsWeaponTable = true;
         }
@@ -557,14 +557,13 @@ public partial class AiScript : MonoBehaviour
         playerCombat.currentState = playerCombat.myPlayerState.impact;
         currentState = EnemyState.attack;
 
-        int j = 0;
-        // With player life under 25, k = 7 picks index 0 to 6, that is codes 1 to 6 or 30.
-        int k = attacks.Count; 
+        // With player life under 25, drawLimit = 7 picks index 0 to 6, that is codes 1 to 6 or 30.
+        int drawLimit = attacks.Count; 
         if (PrefabsContainer.instance.gameConstants.playerLife < 25)
         {
-            k = 7;
+            drawLimit = 7;
         }
-        int value = Random.Range(j, k);
+        int value = Random.Range(0, drawLimit);
         if (attackWhenSubstitute)
         {
             // Chooses among the last ten entries, indices 12 to 21, which are codes 36 to 45.
@@ -649,34 +648,34 @@ public partial class AiScript : MonoBehaviour
         timeForNextAttack += ((100 - PrefabsContainer.instance.gameConstants.ENEMY_QUICKNESS_VALUE) / 100) * 8;
         StartCoroutine(LoseStamina(5));
         float dist = Vector3.Distance(transform.position, player.transform.position);
-        int h = hitType;
-        int dt = PrefabsContainer.instance.gameConstants.Damage_Simple_CausedByEnemy[0];
+        int damageIndex = hitType;
+        int baseDamage = PrefabsContainer.instance.gameConstants.Damage_Simple_CausedByEnemy[0];
 
         // Hit codes map to damage tables: below 10 index the simple table directly, 20 to 29 index
         // the combo table from 0, 30 to 39 the get-up table from 0. Any other code, such as chair
         // or table attacks, keeps the default of the first simple entry.
-        if (h < 10)
+        if (damageIndex < 10)
         {
-            dt = PrefabsContainer.instance.gameConstants.Damage_Simple_CausedByEnemy[h];
+            baseDamage = PrefabsContainer.instance.gameConstants.Damage_Simple_CausedByEnemy[damageIndex];
         }
-        else if (h > 19 && h < 30)
+        else if (damageIndex > 19 && damageIndex < 30)
         {
-            h -= 20;
-            dt = PrefabsContainer.instance.gameConstants.Damage_Combo_CausedByEnemy[h];
+            damageIndex -= 20;
+            baseDamage = PrefabsContainer.instance.gameConstants.Damage_Combo_CausedByEnemy[damageIndex];
         }
-        else if (h > 29 && h < 40)
+        else if (damageIndex > 29 && damageIndex < 40)
         {
-            h -= 30;
-            dt = PrefabsContainer.instance.gameConstants.Damage_GetUp_CausedByEnemy[h];
+            damageIndex -= 30;
+            baseDamage = PrefabsContainer.instance.gameConstants.Damage_GetUp_CausedByEnemy[damageIndex];
         }
         if (testDamage)
         {
-            dt = damageForTest;
+            baseDamage = damageForTest;
         }
 
         // Damage scales with current stamina: a base of 20 at stamina 50 gives 10, and at stamina
         // 0 the strike does no damage.
-        damageCaused = (stamina * dt) / 100;
+        damageCaused = (stamina * baseDamage) / 100;
 
         initiatePlayerReaction(damageCaused, hitType);
         LevelManager.instance.AddHit("enemy");
@@ -724,10 +723,10 @@ public partial class AiScript : MonoBehaviour
     {
 
         Invoke("enableHit", 1f);
-        float life;
+        float lifeLost;
 
         int specialBonus = 0;
-        life = amount + specialBonus;
+        lifeLost = amount + specialBonus;
         LevelManager.instance.AddSuccessfulHit("player");
         float total;
         // Splits life between the primary and substitute pools by whether enemyTotalSubstitute is
@@ -735,17 +734,17 @@ public partial class AiScript : MonoBehaviour
         // Enemies_Life entry, which is the value actually used.
         if (PrefabsContainer.instance.gameConstants.enemyTotalSubstitute % PrefabsContainer.instance.gameConstants.TotalPlayers == 0)
         {
-            PrefabsContainer.instance.gameConstants.subEnemyLife = PrefabsContainer.instance.gameConstants.subEnemyLife - life;
+            PrefabsContainer.instance.gameConstants.subEnemyLife = PrefabsContainer.instance.gameConstants.subEnemyLife - lifeLost;
             total = PrefabsContainer.instance.gameConstants.subEnemyLife;
         }
         else
         {
-            PrefabsContainer.instance.gameConstants.priEnemyLife = PrefabsContainer.instance.gameConstants.priEnemyLife - life;
+            PrefabsContainer.instance.gameConstants.priEnemyLife = PrefabsContainer.instance.gameConstants.priEnemyLife - lifeLost;
             total = PrefabsContainer.instance.gameConstants.priEnemyLife;
         }
 
         // Enemy_CurrentActive is 1-based; a value of 0 would index -1 and throw.
-        PrefabsContainer.instance.gameConstants.Enemies_Life[PrefabsContainer.instance.gameConstants.Enemy_CurrentActive - 1] -= life;
+        PrefabsContainer.instance.gameConstants.Enemies_Life[PrefabsContainer.instance.gameConstants.Enemy_CurrentActive - 1] -= lifeLost;
         total = PrefabsContainer.instance.gameConstants.Enemies_Life[PrefabsContainer.instance.gameConstants.Enemy_CurrentActive - 1];
 
         PrefabsContainer.instance.gameConstants.enemyLife = total;
@@ -759,11 +758,11 @@ public partial class AiScript : MonoBehaviour
                 isDead = true;
             }
 
-            transform.gameObject.transform.position = new Vector3(transform.gameObject.transform.position.x, 0.05f,
-                transform.gameObject.transform.position.z);
+            transform.position = new Vector3(transform.position.x, 0.05f,
+                transform.position.z);
             LevelManager.instance.enemyAnim = AiAnimation.Share.animator;
             LevelManager.instance.playerAnim = playerAnimation.Share.animator;
-            transform.gameObject.SendMessage("Dead");
+            gameObject.SendMessage("Dead");
 
         }
 

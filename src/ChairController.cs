@@ -2,7 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-public partial class ChairController : MonoBehaviour {
+public class ChairController : MonoBehaviour {
 
     public GameObject chairGrip;
     public GameObject pickupChair;
@@ -270,7 +270,7 @@ public partial class ChairController : MonoBehaviour {
         // ladder's own height.
         Vector3 pos = new Vector3(LevelManager.instance.player.transform.position.x, LevelManager.instance.ladder.transform.position.y, LevelManager.instance.player.transform.position.z);
         LevelManager.instance.ladder.transform.LookAt(pos);
-        ladder.gameObject.SetActive(false);
+        ladder.SetActive(false);
         // Setting afterDeath ends the death state, which also ends the ladder debug check in
         // Update.
         playerCombat.currentState = playerCombat.myPlayerState.afterDeath;
@@ -325,9 +325,9 @@ public partial class ChairController : MonoBehaviour {
         AiWeaponController._instance.ReleaseChair();
         // tempCollided_GO must be set by a trigger or collision beforehand; this method fails on
         // null.
-        CameraScript.instance.AssignGameobject(tempCollided_GO.gameObject.transform.GetChild(0).transform);
+        CameraScript.instance.AssignGameobject(tempCollided_GO.transform.GetChild(0));
         PrefabsContainer.instance.gameConstants.weaponEnabled = true;
-        pickupChair = tempCollided_GO.gameObject;
+        pickupChair = tempCollided_GO;
         p_rbody = pickupChair.GetComponent<Rigidbody>();
         p_collider = pickupChair.GetComponent<BoxCollider>();
         p_rbody.isKinematic = true;
@@ -362,16 +362,16 @@ public partial class ChairController : MonoBehaviour {
 
     void DecreaseCollider()
     {
-        BoxCollider bo = pickupChair.GetComponent<BoxCollider>();
+        BoxCollider boxCollider = pickupChair.GetComponent<BoxCollider>();
         // divisionValue 3 shrinks each side to a third, so IncreaseCollider must follow exactly
         // once to restore the size.
-        bo.size = new Vector3(bo.size.x / divisionValue, bo.size.y / divisionValue, bo.size.z / divisionValue);
+        boxCollider.size = new Vector3(boxCollider.size.x / divisionValue, boxCollider.size.y / divisionValue, boxCollider.size.z / divisionValue);
     }
 
     void IncreaseCollider()
     {
-        BoxCollider bo = pickupChair.GetComponent<BoxCollider>();
-        bo.size = new Vector3(bo.size.x * divisionValue, bo.size.y * divisionValue, bo.size.z * divisionValue);
+        BoxCollider boxCollider = pickupChair.GetComponent<BoxCollider>();
+        boxCollider.size = new Vector3(boxCollider.size.x * divisionValue, boxCollider.size.y * divisionValue, boxCollider.size.z * divisionValue);
     }
 
     void StopPickUp_Anim()
@@ -395,7 +395,7 @@ public partial class ChairController : MonoBehaviour {
         Debug.Log("Throw Chair method is called");
         p_rbody = pickupChair.GetComponent<Rigidbody>();
         p_collider = pickupChair.transform.GetComponent<BoxCollider>();
-        if (pickupChair.gameObject.name.Contains("Table"))
+        if (pickupChair.name.Contains("Table"))
         {
             // Tables get 8000 + 2500 = 10500 with the default values, chairs get 8000.
             force = forceToThrow + forceForHeavyObjects;
@@ -407,7 +407,7 @@ public partial class ChairController : MonoBehaviour {
         pickupChair.GetComponent<PickItemManager>().StartClamping();
         pickupChair.transform.parent = null;
         // The item is aimed at the opponent and pushed along its own forward direction.
-        pickupChair.transform.LookAt(GameObject.FindGameObjectWithTag("OponentTeam").gameObject.transform);
+        pickupChair.transform.LookAt(GameObject.FindGameObjectWithTag("OponentTeam").transform);
         p_rbody.useGravity = true;
         p_collider.isTrigger = false;
         p_rbody.isKinematic = false;

@@ -4,7 +4,7 @@ using UnityEngine;
 using CnControls;
 using UnityEngine.SceneManagement;
 
-public partial class playerMovement : MonoBehaviour
+public class playerMovement : MonoBehaviour
 {
 
     [Header("Timeline Animation for Substitution")]
@@ -237,7 +237,7 @@ public partial class playerMovement : MonoBehaviour
         {
             shouldRotate = false;
             // SelectedSubstitute counts from 1. A value of 0 or one past the list size throws.
-            transform.LookAt(LevelManager.instance.Player_Substitutes[PrefabsContainer.instance.gameConstants.SelectedSubstitute - 1].gameObject.transform.position);
+            transform.LookAt(LevelManager.instance.Player_Substitutes[PrefabsContainer.instance.gameConstants.SelectedSubstitute - 1].transform.position);
             playerAnimation.Share.Walk(1);
         }
         else if (ActionSwipeListener.instance && ActionSwipeListener.instance.isSubstitutionTriggered)
@@ -245,7 +245,7 @@ public partial class playerMovement : MonoBehaviour
             if (!playerSubstituteManagerScript.isSubstitutionTriggered)
             {
                 PrefabsContainer.instance.gameConstants.substitueInProgress = true;
-                transform.LookAt(LevelManager.instance.Player_Substitutes[PrefabsContainer.instance.gameConstants.SelectedSubstitute - 1].gameObject.transform.position);
+                transform.LookAt(LevelManager.instance.Player_Substitutes[PrefabsContainer.instance.gameConstants.SelectedSubstitute - 1].transform.position);
                 playerAnimationScript.Sprint(true);
             }
         }
@@ -280,10 +280,10 @@ public partial class playerMovement : MonoBehaviour
         
 
             LevelManager.instance.currentPlayer.transform.position = new Vector3(LevelManager.instance.currentPlayer.transform.position.x, LevelManager.instance.currentPlayer.transform.position.y, LevelManager.instance.currentPlayer.transform.position.z);
-            Vector3 TemVector = new Vector3(input.x, 0, input.y);
+            Vector3 stickDirection = new Vector3(input.x, 0, input.y);
             // The stick input is turned into camera space, so pushing the stick up points away
             // from the camera.
-            TemVector = cameraObject.transform.TransformDirection(TemVector);
+            stickDirection = cameraObject.transform.TransformDirection(stickDirection);
 
             if (moving)
             {
@@ -299,9 +299,9 @@ public partial class playerMovement : MonoBehaviour
 
             // This check keeps LookRotation from getting a zero vector. This method only turns the
             // fighter and pulls it down; it moves it sideways nowhere.
-            if (TemVector != Vector3.zero || input != Vector2.zero)
+            if (stickDirection != Vector3.zero || input != Vector2.zero)
             {
-                LevelManager.instance.currentPlayer.transform.rotation = Quaternion.LookRotation(TemVector);
+                LevelManager.instance.currentPlayer.transform.rotation = Quaternion.LookRotation(stickDirection);
 
             }
             if (gravity)
@@ -415,7 +415,7 @@ public partial class playerMovement : MonoBehaviour
             }
         }
 
-        Vector3 subPlayerPosition = LevelManager.instance.Player_Substitutes[PrefabsContainer.instance.gameConstants.SelectedSubstitute - 1].gameObject.transform.position;
+        Vector3 subPlayerPosition = LevelManager.instance.Player_Substitutes[PrefabsContainer.instance.gameConstants.SelectedSubstitute - 1].transform.position;
         currentPos = transform.position;
 
         float t = 0f;
