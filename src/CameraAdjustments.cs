@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class CameraAdjustments : MonoBehaviour {
+public class CameraAdjustments : MonoBehaviour {
 
 	public bool shouldTrack;
 	public float distance = 1f;

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.Animations;
 using UnityEngine.UI;
 
-public partial class EntranceMover : MonoBehaviour
+public class EntranceMover : MonoBehaviour
 {
     /// <summary>
     /// One entry per entrance mode, filled in the inspector; Player and Enemy are the roots that

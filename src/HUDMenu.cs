@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using System.Collections.Generic;
 using TMPro;
 
-public partial class HUDMenu : MonoBehaviour
+public class HUDMenu : MonoBehaviour
 {
     [Header("UI Elements")]
     public Image enemyLifeBar;

@@ -3,7 +3,7 @@ using UnityEngine;
 
 using System.Collections.Generic;
 
-public partial class PlayerInstantiationScript : MonoBehaviour
+public class PlayerInstantiationScript : MonoBehaviour
 
 {
 	public static PlayerInstantiationScript Share = null;
@@ -16,7 +16,7 @@ public partial class PlayerInstantiationScript : MonoBehaviour
 	public List<GameObject> Players = new List<GameObject>();
 
 	[System.Serializable]
-	public partial class PlayersTransform
+	public class PlayersTransform
 	{
 		public Vector3 position;
 		public Vector3 rotation;
@@ -26,7 +26,7 @@ public partial class PlayerInstantiationScript : MonoBehaviour
 	public List<PlayersLineUpMenuTransform> myPlayersPlayersLineUpMenu_Transfrom = new List<PlayersLineUpMenuTransform>();
 
 	[System.Serializable]
-	public partial class PlayersLineUpMenuTransform
+	public class PlayersLineUpMenuTransform
 	{
 		public Vector3 position;
 		public Vector3 rotation;

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class RotateFocus : MonoBehaviour {
+public class RotateFocus : MonoBehaviour {
 
     public float speed;
     Vector3 target;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-public partial class SecondaryPlayerInstantiationScript : MonoBehaviour {
+public class SecondaryPlayerInstantiationScript : MonoBehaviour {
 
 	private int selectedPlayer, temp;
 	
