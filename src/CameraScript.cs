@@ -22,7 +22,7 @@ public class CameraScript : MonoBehaviour
     GameObject[] childrenGO;
     int ii = 0;
     int currentCamera = -1;
-    float timeSpan;
+    float currentDistance;
     public bool shouldTrack;
     public static bool isGameStarted = false;
     public Transform enemyPlayer;
@@ -432,7 +432,7 @@ public class CameraScript : MonoBehaviour
     }
     /// <summary>
     /// Orbit-style follow: the yaw and height are damped towards the target, the camera sits
-    /// timeSpan metres behind it, and it then looks at the target.
+    /// currentDistance metres behind it, and it then looks at the target.
     /// </summary>
     void smoothFollow(Transform target, float distance, float height, float heightDamping, float rotationDamping)
     {
@@ -472,21 +472,21 @@ public class CameraScript : MonoBehaviour
         // Set the position of the camera on the x-z plane to:
         // distance meters behind the target
         transform.position = target.position;
-        // timeSpan eases in at 5 units/s and out at 2 units/s, and snaps to distance within a 0.5
+        // currentDistance eases in at 5 units/s and out at 2 units/s, and snaps to distance within a 0.5
         // band; for example, from 0 to 5 takes about 1 second.
-        if (timeSpan < distance)
+        if (currentDistance < distance)
         {
-            timeSpan += Time.deltaTime * 5f;
+            currentDistance += Time.deltaTime * 5f;
         }
-        else if (timeSpan > distance + .5f)
+        else if (currentDistance > distance + .5f)
         {
-            timeSpan -= Time.deltaTime * 2f;
+            currentDistance -= Time.deltaTime * 2f;
         }
         else
         {
-            timeSpan = distance;
+            currentDistance = distance;
         }
-        transform.position -= currentRotation * Vector3.forward * timeSpan;
+        transform.position -= currentRotation * Vector3.forward * currentDistance;
 
         // Set the height of the camera
         transform.position = new Vector3(transform.position.x, currentHeight, transform.position.z);

@@ -8,7 +8,7 @@ public class EntranceCamera : MonoBehaviour {
 
 
 	public Transform target;
-	private float timeSpan;
+	private float currentDistance;
 	public bool shouldTrack;
 	public Transform enemyPlayer;
 	public Transform ownPlayer;
@@ -139,25 +139,25 @@ public class EntranceCamera : MonoBehaviour {
 		// Set the position of the camera on the x-z plane to:
 		// distance meters behind the target
 		transform.position = target.position;
-		// timeSpan is the distance actually applied. It grows at 5 units per second up to the
+		// currentDistance is the distance actually applied. It grows at 5 units per second up to the
 		// wanted distance and shrinks at 2 per second only once it is over by more than 0.5. With
 		// distance 10 it reaches 10 in about 2 seconds; if it is then asked for 4, it shrinks from
 		// 10 to 4.5 in about 2.75 seconds and then snaps to 4.
-		if (timeSpan < distance)
+		if (currentDistance < distance)
 		{
-			timeSpan += Time.deltaTime * 5;
+			currentDistance += Time.deltaTime * 5;
 		}
-		else if (timeSpan > distance + 0.5f)
+		else if (currentDistance > distance + 0.5f)
 		{
-			timeSpan -= Time.deltaTime * 2;
+			currentDistance -= Time.deltaTime * 2;
 		}
 		else
 		{
-			timeSpan = distance;
+			currentDistance = distance;
 		}
 		// The offset points back along the damped yaw, so the camera swings behind the target
 		// gradually instead of jumping.
-		transform.position -= (currentRotation * Vector3.forward) * timeSpan;
+		transform.position -= (currentRotation * Vector3.forward) * currentDistance;
 
 		// Set the height of the camera
 		transform.position = new Vector3(transform.position.x, currentHeight, transform.position.z);
