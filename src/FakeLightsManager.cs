@@ -6,11 +6,11 @@ public class FakeLightsManager : MonoBehaviour
     public Texture[] lightsTextures;
 
     public float secToChange = 1f;
-    private float s;
+    private float nextChangeTime;
 
     void Start()
     {
-        s = secToChange;
+        nextChangeTime = secToChange;
     }
 
     // Update is called once per frame
@@ -18,9 +18,9 @@ public class FakeLightsManager : MonoBehaviour
     {
         // The next switch time moves forward by one interval rather than from now, so changes stay
         // on a fixed grid of secToChange seconds.
-        if(Time.timeSinceLevelLoad > s)
+        if(Time.timeSinceLevelLoad > nextChangeTime)
         {
-            s += secToChange;
+            nextChangeTime += secToChange;
             for (var i = 0; i < lightsMaterials.Length; i++)
             {
                 // Each material draws its own random texture, so materials can differ or repeat;
