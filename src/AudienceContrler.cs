@@ -10,17 +10,17 @@ public class AudienceContrler : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        Animation[] anim = this.gameObject.GetComponentsInChildren<Animation>();
+        Animation[] animations = this.gameObject.GetComponentsInChildren<Animation>();
 
-        foreach (Animation animation in anim)
+        foreach (Animation animation in animations)
         {
             // The int overload of Random.Range excludes the upper bound, so indices 0 to 4 are
             // picked.
-            string anima = names[Random.Range(0,5)];
+            string clipName = names[Random.Range(0,5)];
             animation.wrapMode = WrapMode.Loop;
-            animation.GetComponent<Animation>().CrossFade(anima);
+            animation.GetComponent<Animation>().CrossFade(clipName);
             // A random start offset of 0 to 3 seconds keeps neighbours from moving in step.
-            animation[anima].time = Random.Range(0.0f, 3.0f);
+            animation[clipName].time = Random.Range(0.0f, 3.0f);
         }
     }
 
