@@ -463,12 +463,12 @@ public class EntranceMover : MonoBehaviour
 
         // The rumble copy loops over every spawned enemy, not just maxIndexPlayers, so the array
         // is filled for any count.
-        int loopImax = maxIndexPlayers;
+        int animatorCount = maxIndexPlayers;
         if (isRumbleEnemyObject)
         {
-            loopImax = enemyAnim.Length;
+            animatorCount = enemyAnim.Length;
         }
-        for (int i = 0; i < loopImax; i++) {
+        for (int i = 0; i < animatorCount; i++) {
         enemyAnim[i] = entranceEnemyInstantiateScript.Enemies[i].GetComponent<Animator> ();
         }
 
