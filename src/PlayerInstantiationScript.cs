@@ -69,15 +69,15 @@ public class PlayerInstantiationScript : MonoBehaviour
 			if (transform.parent.name != PrefabsContainer.instance.gameConstants.entranceMode.ToString())
 				return;
 
-			int indexer = 0;
+			int entrantCount = 0;
 			// Two entrants for games with two or more players, otherwise one.
 			if (PrefabsContainer.instance.gameConstants.TotalPlayers >= 2)//to make sure for single player game, there is going to be only 1 entrance player.
-				indexer = 2;
+				entrantCount = 2;
 			else
-				indexer = 1;
+				entrantCount = 1;
 			
-			Debug.Log ("instantiating players... indexer " + indexer);
-			for (int i = 0; i < indexer; i++) {
+			Debug.Log ("instantiating players... indexer " + entrantCount);
+			for (int i = 0; i < entrantCount; i++) {
 				InstantiateEntrancePlayers (myPlayers_Transfrom [i], PrefabsContainer.instance.gameConstants.GetSelectedPlayer (i), i);
 				
 			}
