@@ -174,6 +174,6 @@ public class WarmUpPlayersMenuManagerRumble : MonoBehaviour
 
 	private void OnDestroy()
 	{
-		GameObject levelManager = GameObject.FindGameObjectWithTag("UI");
+		GameObject uiController = GameObject.FindGameObjectWithTag("UI");
 	}
 }
