@@ -152,11 +152,11 @@ public class QuickMatchEndMenuManager : MonoBehaviour {
 
     public void MoreGamesButtonCLicked()
     {
-        GameObject gm = GameObject.FindGameObjectWithTag("UI");
-        if (gm != null)
+        GameObject ui = GameObject.FindGameObjectWithTag("UI");
+        if (ui != null)
         {
             AdConstants.currentState = AdConstants.States.OnMoreGames;
-            gm.GetComponent<AdController>().ChangeState();
+            ui.GetComponent<AdController>().ChangeState();
         }
         AnalyticsManager.Instance.moregames();
     }
@@ -190,17 +190,17 @@ public class QuickMatchEndMenuManager : MonoBehaviour {
     {
         //rewarded video for 20 coins
         PrefabsContainer.instance.gameConstants.rewardCurrentState = GameConstants.AdRewardStates.MatchEnd;
-        GameObject gm = GameObject.FindGameObjectWithTag("UI");
+        GameObject ui = GameObject.FindGameObjectWithTag("UI");
         // Each handler is subscribed once however often this is tapped, and removed by whichever
         // callback fires, so neither stays subscribed after one outcome.
         AdController.gaveRewardMethod -= GaveReward;
         AdController.noRewardedVideoMethod -= OpenAlert;
         AdController.gaveRewardMethod += GaveReward;
         AdController.noRewardedVideoMethod += OpenAlert;
-        if (gm != null)
+        if (ui != null)
         {
             AdConstants.currentState = AdConstants.States.OnRewarded;
-            gm.GetComponent<AdController>().ChangeState();
+            ui.GetComponent<AdController>().ChangeState();
         }
         
         AnalyticsManager.Instance.rewarded_watch(AnalyticsManager.rewardedstate.FREE_COINS, -1, -1);
