@@ -62,29 +62,29 @@ public class EntranceEnemyInstantiate : MonoBehaviour {
 			// first.
 			enemy.name = "mixamorig:Hips";
 
-			GameObject parentTransform;
+			GameObject parentObject;
 			bool isLocal = false;
 
 			switch (PrefabsContainer.instance.gameConstants.entranceMode)
 			{
 				case GameConstants.EntranceModes.Dance:
-					parentTransform = gameObject;
+					parentObject = gameObject;
 					break;
 				case GameConstants.EntranceModes.Bike:
-					parentTransform = Bike;
+					parentObject = Bike;
 					break;
 				case GameConstants.EntranceModes.Car:
-					parentTransform = Car;
+					parentObject = Car;
 					break;
 				case GameConstants.EntranceModes.Skateboard:
-					parentTransform = Skateboard;
+					parentObject = Skateboard;
 					break;
 				default:
-					parentTransform = gameObject;
+					parentObject = gameObject;
 					break;
 			}
 
-			enemy.transform.parent = parentTransform.transform;
+			enemy.transform.parent = parentObject.transform;
 
 			// enemiesTransforms needs at least TotalPlayers entries, or this index throws.
 			enemy.transform.localPosition = enemiesTransforms[i].position;
