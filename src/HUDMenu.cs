@@ -45,7 +45,7 @@ public class HUDMenu : MonoBehaviour
     {
         comboBarColor = playerComboBar.color;
 
-        playerNameLabel.text = (PrefabsContainer.instance.gameConstants.getPlayerName()).ToString();
+        playerNameLabel.text = PrefabsContainer.instance.gameConstants.getPlayerName();
 
         enemyNameLabel.text = ControllerScript.getPlayerNameInt(ControllerScript.team2);
         enemyLifeBar.fillAmount = 1;

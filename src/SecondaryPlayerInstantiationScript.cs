@@ -39,11 +39,11 @@ public class SecondaryPlayerInstantiationScript : MonoBehaviour {
 			// animator loaded from Resources.
 			if (gameObject.tag == "MyPlayer")
 			{
-			go = (GameObject)Instantiate(PrefabsContainer.instance.Wrestlers[selectedPlayer - 1]);
+			go = Instantiate(PrefabsContainer.instance.Wrestlers[selectedPlayer - 1]);
 			}		
 			else
 			{
-			go = (GameObject)Instantiate(PrefabsContainer.instance.Wrestlers[selectedPlayer - 1]);
+			go = Instantiate(PrefabsContainer.instance.Wrestlers[selectedPlayer - 1]);
 
 			go.GetComponent<Animator>().runtimeAnimatorController = Resources.Load("MenuAnimationController") as RuntimeAnimatorController;
 			}
