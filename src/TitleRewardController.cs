@@ -40,7 +40,7 @@ public class TitleRewardController : MonoBehaviour
 		if(other.gameObject.tag == "PlayerCollider")
 		{
 			chairGrip = GameObject.FindGameObjectWithTag("ChairGrip");
-			playerAnimation.Share.stopAnimation("Climb");
+			playerAnimation.Share.stopAnimation(playerAnimation.ANIMATIONS.CLIMB);
 			LevelManager.instance.player.transform.localEulerAngles = new Vector3(0,LevelManager.instance.player.transform.localEulerAngles.y, LevelManager.instance.player.transform.localEulerAngles.z);
 			Invoke("AssignPosition", 0.5f);
 			Invoke("MoveDownPlayer", 1f);
