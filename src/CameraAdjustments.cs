@@ -18,7 +18,7 @@ public class CameraAdjustments : MonoBehaviour {
 	void OnEnable()
 	{
 		// The camera's position when enabled is the rest pose that Update eases back to.
-		initialCameraPosition = gameObject.transform.position;
+		initialCameraPosition = transform.position;
 		resetCamera = initialCameraPosition;
         resetCameraRotation = transform.rotation;
 		// Starting at the entrance or combo target lets the camera ease back to the main view
@@ -27,7 +27,7 @@ public class CameraAdjustments : MonoBehaviour {
 		{
 			if (entranceTarget == null) 
 			{
-				entranceTarget = GameObject.FindGameObjectWithTag ("EntranceTarget").transform.GetChild(0).transform.gameObject;
+				entranceTarget = GameObject.FindGameObjectWithTag ("EntranceTarget").transform.GetChild(0).gameObject;
 				transform.position = entranceTarget.transform.position;
 				transform.rotation = entranceTarget.transform.rotation;
 			}
@@ -69,11 +69,11 @@ public class CameraAdjustments : MonoBehaviour {
 			// next frame on.
 			if (entranceTarget == null) 
 			{
-				entranceTarget = GameObject.FindGameObjectWithTag ("EntranceTarget").transform.GetChild(0).transform.gameObject;
+				entranceTarget = GameObject.FindGameObjectWithTag ("EntranceTarget").transform.GetChild(0).gameObject;
 			}
 			else 
 			{
-				transform.position = Vector3.Lerp(gameObject.transform.position, entranceTarget.transform.position, 0.1f);
+				transform.position = Vector3.Lerp(transform.position, entranceTarget.transform.position, 0.1f);
 				transform.rotation = Quaternion.Slerp(transform.rotation, entranceTarget.transform.rotation, 0.1f);
 			}
 		}
@@ -84,7 +84,7 @@ public class CameraAdjustments : MonoBehaviour {
 				comboTarget = GameObject.FindGameObjectWithTag ("ComboTarget").transform.gameObject;
 			}
 			else {
-				transform.position = Vector3.Lerp(gameObject.transform.position, comboTarget.transform.position, 0.1f);
+				transform.position = Vector3.Lerp(transform.position, comboTarget.transform.position, 0.1f);
 		        transform.rotation = Quaternion.Slerp (transform.rotation, comboTarget.transform.rotation, 0.1f);
 			}
 		}

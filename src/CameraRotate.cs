@@ -17,7 +17,7 @@ public class CameraRotate : MonoBehaviour
      
        // Facing the target and then sliding right at 3 units per second each frame makes the
        // camera circle it.
-       transform.LookAt(target.transform);
+       transform.LookAt(target);
 
         transform.Translate(Vector3.right * Time.deltaTime * 3.0f);
 

@@ -71,12 +71,12 @@ public class CameraScript : MonoBehaviour
         // first child of that object becomes the chair focus.
         if (chairFocus == null && PickupItemsContainer.instance.isChairAllowed)
         {
-            chairFocus = (GameObject.FindGameObjectWithTag("PickUp").transform.GetChild(0)).transform;
+            chairFocus = GameObject.FindGameObjectWithTag("PickUp").transform.GetChild(0);
         }
         if (isGameStarted)
         {
             target = GameObject.FindGameObjectWithTag("PlayerCamerFocus").transform;
-            ownPlayer = target.transform;
+            ownPlayer = target;
         }
         // Every object tagged "PlayerCamerFocus" is collected, so the array is empty when no such
         // tag exists yet.
@@ -125,8 +125,8 @@ public class CameraScript : MonoBehaviour
             target = GameObject.FindGameObjectWithTag("PlayerCamerFocus").transform;
             nullTarget = false;
 
-            movementFocus.transform.position = target.transform.position;
-            movementFocus.transform.rotation = target.transform.rotation;
+            movementFocus.position = target.position;
+            movementFocus.rotation = target.rotation;
         }
         if (GameObject.FindGameObjectWithTag("EnemyCameraFocus"))
             enemyPlayer = GameObject.FindGameObjectWithTag("EnemyCameraFocus").transform;
@@ -428,7 +428,7 @@ public class CameraScript : MonoBehaviour
     {
         Debug.LogError("coming..");
 
-        transform.RotateAround(target.transform.position, target.transform.up, 100 * Time.deltaTime);
+        transform.RotateAround(target.position, target.up, 100 * Time.deltaTime);
     }
     /// <summary>
     /// Orbit-style follow: the yaw and height are damped towards the target, the camera sits

@@ -10,7 +10,7 @@ public class ChaseCamera : MonoBehaviour
 	// Use this for initialization
 	void Start ()
     {
-        mainCamera = Camera.main.transform.gameObject;
+        mainCamera = Camera.main.gameObject;
 	
 	}
 	
@@ -19,12 +19,12 @@ public class ChaseCamera : MonoBehaviour
     {
         if (mainCamera != null)
         {
-            gameObject.transform.localEulerAngles = new Vector3(0, mainCamera.transform.localEulerAngles.y, 0);    
-            gameObject.transform.localPosition = mainCamera.transform.localPosition;
+            transform.localEulerAngles = new Vector3(0, mainCamera.transform.localEulerAngles.y, 0);    
+            transform.localPosition = mainCamera.transform.localPosition;
         }
         else
         {
-            mainCamera = Camera.main.transform.gameObject;
+            mainCamera = Camera.main.gameObject;
         }
 	}
 }

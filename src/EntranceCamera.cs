@@ -42,9 +42,9 @@ public class EntranceCamera : MonoBehaviour {
         target = GameObject.FindGameObjectWithTag("EntrancePlayerFocus").transform;
         // Turns the focus to face -170 degrees so the camera, which sits behind along its forward
         // axis, ends up roughly in front of the player.
-        target.transform.localEulerAngles = new Vector3(target.transform.localEulerAngles.x, -170, target.transform.localEulerAngles.z);
+        target.localEulerAngles = new Vector3(target.localEulerAngles.x, -170, target.localEulerAngles.z);
 
-        ownPlayer = target.transform;
+        ownPlayer = target;
     }
 
     public void ChangeTheDistance()
