@@ -44,7 +44,7 @@ public class EnemyInstantiationScript : MonoBehaviour {
             // Only index 0 stays active; the others wait hidden until needed.
             for (int i = 1; i < PrefabsContainer.instance.gameConstants.TotalPlayers; i++)
             {
-                Enemies[i].gameObject.SetActive(false);
+                Enemies[i].SetActive(false);
             }
         }
         else
@@ -67,7 +67,7 @@ public class EnemyInstantiationScript : MonoBehaviour {
                     this.transform.parent.gameObject.GetComponent<RampRumbleManager>().rumbleEnemiesReal = Enemies;
                     for (int i = 1; i < PrefabsContainer.instance.gameConstants.TotalPlayers; i++)
                     {
-                        Enemies[i].gameObject.SetActive(false);      //Only Showing First Enemy
+                        Enemies[i].SetActive(false);      //Only Showing First Enemy
                     }
                 }
                 else
@@ -79,7 +79,7 @@ public class EnemyInstantiationScript : MonoBehaviour {
                     }
                     for (int i = 1; i < PrefabsContainer.instance.gameConstants.TotalPlayers; i++)
                     {
-                        Enemies[i].gameObject.SetActive(false);      //Only Showing First Enemy
+                        Enemies[i].SetActive(false);      //Only Showing First Enemy
                     }
                 }
 
@@ -97,7 +97,7 @@ public class EnemyInstantiationScript : MonoBehaviour {
 
                     // The first enemy is in the ring, so its copy waits hidden while the others fight
                     // beside it (BGEnemiesFightManager); beaten ones come back fallen (SubstituteEnemyManager).
-                    Enemies[0].gameObject.SetActive(false);
+                    Enemies[0].SetActive(false);
 
                     this.transform.parent.gameObject.GetComponent<RampRumbleManager>().rumbleEnemiesDummies = Enemies;
 
@@ -114,7 +114,7 @@ public class EnemyInstantiationScript : MonoBehaviour {
                     }
 
                     // In normal matches all substitutes stay active except the first one.
-                    Enemies[0].gameObject.SetActive(false);       //Hiding First Dummy
+                    Enemies[0].SetActive(false);       //Hiding First Dummy
                 }
             }
         }
@@ -127,13 +127,13 @@ public class EnemyInstantiationScript : MonoBehaviour {
 
         enemy.name = "mixamorig:Hips";    //As In Player Avatar The Name is Hips
 
-        enemy.transform.parent = this.gameObject.transform;
+        enemy.transform.parent = transform;
 
         enemy.transform.localScale = new Vector3(1, 1, 1);
         enemy.transform.localPosition = new Vector3(0, 0, 0);
         enemy.transform.eulerAngles = new Vector3(0, 0, 0);
 
-        if (this.gameObject.transform.parent.gameObject.tag == "EntrancePlayers")
+        if (transform.parent.gameObject.tag == "EntrancePlayers")
         {
             enemy.transform.localPosition = new Vector3(0, 0.8f, 0);
             enemy.transform.localEulerAngles = new Vector3(0, 0, 0);
@@ -161,7 +161,7 @@ public class EnemyInstantiationScript : MonoBehaviour {
 
         enemy = Instantiate(PrefabsContainer.instance.Wrestlers[player]);
 
-        enemy.transform.parent = this.gameObject.transform;
+        enemy.transform.parent = transform;
 
         enemy.transform.localPosition = tPlayer.position;
         enemy.transform.localEulerAngles =  tPlayer.rotation;
@@ -189,7 +189,7 @@ public class EnemyInstantiationScript : MonoBehaviour {
     public void InstantiateSubstituteEnemies(EnemyTransform tPlayer, int player, int playerNumber)
     {
         enemy = Instantiate(PrefabsContainer.instance.Wrestlers[player]);
-        enemy.transform.parent = this.gameObject.transform;
+        enemy.transform.parent = transform;
         enemy.transform.localPosition = tPlayer.position;
         enemy.transform.localEulerAngles = tPlayer.rotation;
         enemy.transform.localScale = tPlayer.scale;

@@ -195,8 +195,8 @@ public class EntranceMover : MonoBehaviour
                 playerInstantiationScript = GetComponentInChildren<PlayerInstantiationScript>();
                 List<GameObject> playerList = new List<GameObject>();
                 playerList = playerInstantiationScript.Players;
-                player.gameObject.SetActive(true);
-                enemy.gameObject.SetActive(false);
+                player.SetActive(true);
+                enemy.SetActive(false);
                 for (int i = 0; i < maxIndexPlayers; i++)
                 {
                     playerAnim[i] = playerInstantiationScript.anim[i];
@@ -224,8 +224,8 @@ public class EntranceMover : MonoBehaviour
                 enemyAnim = new Animator[maxIndexPlayers];
                 playerInstantiationScript = GetComponentInChildren<PlayerInstantiationScript>();
                 List<GameObject> playerList = new List<GameObject>();
-                player.gameObject.SetActive(false);
-                enemy.gameObject.SetActive(true);
+                player.SetActive(false);
+                enemy.SetActive(true);
 
                 if (!oneTime)
                 {
@@ -285,8 +285,8 @@ public class EntranceMover : MonoBehaviour
                 playerInstantiationScript = GetComponentInChildren<PlayerInstantiationScript>();
                 List<GameObject> playerList = new List<GameObject>();
                 playerList = playerInstantiationScript.Players;
-                player.gameObject.SetActive(true);
-                enemy.gameObject.SetActive(false);
+                player.SetActive(true);
+                enemy.SetActive(false);
                 for (int i = 0; i < maxIndexPlayers; i++)
                 {
                     // playerInstantiationScript.anim must hold at least maxIndexPlayers animators,
@@ -314,8 +314,8 @@ public class EntranceMover : MonoBehaviour
                 enemyAnim = new Animator[maxIndexPlayers];
                 playerInstantiationScript = GetComponentInChildren<PlayerInstantiationScript>();
                 List<GameObject> playerList = new List<GameObject>();
-                player.gameObject.SetActive(false);
-                enemy.gameObject.SetActive(true);
+                player.SetActive(false);
+                enemy.SetActive(true);
                 if (!oneTime)
                 {
                     for (int i = 0; i < enemyAnim.Length; i++)

@@ -108,7 +108,7 @@ public class PlayerInstantiationScript : MonoBehaviour
 	
 		selectedPlayer = player;
 		go = Instantiate (PrefabsContainer.instance.Wrestlers [selectedPlayer - 1]);
-		go.transform.parent = this.gameObject.transform;
+		go.transform.parent = transform;
 		go.transform.localPosition = tPlayer.position;
 		go.transform.localEulerAngles = tPlayer.rotation;
 		go.transform.localScale = tPlayer.scale;
@@ -169,7 +169,7 @@ public class PlayerInstantiationScript : MonoBehaviour
 		selectedPlayer = player;
 		go = Instantiate (PrefabsContainer.instance.Wrestlers [selectedPlayer - 1]);
 		go.GetComponent<Animator>().runtimeAnimatorController = Resources.Load ("MenuAnimationController") as RuntimeAnimatorController;
-		go.transform.parent = this.gameObject.transform;
+		go.transform.parent = transform;
 		go.transform.localPosition = tPlayer.position;
 		go.transform.localEulerAngles = tPlayer.rotation;
 		go.transform.localScale = tPlayer.scale;
@@ -199,7 +199,7 @@ public class PlayerInstantiationScript : MonoBehaviour
 			selectedPlayer = player;
 			go = Instantiate (PrefabsContainer.instance.Wrestlers [selectedPlayer - 1]);
 			go.GetComponent<Animator> ().runtimeAnimatorController = Resources.Load ("Wrestler_OC") as RuntimeAnimatorController;
-			go.transform.parent = this.gameObject.transform;
+			go.transform.parent = transform;
 			go.transform.localPosition = tPlayer.position;
 			go.transform.localEulerAngles = tPlayer.rotation;
 			go.transform.localScale = tPlayer.scale;
@@ -207,7 +207,7 @@ public class PlayerInstantiationScript : MonoBehaviour
 			Players.Add (go);
 			// Names the copies P1 to P5. This indexes by playerNumber, so there must be fewer than
 			// six players and the list must start empty.
-			Players [playerNumber].gameObject.name = SubPlayers_Names [playerNumber];
+			Players [playerNumber].name = SubPlayers_Names [playerNumber];
 
 			LevelManager.instance.Player_Substitutes = Players;
 		    }

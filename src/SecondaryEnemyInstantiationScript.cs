@@ -22,7 +22,7 @@ public class SecondaryEnemyInstantiationScript : MonoBehaviour
         // name will find it.
         enemy.name = "mixamorig:Hips";
 
-        enemy.transform.parent = gameObject.transform;
+        enemy.transform.parent = transform;
 
         enemy.transform.localScale = new Vector3(1, 1, 1);
 
@@ -30,7 +30,7 @@ public class SecondaryEnemyInstantiationScript : MonoBehaviour
 
         enemy.transform.eulerAngles = new Vector3(0, 0, 0);
 
-        if (gameObject.transform.parent.gameObject.tag == "EntrancePlayers"){
+        if (transform.parent.gameObject.tag == "EntrancePlayers"){
             // Raised by 0.8 on the entrance stage.
             enemy.transform.localPosition = new Vector3(0, 0.8f, 0) ;
             enemy.transform.localEulerAngles = new Vector3(0, 0, 0);

@@ -50,7 +50,7 @@ public class SecondaryPlayerInstantiationScript : MonoBehaviour {
 
 			// Parent is set first so the position, rotation and scale below are relative to this
 			// holder.
-			go.transform.parent =  this.gameObject.transform;
+			go.transform.parent =  transform;
 			go.transform.localPosition = playerPosition;
 			go.transform.localEulerAngles =  playerRotation;
 			go.transform.localScale =  playerScale;
