@@ -239,7 +239,7 @@ public class HUDMenu : MonoBehaviour
         for (int i = 0; i < PrefabsContainer.instance.gameConstants.TotalPlayers; i++)
         {
             enemySubButtons[i].transform.GetChild(0).GetComponent<Image>().sprite = PrefabsContainer.instance.playerAvatars[PrefabsContainer.instance.gameConstants.GetSelectedEnemy(i)];
-            enemySubButtons[i].transform.GetChild(1).transform.GetChild(0).GetComponent<Image>().fillAmount = PrefabsContainer.instance.gameConstants.Enemies_Life[i] / 100f;
+            enemySubButtons[i].transform.GetChild(1).GetChild(0).GetComponent<Image>().fillAmount = PrefabsContainer.instance.gameConstants.Enemies_Life[i] / 100f;
         }
     }
     public void UpdateEnemySubs()
@@ -248,7 +248,7 @@ public class HUDMenu : MonoBehaviour
         // after subtracting 1.
         enemySubButtons[PrefabsContainer.instance.gameConstants.Enemy_SelectedSubstitute-1].transform.GetChild(0).GetComponent<Image>().sprite = PrefabsContainer.instance.playerAvatars[PrefabsContainer.instance.gameConstants.GetSelectedEnemy(PrefabsContainer.instance.gameConstants.Enemy_CurrentActive-1)];
         // The fill is on child 0 of child 1, as InitialiseEnemySubs sets it.
-        enemySubButtons[PrefabsContainer.instance.gameConstants.Enemy_SelectedSubstitute-1].transform.GetChild(1).transform.GetChild(0).GetComponent<Image>().fillAmount = PrefabsContainer.instance.gameConstants.Enemies_Life[PrefabsContainer.instance.gameConstants.Enemy_CurrentActive-1] / 100f;
+        enemySubButtons[PrefabsContainer.instance.gameConstants.Enemy_SelectedSubstitute-1].transform.GetChild(1).GetChild(0).GetComponent<Image>().fillAmount = PrefabsContainer.instance.gameConstants.Enemies_Life[PrefabsContainer.instance.gameConstants.Enemy_CurrentActive-1] / 100f;
     }
 
     public void ChangeCamera()

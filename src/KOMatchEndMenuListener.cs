@@ -70,7 +70,7 @@ public class KOMatchEndMenuListener : MonoBehaviour
         if (showAd)
         {
             showGameOverAd();
-            continueButton.gameObject.SetActive(true);
+            continueButton.SetActive(true);
         }
     }
 
@@ -82,7 +82,7 @@ public class KOMatchEndMenuListener : MonoBehaviour
     {
         // Awake hides this button, and Start shows it again right away, so the ad bar does not
         // gate it.
-        continueButton.gameObject.SetActive(true);
+        continueButton.SetActive(true);
            
         ownTeamLabel.text = PrefabsContainer.instance.gameConstants.getPlayerName();
         otherTeamLabel.text = ControllerScript.getPlayerNameInt(ControllerScript.team2);

@@ -72,7 +72,7 @@ public class TutorialMenuManager : MonoBehaviour
             attacks[i] = false;
         }
 
-        comboButton.gameObject.SetActive(false);
+        comboButton.SetActive(false);
         SetAllButton_Inactive();
         // The first step starts four seconds after Awake; the method name must match StartForJab
         // exactly or Invoke silently does nothing.
@@ -89,17 +89,17 @@ public class TutorialMenuManager : MonoBehaviour
     /// </summary>
     void SetAllButton_Inactive()    {
 
-        punchesButton.gameObject.SetActive( false);
-        kicksButton.gameObject.SetActive(false);
-        comboButton.gameObject.SetActive(false);
-        switchButton.gameObject.SetActive(false);
-        cutPunchesButton.gameObject.SetActive(false);
+        punchesButton.SetActive( false);
+        kicksButton.SetActive(false);
+        comboButton.SetActive(false);
+        switchButton.SetActive(false);
+        cutPunchesButton.SetActive(false);
 
-        pointer_punchesButton.gameObject.SetActive(false);
-        pointer_kicksButton.gameObject.SetActive(false);
-        pointer_comboButton.gameObject.SetActive(false);
-        pointer_switchButton.gameObject.SetActive(false);
-        pointer_cutPunchesButton.gameObject.SetActive(false);
+        pointer_punchesButton.SetActive(false);
+        pointer_kicksButton.SetActive(false);
+        pointer_comboButton.SetActive(false);
+        pointer_switchButton.SetActive(false);
+        pointer_cutPunchesButton.SetActive(false);
 
         if (pointer_punchesButton.GetComponent<Animator>())
         { 
@@ -140,8 +140,8 @@ public class TutorialMenuManager : MonoBehaviour
         }
         state = TutorialState.JAB;
 
-        punchesButton.gameObject.SetActive(true);
-        pointer_punchesButton.gameObject.SetActive(true);
+        punchesButton.SetActive(true);
+        pointer_punchesButton.SetActive(true);
         instructionLabel.text = " Tap button to Perform a Jab or Hook";
         AnimateButton();
 
@@ -178,8 +178,8 @@ public class TutorialMenuManager : MonoBehaviour
 
         state = TutorialState.CROSS;
 
-        kicksButton.gameObject.SetActive(true);
-        pointer_kicksButton.gameObject.SetActive(true);
+        kicksButton.SetActive(true);
+        pointer_kicksButton.SetActive(true);
         instructionLabel.text = "Tap this button to Perform Kick";
         AnimateButton();
     }
@@ -213,8 +213,8 @@ public class TutorialMenuManager : MonoBehaviour
         }
         state = TutorialState.CROSS;
 
-        cutPunchesButton.gameObject.SetActive(true);
-        pointer_cutPunchesButton.gameObject.SetActive(true);
+        cutPunchesButton.SetActive(true);
+        pointer_cutPunchesButton.SetActive(true);
         instructionLabel.text = "Tap, To Perform a Cross Punch!";
 
     }
@@ -276,8 +276,8 @@ public class TutorialMenuManager : MonoBehaviour
 
         state = TutorialState.CROSS;
 
-        comboButton.gameObject.SetActive(true);
-        pointer_comboButton.gameObject.SetActive( true);
+        comboButton.SetActive(true);
+        pointer_comboButton.SetActive( true);
         instructionLabel.text = "Tap, To Perform Combo!";
     }
 
@@ -310,9 +310,9 @@ public class TutorialMenuManager : MonoBehaviour
 
         state = TutorialState.CROSS;
 
-        switchButton.gameObject.SetActive(true);
+        switchButton.SetActive(true);
         ActionSwipeListener.instance.EnableAllSubs();
-        pointer_switchButton.gameObject.SetActive(true);
+        pointer_switchButton.SetActive(true);
 
         instructionLabel.text = "Tap button To Substitute!";
 
@@ -350,11 +350,11 @@ public class TutorialMenuManager : MonoBehaviour
         PrefabsContainer.instance.gameConstants.ResetNecessaryValues();
         state = TutorialState.CROSS;
         PrefabsContainer.instance.gameConstants.inTutorialAttackWithWeapon = false;
-        arrow.gameObject.SetActive(false);
-        punchesButton.gameObject.SetActive(true);
-        kicksButton.gameObject.SetActive(true);
-        comboButton.gameObject.SetActive( false);
-        switchButton.gameObject.SetActive(false);
+        arrow.SetActive(false);
+        punchesButton.SetActive(true);
+        kicksButton.SetActive(true);
+        comboButton.SetActive( false);
+        switchButton.SetActive(false);
         instructionLabel.text = "Use Joystick to Move towards any weapon to attack with";
     }
 
@@ -369,11 +369,11 @@ public class TutorialMenuManager : MonoBehaviour
         // Marks that the player is now in reach of a weapon, and shows the arrow pointing to the
         // attack.
         PrefabsContainer.instance.gameConstants.inTutorialAttackWithWeapon = true;
-        arrow.gameObject.SetActive(true);
-        punchesButton.gameObject.SetActive(true);
-        kicksButton.gameObject.SetActive(true);
-        comboButton.gameObject.SetActive(false);
-        switchButton.gameObject.SetActive(false);
+        arrow.SetActive(true);
+        punchesButton.SetActive(true);
+        kicksButton.SetActive(true);
+        comboButton.SetActive(false);
+        switchButton.SetActive(false);
         instructionLabel.text = "Tap Button to attack with this Weapon";
     }
 
@@ -389,11 +389,11 @@ public class TutorialMenuManager : MonoBehaviour
         }
         instructionLabel.text = "Great!!!";
         animateLabel();
-        arrow.gameObject.SetActive(false);
-        punchesButton.gameObject.SetActive(true);
-        kicksButton.gameObject.SetActive(true);
-        comboButton.gameObject.SetActive(false);
-        switchButton.gameObject.SetActive(false);
+        arrow.SetActive(false);
+        punchesButton.SetActive(true);
+        kicksButton.SetActive(true);
+        comboButton.SetActive(false);
+        switchButton.SetActive(false);
         attacks[6] = true;
         Invoke("StartForSwitch", delayBetweenNextAction);
     }
@@ -430,7 +430,7 @@ public class TutorialMenuManager : MonoBehaviour
     void distroyInstructionPanel()
     {
             // Hides the label's parent, the instruction panel, not just the text.
-            instructionLabel.gameObject.transform.parent.gameObject.SetActive(false);
+            instructionLabel.transform.parent.gameObject.SetActive(false);
     }
     void animateLabel()
     {
