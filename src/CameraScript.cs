@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using System.Collections.Generic;
 using Cinemachine;
 
 public class CameraScript : MonoBehaviour
