@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.Animations;
 using UnityEngine.UI;
 
-public partial class EntranceMover : MonoBehaviour
+public class EntranceMover : MonoBehaviour
 {
     /// <summary>
     /// One entry per entrance mode, filled in the inspector; Player and Enemy are the roots that
@@ -195,8 +195,8 @@ public partial class EntranceMover : MonoBehaviour
                 playerInstantiationScript = GetComponentInChildren<PlayerInstantiationScript>();
                 List<GameObject> playerList = new List<GameObject>();
                 playerList = playerInstantiationScript.Players;
-                player.gameObject.SetActive(true);
-                enemy.gameObject.SetActive(false);
+                player.SetActive(true);
+                enemy.SetActive(false);
                 for (int i = 0; i < maxIndexPlayers; i++)
                 {
                     playerAnim[i] = playerInstantiationScript.anim[i];
@@ -224,8 +224,8 @@ public partial class EntranceMover : MonoBehaviour
                 enemyAnim = new Animator[maxIndexPlayers];
                 playerInstantiationScript = GetComponentInChildren<PlayerInstantiationScript>();
                 List<GameObject> playerList = new List<GameObject>();
-                player.gameObject.SetActive(false);
-                enemy.gameObject.SetActive(true);
+                player.SetActive(false);
+                enemy.SetActive(true);
 
                 if (!oneTime)
                 {
@@ -285,8 +285,8 @@ public partial class EntranceMover : MonoBehaviour
                 playerInstantiationScript = GetComponentInChildren<PlayerInstantiationScript>();
                 List<GameObject> playerList = new List<GameObject>();
                 playerList = playerInstantiationScript.Players;
-                player.gameObject.SetActive(true);
-                enemy.gameObject.SetActive(false);
+                player.SetActive(true);
+                enemy.SetActive(false);
                 for (int i = 0; i < maxIndexPlayers; i++)
                 {
                     // playerInstantiationScript.anim must hold at least maxIndexPlayers animators,
@@ -314,8 +314,8 @@ public partial class EntranceMover : MonoBehaviour
                 enemyAnim = new Animator[maxIndexPlayers];
                 playerInstantiationScript = GetComponentInChildren<PlayerInstantiationScript>();
                 List<GameObject> playerList = new List<GameObject>();
-                player.gameObject.SetActive(false);
-                enemy.gameObject.SetActive(true);
+                player.SetActive(false);
+                enemy.SetActive(true);
                 if (!oneTime)
                 {
                     for (int i = 0; i < enemyAnim.Length; i++)
@@ -463,12 +463,12 @@ public partial class EntranceMover : MonoBehaviour
 
         // The rumble copy loops over every spawned enemy, not just maxIndexPlayers, so the array
         // is filled for any count.
-        int loopImax = maxIndexPlayers;
+        int animatorCount = maxIndexPlayers;
         if (isRumbleEnemyObject)
         {
-            loopImax = enemyAnim.Length;
+            animatorCount = enemyAnim.Length;
         }
-        for (int i = 0; i < loopImax; i++) {
+        for (int i = 0; i < animatorCount; i++) {
         enemyAnim[i] = entranceEnemyInstantiateScript.Enemies[i].GetComponent<Animator> ();
         }
 

@@ -3,7 +3,7 @@ using UnityEngine;
 
 using System.Collections.Generic;
 
-public partial class PlayerInstantiationScript : MonoBehaviour
+public class PlayerInstantiationScript : MonoBehaviour
 
 {
 	public static PlayerInstantiationScript Share = null;
@@ -16,7 +16,7 @@ public partial class PlayerInstantiationScript : MonoBehaviour
 	public List<GameObject> Players = new List<GameObject>();
 
 	[System.Serializable]
-	public partial class PlayersTransform
+	public class PlayersTransform
 	{
 		public Vector3 position;
 		public Vector3 rotation;
@@ -26,7 +26,7 @@ public partial class PlayerInstantiationScript : MonoBehaviour
 	public List<PlayersLineUpMenuTransform> myPlayersPlayersLineUpMenu_Transfrom = new List<PlayersLineUpMenuTransform>();
 
 	[System.Serializable]
-	public partial class PlayersLineUpMenuTransform
+	public class PlayersLineUpMenuTransform
 	{
 		public Vector3 position;
 		public Vector3 rotation;
@@ -69,15 +69,15 @@ public partial class PlayerInstantiationScript : MonoBehaviour
 			if (transform.parent.name != PrefabsContainer.instance.gameConstants.entranceMode.ToString())
 				return;
 
-			int indexer = 0;
+			int entrantCount = 0;
 			// Two entrants for games with two or more players, otherwise one.
 			if (PrefabsContainer.instance.gameConstants.TotalPlayers >= 2)//to make sure for single player game, there is going to be only 1 entrance player.
-				indexer = 2;
+				entrantCount = 2;
 			else
-				indexer = 1;
+				entrantCount = 1;
 			
-			Debug.Log ("instantiating players... indexer " + indexer);
-			for (int i = 0; i < indexer; i++) {
+			Debug.Log ("instantiating players... indexer " + entrantCount);
+			for (int i = 0; i < entrantCount; i++) {
 				InstantiateEntrancePlayers (myPlayers_Transfrom [i], PrefabsContainer.instance.gameConstants.GetSelectedPlayer (i), i);
 				
 			}
@@ -108,7 +108,7 @@ public partial class PlayerInstantiationScript : MonoBehaviour
 	
 		selectedPlayer = player;
 		go = Instantiate (PrefabsContainer.instance.Wrestlers [selectedPlayer - 1]);
-		go.transform.parent = this.gameObject.transform;
+		go.transform.parent = transform;
 		go.transform.localPosition = tPlayer.position;
 		go.transform.localEulerAngles = tPlayer.rotation;
 		go.transform.localScale = tPlayer.scale;
@@ -169,7 +169,7 @@ public partial class PlayerInstantiationScript : MonoBehaviour
 		selectedPlayer = player;
 		go = Instantiate (PrefabsContainer.instance.Wrestlers [selectedPlayer - 1]);
 		go.GetComponent<Animator>().runtimeAnimatorController = Resources.Load ("MenuAnimationController") as RuntimeAnimatorController;
-		go.transform.parent = this.gameObject.transform;
+		go.transform.parent = transform;
 		go.transform.localPosition = tPlayer.position;
 		go.transform.localEulerAngles = tPlayer.rotation;
 		go.transform.localScale = tPlayer.scale;
@@ -199,7 +199,7 @@ public partial class PlayerInstantiationScript : MonoBehaviour
 			selectedPlayer = player;
 			go = Instantiate (PrefabsContainer.instance.Wrestlers [selectedPlayer - 1]);
 			go.GetComponent<Animator> ().runtimeAnimatorController = Resources.Load ("Wrestler_OC") as RuntimeAnimatorController;
-			go.transform.parent = this.gameObject.transform;
+			go.transform.parent = transform;
 			go.transform.localPosition = tPlayer.position;
 			go.transform.localEulerAngles = tPlayer.rotation;
 			go.transform.localScale = tPlayer.scale;
@@ -207,7 +207,7 @@ public partial class PlayerInstantiationScript : MonoBehaviour
 			Players.Add (go);
 			// Names the copies P1 to P5. This indexes by playerNumber, so there must be fewer than
 			// six players and the list must start empty.
-			Players [playerNumber].gameObject.name = SubPlayers_Names [playerNumber];
+			Players [playerNumber].name = SubPlayers_Names [playerNumber];
 
 			LevelManager.instance.Player_Substitutes = Players;
 		    }

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-public partial class SecondaryPlayerInstantiationScript : MonoBehaviour {
+public class SecondaryPlayerInstantiationScript : MonoBehaviour {
 
 	private int selectedPlayer, temp;
 	
@@ -39,18 +39,18 @@ public partial class SecondaryPlayerInstantiationScript : MonoBehaviour {
 			// animator loaded from Resources.
 			if (gameObject.tag == "MyPlayer")
 			{
-			go = (GameObject)Instantiate(PrefabsContainer.instance.Wrestlers[selectedPlayer - 1]);
+			go = Instantiate(PrefabsContainer.instance.Wrestlers[selectedPlayer - 1]);
 			}		
 			else
 			{
-			go = (GameObject)Instantiate(PrefabsContainer.instance.Wrestlers[selectedPlayer - 1]);
+			go = Instantiate(PrefabsContainer.instance.Wrestlers[selectedPlayer - 1]);
 
 			go.GetComponent<Animator>().runtimeAnimatorController = Resources.Load("MenuAnimationController") as RuntimeAnimatorController;
 			}
 
 			// Parent is set first so the position, rotation and scale below are relative to this
 			// holder.
-			go.transform.parent =  this.gameObject.transform;
+			go.transform.parent =  transform;
 			go.transform.localPosition = playerPosition;
 			go.transform.localEulerAngles =  playerRotation;
 			go.transform.localScale =  playerScale;
