@@ -11,7 +11,7 @@ using UnityEngine.Analytics;
 
 
 
-public partial class ClashModeMenuListener: MonoBehaviour
+public class ClashModeMenuListener: MonoBehaviour
 {
 	public GameObject[] S16;
 	public GameObject[] qualifiers;
