@@ -437,9 +437,9 @@ public class ClashModeMenuListener: MonoBehaviour
 			int counter = 2;
 			for(int i = 1 ; i < randomTop8Array1.Length ; i++)
 			{
-      			int num = UnityEngine.Random.Range(counter , counter + 2);
-				randomTop8Array1[i] =  num;
-				PlayerPrefs.SetInt("ClashTop8_" + i , num);
+      			int row = UnityEngine.Random.Range(counter , counter + 2);
+				randomTop8Array1[i] =  row;
+				PlayerPrefs.SetInt("ClashTop8_" + i , row);
 				counter += 2;
 			}
 			PlayerPrefs.SetInt("SelectedTop8" , 2);
@@ -499,8 +499,8 @@ public class ClashModeMenuListener: MonoBehaviour
 			int counter = 2;
 			for(int i = 1 ; i < randomTop4Array1.Length ; i++)
 			{
-      			int num = UnityEngine.Random.Range(counter , counter + 2);
-				randomTop4Array1[i] =  randomTop8Array1[num];
+      			int slot = UnityEngine.Random.Range(counter , counter + 2);
+				randomTop4Array1[i] =  randomTop8Array1[slot];
 				PlayerPrefs.SetInt("ClashTop4_" + i , randomTop4Array1[i]);
 				counter += 2;
 			}
@@ -560,8 +560,8 @@ public class ClashModeMenuListener: MonoBehaviour
 			int counter = 2;
 			for(int i = 1 ; i < randomTop4Array1.Length ; i++)
 			{
-      			int num = UnityEngine.Random.Range(counter , counter + 2);
-				randomTop4Array1[i] =  randomTop8Array1[num];
+      			int slot = UnityEngine.Random.Range(counter , counter + 2);
+				randomTop4Array1[i] =  randomTop8Array1[slot];
 				PlayerPrefs.SetInt("ClashTop4_" + i , randomTop4Array1[i]);
 				counter += 2;
 			}
