@@ -88,7 +88,7 @@ public class ClashModeMenuListener: MonoBehaviour
 			AlertDialogManager.descriptionText = "You have been knockedout of tournament.Reset tournament and play again.";
 			AlertDialogManager.shouldShowCoinWidget = false;
 			AlertDialogManager.enableCloseButton = true;
-			GameObject alertDialog = Instantiate(PrefabsContainer.instance.AlertDialogue);
+			Instantiate(PrefabsContainer.instance.AlertDialogue);
 		}
 
 		if(ClashConstants.matchNumber >= 3)
@@ -314,7 +314,7 @@ public class ClashModeMenuListener: MonoBehaviour
 		// With no close button, confirming is the only way on, and confirming resets the
 		// tournament.
 		AlertDialogManager.enableCloseButton = false;
-		GameObject alertDialog = Instantiate(PrefabsContainer.instance.AlertDialogue);
+		Instantiate(PrefabsContainer.instance.AlertDialogue);
 	}
 
 	/// <summary>
@@ -675,7 +675,6 @@ public class ClashModeMenuListener: MonoBehaviour
 	/// </summary>
 	private void AlertDialogConfirmButtonClicked()
 	{		
-		ZUIManager zuiManager = FindObjectOfType<ZUIManager>();
 		ClashConstants.clashResetTournament();
 		OnShow();
 		AlertDialogManager.AlertDialogConfirmButtonClicked -= AlertDialogConfirmButtonClicked;
