@@ -52,7 +52,7 @@ public class ClashGameStorage : MonoBehaviour
         }
     }
 
-    public static void clashS16Save(ArrayList clashSuper8Teams)
+    public static void clashS16Save(ArrayList clashSuper16Teams)
     {
         BinaryFormatter bf = new BinaryFormatter();
         FileStream file = File.Create(Application.persistentDataPath + "/clashSuper16TeamInfo.dat");
@@ -62,7 +62,7 @@ public class ClashGameStorage : MonoBehaviour
             tournamentTeam tournamentTeam = (tournamentTeam)ClashConstants.clashQuarterFinalTeams[i];
         }
 
-        bf.Serialize(file, clashSuper8Teams);
+        bf.Serialize(file, clashSuper16Teams);
         file.Close();
     }
 
