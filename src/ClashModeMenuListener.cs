@@ -11,7 +11,7 @@ using UnityEngine.Analytics;
 
 
 
-public partial class ClashModeMenuListener: MonoBehaviour
+public class ClashModeMenuListener: MonoBehaviour
 {
 	public GameObject[] S16;
 	public GameObject[] qualifiers;
@@ -88,7 +88,7 @@ public partial class ClashModeMenuListener: MonoBehaviour
 			AlertDialogManager.descriptionText = "You have been knockedout of tournament.Reset tournament and play again.";
 			AlertDialogManager.shouldShowCoinWidget = false;
 			AlertDialogManager.enableCloseButton = true;
-			GameObject alertDialog = Instantiate(PrefabsContainer.instance.AlertDialogue);
+			Instantiate(PrefabsContainer.instance.AlertDialogue);
 		}
 
 		if(ClashConstants.matchNumber >= 3)
@@ -314,7 +314,7 @@ public partial class ClashModeMenuListener: MonoBehaviour
 		// With no close button, confirming is the only way on, and confirming resets the
 		// tournament.
 		AlertDialogManager.enableCloseButton = false;
-		GameObject alertDialog = Instantiate(PrefabsContainer.instance.AlertDialogue);
+		Instantiate(PrefabsContainer.instance.AlertDialogue);
 	}
 
 	/// <summary>
@@ -437,9 +437,9 @@ public partial class ClashModeMenuListener: MonoBehaviour
 			int counter = 2;
 			for(int i = 1 ; i < randomTop8Array1.Length ; i++)
 			{
-      			int num = UnityEngine.Random.Range(counter , counter + 2);
-				randomTop8Array1[i] =  num;
-				PlayerPrefs.SetInt("ClashTop8_" + i , num);
+      			int row = UnityEngine.Random.Range(counter , counter + 2);
+				randomTop8Array1[i] =  row;
+				PlayerPrefs.SetInt("ClashTop8_" + i , row);
 				counter += 2;
 			}
 			PlayerPrefs.SetInt("SelectedTop8" , 2);
@@ -499,8 +499,8 @@ public partial class ClashModeMenuListener: MonoBehaviour
 			int counter = 2;
 			for(int i = 1 ; i < randomTop4Array1.Length ; i++)
 			{
-      			int num = UnityEngine.Random.Range(counter , counter + 2);
-				randomTop4Array1[i] =  randomTop8Array1[num];
+      			int slot = UnityEngine.Random.Range(counter , counter + 2);
+				randomTop4Array1[i] =  randomTop8Array1[slot];
 				PlayerPrefs.SetInt("ClashTop4_" + i , randomTop4Array1[i]);
 				counter += 2;
 			}
@@ -560,8 +560,8 @@ public partial class ClashModeMenuListener: MonoBehaviour
 			int counter = 2;
 			for(int i = 1 ; i < randomTop4Array1.Length ; i++)
 			{
-      			int num = UnityEngine.Random.Range(counter , counter + 2);
-				randomTop4Array1[i] =  randomTop8Array1[num];
+      			int slot = UnityEngine.Random.Range(counter , counter + 2);
+				randomTop4Array1[i] =  randomTop8Array1[slot];
 				PlayerPrefs.SetInt("ClashTop4_" + i , randomTop4Array1[i]);
 				counter += 2;
 			}
@@ -675,7 +675,6 @@ public partial class ClashModeMenuListener: MonoBehaviour
 	/// </summary>
 	private void AlertDialogConfirmButtonClicked()
 	{		
-		ZUIManager zuiManager = FindObjectOfType<ZUIManager>();
 		ClashConstants.clashResetTournament();
 		OnShow();
 		AlertDialogManager.AlertDialogConfirmButtonClicked -= AlertDialogConfirmButtonClicked;
