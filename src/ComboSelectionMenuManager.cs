@@ -6,7 +6,7 @@ using UnityEngine.UI;
 using UnityEngine.Events;
 using UnityEngine.Analytics;
 
-public partial class ComboSelectionMenuManager : MonoBehaviour
+public class ComboSelectionMenuManager : MonoBehaviour
 {
     public enum ComboMenuStates
     {

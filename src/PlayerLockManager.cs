@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using MalbersAnimations.Selector;
 
-public partial class PlayerLockManager : MonoBehaviour
+public class PlayerLockManager : MonoBehaviour
 {
     public static PlayerLockManager instance;
 

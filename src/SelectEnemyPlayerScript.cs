@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
-public partial class SelectEnemyPlayerScript : MonoBehaviour
+public class SelectEnemyPlayerScript : MonoBehaviour
 {
     private GameObject myPlayer;
     private GameObject opponentPlayer;
@@ -37,7 +37,7 @@ public partial class SelectEnemyPlayerScript : MonoBehaviour
     [Header("Place To instantiate Players")]
     public GameObject MenuPlayers;
     [System.Serializable]
-    public partial class CustomTransform
+    public class CustomTransform
     {
         public Vector3 position;
         public Vector3 rotation;
