@@ -167,7 +167,7 @@ public class PlayerSelectionManager : MonoBehaviour
         int itemNumber = int.Parse(clickedItem.name);
         // The clamp covers only the stat arrays; price and unlock still use itemNumber - 1
         // unclamped.
-        int itemIndex = (int)Mathf.Clamp(itemNumber - 1, 0, 12);
+        int itemIndex = Mathf.Clamp(itemNumber - 1, 0, 12);
 
         strengthSlider.fillAmount = PrefabsContainer.instance.gameConstants.Player_StrengthValues[itemIndex] / 100f;
         staminaSlider.fillAmount = PrefabsContainer.instance.gameConstants.Player_StaminaValues[itemIndex] / 100f;

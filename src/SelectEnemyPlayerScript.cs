@@ -333,7 +333,7 @@ public class SelectEnemyPlayerScript : MonoBehaviour
 
         // Stats always come from the first selected enemy, even when this call places the second
         // one.
-        setupEnemy((int)PrefabsContainer.instance.gameConstants.GetSelectedEnemy(0));
+        setupEnemy(PrefabsContainer.instance.gameConstants.GetSelectedEnemy(0));
 
     }
     private void SetupValues()

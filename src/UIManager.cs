@@ -38,7 +38,7 @@ public class UIManager : MonoBehaviour
             Debug.LogError("Could not find the menu : " + currentMenu);
             return;
         }
-        instantiatedMenu = GameObject.Instantiate(currMenuObj) as GameObject;
+        instantiatedMenu = GameObject.Instantiate(currMenuObj);
 
         InstantiateSharedMenu(currentMenu);
     }
@@ -80,7 +80,7 @@ public class UIManager : MonoBehaviour
             }
         }
        
-        sharedMenu = GameObject.Instantiate(sharedMenuPrefab) as GameObject;
+        sharedMenu = GameObject.Instantiate(sharedMenuPrefab);
     }
 
 
@@ -169,7 +169,7 @@ public class UIManager : MonoBehaviour
 
         currentMenu = nextMenu;
         UnityEngine.Object.Destroy(previosMenu);
-        instantiatedMenu = GameObject.Instantiate(itemPref) as GameObject;
+        instantiatedMenu = GameObject.Instantiate(itemPref);
         InstantiateSharedMenu(currentMenu);
 
     }
@@ -209,7 +209,7 @@ public class UIManager : MonoBehaviour
         currentMenu = previosMenu;
         // Destroys the menu being left; this.previosMenu then refers to a destroyed object.
         UnityEngine.Object.Destroy(this.previosMenu);
-        instantiatedMenu = GameObject.Instantiate(itemPref) as GameObject;
+        instantiatedMenu = GameObject.Instantiate(itemPref);
 
         InstantiateSharedMenu(currentMenu);
 
@@ -262,7 +262,7 @@ public class UIManager : MonoBehaviour
         }
         previosMenu = instantiatedMenu;
         currentMenu = openMyMenu;
-        instantiatedMenu = GameObject.Instantiate(itemPref) as GameObject;
+        instantiatedMenu = GameObject.Instantiate(itemPref);
         // With destroyPrevious false the old menu stays alive under the new one and is kept as
         // previous.
         if (destroyPrevious) {
@@ -309,7 +309,7 @@ public class UIManager : MonoBehaviour
             }
         }
 
-        GameObject aMenu = Instantiate(itemPref) as GameObject;
+        GameObject aMenu = Instantiate(itemPref);
         AlertMenuListener listener = aMenu.GetComponent<AlertMenuListener>();
         listener.ShowTexts(title, body);
         listener.okEvent = okCallBack;
