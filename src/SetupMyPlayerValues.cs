@@ -44,11 +44,11 @@ public class SetupMyPlayerValues : MonoBehaviour
         PlayerStrengthVal.text = "" + PrefabsContainer.instance.gameConstants.PLAYER_STRENGTH_VALUE.ToString("f0");
         enemyStrengthVal.text = "" + PrefabsContainer.instance.gameConstants.ENEMY_STRENGTH_VALUE.ToString("f0");
 
-        float temp1 = PrefabsContainer.instance.gameConstants.totalNumberOfMatchesWon();
+        float matchesWon = PrefabsContainer.instance.gameConstants.totalNumberOfMatchesWon();
 
-        float temp2 = PrefabsContainer.instance.gameConstants.totalNumberOfMatchesPlayed();
+        float matchesPlayed = PrefabsContainer.instance.gameConstants.totalNumberOfMatchesPlayed();
         // With no matches played the win rate shows 0 instead of dividing by zero.
-        if (temp2 <= 0)
+        if (matchesPlayed <= 0)
         {
             winPercentage = 0;
         }
@@ -56,7 +56,7 @@ public class SetupMyPlayerValues : MonoBehaviour
         {
             // For example, 3 wins out of 4 matches gives 75, which shows as "75%" and a slider
             // value of 0.75.
-            winPercentage = (temp1 / temp2) * 100;
+            winPercentage = (matchesWon / matchesPlayed) * 100;
         }
         progressSlider.value = (winPercentage / 100f);
         percentageSliderLabel.text = winPercentage.ToString("f0") + "%";
@@ -73,10 +73,10 @@ public class SetupMyPlayerValues : MonoBehaviour
         PlayerStrengthVal.text = "" + PrefabsContainer.instance.gameConstants.PLAYER_STRENGTH_VALUE;
 
 
-        float temp1 = PrefabsContainer.instance.gameConstants.totalNumberOfMatchesWon();
+        float matchesWon = PrefabsContainer.instance.gameConstants.totalNumberOfMatchesWon();
 
-        float temp2 = PrefabsContainer.instance.gameConstants.totalNumberOfMatchesPlayed();
-        if (temp2 <= 0)
+        float matchesPlayed = PrefabsContainer.instance.gameConstants.totalNumberOfMatchesPlayed();
+        if (matchesPlayed <= 0)
         {
             winPercentage = 0;
             progressSlider.value = (winPercentage / 100f);
@@ -84,7 +84,7 @@ public class SetupMyPlayerValues : MonoBehaviour
         }
         else
         {
-            winPercentage = (temp1 / temp2) * 100;
+            winPercentage = (matchesWon / matchesPlayed) * 100;
             percentageSliderLabel.text = winPercentage.ToString("f0") + "%";
             progressSlider.value = (winPercentage / 100f);
         }
