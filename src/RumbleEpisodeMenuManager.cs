@@ -57,21 +57,21 @@ public class RumbleEpisodeMenuManager : MonoBehaviour
 			selectedEnemies.Clear();
 			// Enemies values seem to be 1-based, so 1 is taken off to store a 0-based index. Five
 			// are collected, but only the first TotalPlayers of them are saved.
-			int randomNo = CanvasManager.Enemies[1, 0];
-			randomNo--;
-			selectedEnemies.Add(randomNo);
-			int randomNo2 = CanvasManager.Enemies[2, 1];
-			randomNo2--;
-			selectedEnemies.Add(randomNo2);
-			randomNo = CanvasManager.Enemies[3, 0];
-			randomNo--;
-			selectedEnemies.Add(randomNo);
-			randomNo2 = CanvasManager.Enemies[4, 1];
-			randomNo2--;
-			selectedEnemies.Add(randomNo2);
-			randomNo = CanvasManager.Enemies[9, 0];
-			randomNo--;
-			selectedEnemies.Add(randomNo);
+			int firstEnemy = CanvasManager.Enemies[1, 0];
+			firstEnemy--;
+			selectedEnemies.Add(firstEnemy);
+			int secondEnemy = CanvasManager.Enemies[2, 1];
+			secondEnemy--;
+			selectedEnemies.Add(secondEnemy);
+			firstEnemy = CanvasManager.Enemies[3, 0];
+			firstEnemy--;
+			selectedEnemies.Add(firstEnemy);
+			secondEnemy = CanvasManager.Enemies[4, 1];
+			secondEnemy--;
+			selectedEnemies.Add(secondEnemy);
+			firstEnemy = CanvasManager.Enemies[9, 0];
+			firstEnemy--;
+			selectedEnemies.Add(firstEnemy);
 			for (int i = 0; i < PrefabsContainer.instance.gameConstants.TotalPlayers; i++)
 			{
 				PrefabsContainer.instance.gameConstants.SetSelectedEnemy(i, (selectedEnemies[i]));
@@ -85,21 +85,21 @@ public class RumbleEpisodeMenuManager : MonoBehaviour
 			PrefabsContainer.instance.gameConstants.inRumbleEpisodeLevel = 2;
 			PrefabsContainer.instance.gameConstants.selectedInRumbleEpisode = 2;
 			selectedEnemies.Clear();
-			int randomNo = CanvasManager.Enemies[1, 0];
-			randomNo--;
-			selectedEnemies.Add(randomNo);
-			int randomNo2 = CanvasManager.Enemies[2, 1];
-			randomNo2--;
-			selectedEnemies.Add(randomNo2);
-			randomNo = CanvasManager.Enemies[3, 0];
-			randomNo--;
-			selectedEnemies.Add(randomNo);
-			randomNo2 = CanvasManager.Enemies[4, 1];
-			randomNo2--;
-			selectedEnemies.Add(randomNo2);
-			randomNo = CanvasManager.Enemies[9, 0];
-			randomNo--;
-			selectedEnemies.Add(randomNo);
+			int firstEnemy = CanvasManager.Enemies[1, 0];
+			firstEnemy--;
+			selectedEnemies.Add(firstEnemy);
+			int secondEnemy = CanvasManager.Enemies[2, 1];
+			secondEnemy--;
+			selectedEnemies.Add(secondEnemy);
+			firstEnemy = CanvasManager.Enemies[3, 0];
+			firstEnemy--;
+			selectedEnemies.Add(firstEnemy);
+			secondEnemy = CanvasManager.Enemies[4, 1];
+			secondEnemy--;
+			selectedEnemies.Add(secondEnemy);
+			firstEnemy = CanvasManager.Enemies[9, 0];
+			firstEnemy--;
+			selectedEnemies.Add(firstEnemy);
 			for (int i = 0; i < PrefabsContainer.instance.gameConstants.TotalPlayers; i++)
 			{
 				PrefabsContainer.instance.gameConstants.SetSelectedEnemy(i, (selectedEnemies[i]));
@@ -114,21 +114,21 @@ public class RumbleEpisodeMenuManager : MonoBehaviour
 			PrefabsContainer.instance.gameConstants.inRumbleEpisodeLevel = 3;
 			PrefabsContainer.instance.gameConstants.selectedInRumbleEpisode = 3;
 			selectedEnemies.Clear();
-			int randomNo = CanvasManager.Enemies[1, 0];
-			randomNo--;
-			selectedEnemies.Add(randomNo);
-			int randomNo2 = CanvasManager.Enemies[2, 1];
-			randomNo2--;
-			selectedEnemies.Add(randomNo2);
-			randomNo = CanvasManager.Enemies[3, 0];
-			randomNo--;
-			selectedEnemies.Add(randomNo);
-			randomNo2 = CanvasManager.Enemies[4, 1];
-			randomNo2--;
-			selectedEnemies.Add(randomNo2);
-			randomNo = CanvasManager.Enemies[9, 0];
-			randomNo--;
-			selectedEnemies.Add(randomNo);
+			int firstEnemy = CanvasManager.Enemies[1, 0];
+			firstEnemy--;
+			selectedEnemies.Add(firstEnemy);
+			int secondEnemy = CanvasManager.Enemies[2, 1];
+			secondEnemy--;
+			selectedEnemies.Add(secondEnemy);
+			firstEnemy = CanvasManager.Enemies[3, 0];
+			firstEnemy--;
+			selectedEnemies.Add(firstEnemy);
+			secondEnemy = CanvasManager.Enemies[4, 1];
+			secondEnemy--;
+			selectedEnemies.Add(secondEnemy);
+			firstEnemy = CanvasManager.Enemies[9, 0];
+			firstEnemy--;
+			selectedEnemies.Add(firstEnemy);
 			for (int i = 0; i < PrefabsContainer.instance.gameConstants.TotalPlayers; i++)
 			{
 				PrefabsContainer.instance.gameConstants.SetSelectedEnemy(i, (selectedEnemies[i]));

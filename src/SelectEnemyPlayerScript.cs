@@ -249,18 +249,18 @@ public class SelectEnemyPlayerScript : MonoBehaviour
         // CanvasManager.Enemies rows are 1-based by MapLevelNo, so level 1 reads row 0; MapLevelNo
         // 0 or above the row count throws. Column 0 is the primary opponent, column 1 the
         // secondary.
-        int e = CanvasManager.Enemies[PrefabsContainer.instance.gameConstants.MapLevelNo - 1, 0];
+        int firstEnemy = CanvasManager.Enemies[PrefabsContainer.instance.gameConstants.MapLevelNo - 1, 0];
         // Table entries are 1-based opponent numbers; the decrement turns them into 0-based
         // indexes into PrefabsContainer.instance.Wrestlers. Example: an entry of 5 loads
         // Wrestlers[4].
-        e--;
-        int e2 = CanvasManager.Enemies[PrefabsContainer.instance.gameConstants.MapLevelNo - 1, 1];
-        e2--;
+        firstEnemy--;
+        int secondEnemy = CanvasManager.Enemies[PrefabsContainer.instance.gameConstants.MapLevelNo - 1, 1];
+        secondEnemy--;
 
         // Cleared first, so indexes 0 and 1 hold this level's pair on every call.
         selectedEnemies.Clear();
-        selectedEnemies.Add(e);
-        selectedEnemies.Add(e2);
+        selectedEnemies.Add(firstEnemy);
+        selectedEnemies.Add(secondEnemy);
 
         // Reads selectedEnemies[i] for every player, so TotalPlayers must not exceed the two
         // entries added above, nor the length of enemiesTransforms.

@@ -116,12 +116,12 @@ public class VersusMenuListener : MonoBehaviour {
 		// Both enemies come from the map level's row of CanvasManager.Enemies (the belt match's
 		// champion is written to row 15) and are converted to zero-based prefab indices, e.g. a
 		// stored 5 becomes prefab "4".
-		int EnemyAge = CanvasManager.Enemies [PrefabsContainer.instance.gameConstants.MapLevelNo - 1,0];
-		EnemyAge--;
-		int EnemyType = CanvasManager.Enemies [PrefabsContainer.instance.gameConstants.MapLevelNo - 1,1];
-		EnemyType--;
-		selectedEnemies.Add (EnemyAge);
-		selectedEnemies.Add (EnemyType);
+		int firstEnemy = CanvasManager.Enemies [PrefabsContainer.instance.gameConstants.MapLevelNo - 1,0];
+		firstEnemy--;
+		int secondEnemy = CanvasManager.Enemies [PrefabsContainer.instance.gameConstants.MapLevelNo - 1,1];
+		secondEnemy--;
+		selectedEnemies.Add (firstEnemy);
+		selectedEnemies.Add (secondEnemy);
 		// Each chosen enemy is written back into game constants before spawning so later screens
 		// read the same selection.
 		for (int i = 0; i < PrefabsContainer.instance.gameConstants.TotalPlayers; i++) {
