@@ -195,10 +195,10 @@ public class MapManager : MonoBehaviour {
 
             if (changeNext != string.Empty)
             {
-                MenuItems item1 = UIManager.instance.allMenusAsset.Menus.Find(x => x.menuName == changeNext);
-                if (item1 != null)
+                MenuItems nextItem = UIManager.instance.allMenusAsset.Menus.Find(x => x.menuName == changeNext);
+                if (nextItem != null)
                 {
-                    item.nextMenu = item1.menu;
+                    item.nextMenu = nextItem.menu;
                 }
             }
 

@@ -579,28 +579,28 @@ public class SelectEnemyPlayerScript : MonoBehaviour
     public void OpenMenu(string menu)
     {
 
-        MenuItems Menu = UIManager.instance.allMenusAsset.Menus.Find(x => x.menuName == menu);
-        if (Menu != null)
+        MenuItems menuItem = UIManager.instance.allMenusAsset.Menus.Find(x => x.menuName == menu);
+        if (menuItem != null)
         {
-            Debug.Log("Opening menu : " + Menu.menu);
+            Debug.Log("Opening menu : " + menuItem.menu);
             // An unset changeNext is null, which differs from string.Empty, so the lookup still
             // runs and simply finds no menu.
             if (changeNext != string.Empty)
             {
-                MenuItems backMenu = UIManager.instance.allMenusAsset.Menus.Find(x => x.menuName == changeNext);
-                if (backMenu != null)
+                MenuItems nextMenuItem = UIManager.instance.allMenusAsset.Menus.Find(x => x.menuName == changeNext);
+                if (nextMenuItem != null)
                 {
                     // Makes the menu named by changeNext the next one, changing the shared menu
                     // asset for later opens too.
-                    Menu.nextMenu = backMenu.menu;
+                    menuItem.nextMenu = nextMenuItem.menu;
                 }
             }
             if (changePrevios)
             {
                 // Sets the back target to whichever menu is open now, so Back returns here.
-                Menu.previosMenu = UIManager.instance.currentMenu;
+                menuItem.previosMenu = UIManager.instance.currentMenu;
             }
-            UIManager.instance.OpenMenu(Menu.menu, Menu.MenuPrefab, true);
+            UIManager.instance.OpenMenu(menuItem.menu, menuItem.MenuPrefab, true);
         }
         else
         {

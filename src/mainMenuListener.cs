@@ -354,24 +354,24 @@ public class MainMenuListener : MonoBehaviour
 
 	public void OpenMenu(string menu)
 	{
-		MenuItems _currentMenu = UIManager.instance.allMenusAsset.Menus.Find(x => x.menuName == menu);
-		if (_currentMenu != null)
+		MenuItems menuItem = UIManager.instance.allMenusAsset.Menus.Find(x => x.menuName == menu);
+		if (menuItem != null)
 		{
 
-			Debug.Log("Opening menu : " + _currentMenu.menu);
+			Debug.Log("Opening menu : " + menuItem.menu);
 			if(changeNext!=string.Empty)
 			{
-				MenuItems _NextMenu = UIManager.instance.allMenusAsset.Menus.Find(x => x.menuName == changeNext);
-				if(_NextMenu!=null)
+				MenuItems nextMenuItem = UIManager.instance.allMenusAsset.Menus.Find(x => x.menuName == changeNext);
+				if(nextMenuItem!=null)
 				{
-					_currentMenu.nextMenu = _NextMenu.menu;
+					menuItem.nextMenu = nextMenuItem.menu;
 				}
 
 			}
 			if (changePrevios) {
-				_currentMenu.previosMenu = UIManager.instance.currentMenu;
+				menuItem.previosMenu = UIManager.instance.currentMenu;
 			}
-			UIManager.instance.OpenMenu (_currentMenu.menu, _currentMenu.MenuPrefab, true);
+			UIManager.instance.OpenMenu (menuItem.menu, menuItem.MenuPrefab, true);
 		}
 		else
 		{
