@@ -8,7 +8,7 @@ public class MapManager : MonoBehaviour {
     public GameObject[] Locks;
 
     public GameObject locksContainer;
-    private int number;
+    private int lastUnlockedLevel;
     public ScrollRect scrollRect;
     public RectTransform contentPanel;
 
@@ -61,7 +61,7 @@ public class MapManager : MonoBehaviour {
             {
                 Levels[i].GetComponent<Button>().interactable = true;
                 Locks[i].SetActive(false);
-                number = i;
+                lastUnlockedLevel = i;
             }
             else
             {
@@ -75,12 +75,12 @@ public class MapManager : MonoBehaviour {
             }
         }
 
-        if (PrefabsContainer.instance.gameConstants.levelChair[number] == true ||
-            PrefabsContainer.instance.gameConstants.levelTable[number] == true ||
-            PrefabsContainer.instance.gameConstants.levelLadder[number] == true)
+        if (PrefabsContainer.instance.gameConstants.levelChair[lastUnlockedLevel] == true ||
+            PrefabsContainer.instance.gameConstants.levelTable[lastUnlockedLevel] == true ||
+            PrefabsContainer.instance.gameConstants.levelLadder[lastUnlockedLevel] == true)
         {
             tlcImage.gameObject.SetActive(true);
-            tlcImage.GetComponent<RectTransform>().SetParent(Levels[number].gameObject.transform);
+            tlcImage.GetComponent<RectTransform>().SetParent(Levels[lastUnlockedLevel].gameObject.transform);
             tlcImage.GetComponent<RectTransform>().localPosition = Vector3.zero;
         }
         else
@@ -88,12 +88,12 @@ public class MapManager : MonoBehaviour {
             tlcImage.gameObject.SetActive(false);
         }
 
-        selectionPointer.transform.position = Levels[number].transform.position - new Vector3(0, 9, 0);
-        selectionPointer.transform.parent = Levels[number].transform;
+        selectionPointer.transform.position = Levels[lastUnlockedLevel].transform.position - new Vector3(0, 9, 0);
+        selectionPointer.transform.parent = Levels[lastUnlockedLevel].transform;
         selectionPointer.transform.localScale = Vector3.one;
         selectionPointer.transform.localPosition = Vector3.zero;
 
-        TargetRect = Levels[number].GetComponent<RectTransform>();
+        TargetRect = Levels[lastUnlockedLevel].GetComponent<RectTransform>();
         SnapTo();
     }
 
