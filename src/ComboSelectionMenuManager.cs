@@ -586,11 +586,11 @@ public class ComboSelectionMenuManager : MonoBehaviour
         {
             myCombos.Add(comboNumber);
 
-            ComboData temp = new ComboData();
-            temp.counts = 1;
-            temp.comboNumber = comboNumber;
-            temp.name = PrefabsContainer.instance.gameConstants.ComboNamesAbreviations[comboNumber];
-            comboData.Add(temp);
+            ComboData newComboData = new ComboData();
+            newComboData.counts = 1;
+            newComboData.comboNumber = comboNumber;
+            newComboData.name = PrefabsContainer.instance.gameConstants.ComboNamesAbreviations[comboNumber];
+            comboData.Add(newComboData);
 
             AddItem();
         }
@@ -625,23 +625,23 @@ public class ComboSelectionMenuManager : MonoBehaviour
     {
         myInventory.gameObject.SetActive(true);
 
-        GameObject temp = Instantiate(PrefabsContainer.instance.InventoryComboItem, inventoryContainer.transform);
-        temp.GetComponent<InventoryItem>().name.text = PrefabsContainer.instance.gameConstants.ComboNamesAbreviations[comboNumber];
-        temp.GetComponent<InventoryItem>().counts.text = "" + 1;
-        temp.GetComponent<InventoryItem>().comboNumber = comboNumber;
+        GameObject inventoryItem = Instantiate(PrefabsContainer.instance.InventoryComboItem, inventoryContainer.transform);
+        inventoryItem.GetComponent<InventoryItem>().name.text = PrefabsContainer.instance.gameConstants.ComboNamesAbreviations[comboNumber];
+        inventoryItem.GetComponent<InventoryItem>().counts.text = "" + 1;
+        inventoryItem.GetComponent<InventoryItem>().comboNumber = comboNumber;
 
         string customCategory = "Combo";
         Dictionary<string, object> customParameters = new Dictionary<string, object>()
         {
-            { "Combo Name", temp.GetComponent<InventoryItem>().name.text + " : " + comboNumber }
+            { "Combo Name", inventoryItem.GetComponent<InventoryItem>().name.text + " : " + comboNumber }
         };
         Analytics.CustomEvent(customCategory, customParameters);
 
         // The count label starts hidden; it is shown only where another part of the menu turns it
         // on.
-        temp.GetComponent<InventoryItem>().counts.gameObject.SetActive(false);
-        temp.name = "" + comboNumber; //for Searching Purpose 
-        inventoryItems.Add(temp);
+        inventoryItem.GetComponent<InventoryItem>().counts.gameObject.SetActive(false);
+        inventoryItem.name = "" + comboNumber; //for Searching Purpose 
+        inventoryItems.Add(inventoryItem);
         inventoryRemainingCombos.text = myCombos.Count + " / " + totalCombosAllowed;
         CheckIfCombosSelected();
         // After adding, the selection advances to the next combo that can still be bought.
