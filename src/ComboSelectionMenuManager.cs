@@ -737,8 +737,7 @@ public class ComboSelectionMenuManager : MonoBehaviour
             lastDisabledButton.interactable = false;
             // The original text colour is kept so AddedButton can restore it.
             colorOfRemoveText = lastDisabledButton.transform.GetChild(0).GetComponent<Text>().color;
-            Color32 temp = new Color32(000, 255, 000, 100);
-            lastDisabledButton.transform.GetChild(0).GetComponent<Text>().color = temp;
+            lastDisabledButton.transform.GetChild(0).GetComponent<Text>().color = new Color32(000, 255, 000, 100);
         }
     }
     void AddedButton()

@@ -228,8 +228,7 @@ public class ControllerScript : MonoBehaviour
 
     public static string getPlayerNameInt(int PlayerNumber)
     {
-        string ThePlayerName = "OPPONENT";
-        return ThePlayerName;
+        return "OPPONENT";
     }
 
     public static string getPlayerName()

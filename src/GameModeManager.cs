@@ -53,8 +53,7 @@ public class GameModeManager : MonoBehaviour
 		}
 		string[] arr = ControllerScript.getArrayOfTeams();
 		// The upper bound is exclusive for ints, so the index is 0 to 8.
-		int temp = Random.Range(0, 9);
-		string teamName = arr[temp];
+		string teamName = arr[Random.Range(0, 9)];
 		if (!tornamentPlayingTeams.Contains(teamName) && !teamName.Equals(ControllerScript.team1))
 		{
 			tornamentPlayingTeams.Add(teamName);

@@ -11,8 +11,7 @@ public class MenuIdleSMB : StateMachineBehaviour
         // Clears check on entry, before a menu idle is picked.
         animator.SetBool("check", false);
         // The int overload excludes the max, so this gives 0 or 1, choosing one of two menu idles.
-        int random = Random.Range(0, 2);
-        animator.SetFloat("BlendValue", random);
+        animator.SetFloat("BlendValue", Random.Range(0, 2));
     }
 
     override public void OnStateUpdate(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)

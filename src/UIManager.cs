@@ -123,8 +123,7 @@ public class UIManager : MonoBehaviour
             Debug.LogError("Could not find Menu : " + menuToFind);
             return Menus.None;
         }
-        Menus sharedMenu = item.sharedMenu;
-        return sharedMenu;
+        return item.sharedMenu;
     }
 
 
