@@ -51,9 +51,9 @@ public class GameModeManager : MonoBehaviour
 		{
 			tornamentPlayingTeams = new System.Collections.ArrayList();
 		}
-		string[] arr = ControllerScript.getArrayOfTeams();
+		string[] teams = ControllerScript.getArrayOfTeams();
 		// The upper bound is exclusive for ints, so the index is 0 to 8.
-		string teamName = arr[Random.Range(0, 9)];
+		string teamName = teams[Random.Range(0, 9)];
 		if (!tornamentPlayingTeams.Contains(teamName) && !teamName.Equals(ControllerScript.team1))
 		{
 			tornamentPlayingTeams.Add(teamName);
