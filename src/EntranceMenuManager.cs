@@ -148,12 +148,12 @@ public class EntranceMenuManager : MonoBehaviour
 
         for (int i = 0; i < PrefabsContainer.instance.gameConstants.TotalPlayers; i++)
         {
-            GameObject g_car = Instantiate(PrefabsContainer.instance.Wrestlers[i]);
-            g_car.GetComponent<Animator>().runtimeAnimatorController = Resources.Load("MenuEntrance") as RuntimeAnimatorController;
-            carPlayersAnim[i] = g_car.GetComponent<Animator>();
+            GameObject carPlayerInstance = Instantiate(PrefabsContainer.instance.Wrestlers[i]);
+            carPlayerInstance.GetComponent<Animator>().runtimeAnimatorController = Resources.Load("MenuEntrance") as RuntimeAnimatorController;
+            carPlayersAnim[i] = carPlayerInstance.GetComponent<Animator>();
             carPlayersAnim[i].SetBool("PlayerCar", true);
-            g_car.transform.parent = car.transform;
-            carPlayers[i] = g_car;
+            carPlayerInstance.transform.parent = car.transform;
+            carPlayers[i] = carPlayerInstance;
 
             // carPlayersTransform and bikePlayersTransform each need at least TotalPlayers
             // entries.
