@@ -311,7 +311,7 @@ public class SelectEnemyPlayerScript : MonoBehaviour
             if (PrefabsContainer.instance.gameConstants.mode == GameConstants.GameMode.BELT_MATCH && !PrefabsContainer.instance.gameConstants.IsPlayerChampion())
             {
                 // Enemy is the champion in the menu: attach the belt
-                GameObject ch = Instantiate(PrefabsContainer.instance.beltPrefabs[2],
+                GameObject belt = Instantiate(PrefabsContainer.instance.beltPrefabs[2],
                     enemy.GetComponent<Animator>().GetBoneTransform(HumanBodyBones.LeftShoulder));
 
                 // These two opponent indexes get a hand-tuned offset and rotation for the belt on
@@ -320,9 +320,9 @@ public class SelectEnemyPlayerScript : MonoBehaviour
                 {
                     Vector3 v = new Vector3();
                     v.Set(0.024f, 0.009f, -0.015f);
-                    ch.transform.localPosition = v;
+                    belt.transform.localPosition = v;
                     v.Set(0f, 0f, 0f);
-                    ch.transform.localEulerAngles = v;
+                    belt.transform.localEulerAngles = v;
                 }
             }
         }

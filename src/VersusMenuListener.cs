@@ -157,9 +157,9 @@ public class VersusMenuListener : MonoBehaviour {
 		Stack<Transform> children = new Stack<Transform>();
 		children.Push(root);
 		while (children.Count > 0) {
-			Transform ob = children.Pop();
-			ob.gameObject.layer = layer;
-			foreach (Transform child in ob)
+			Transform current = children.Pop();
+			current.gameObject.layer = layer;
+			foreach (Transform child in current)
 				children.Push(child);
 		}
 	}
