@@ -637,8 +637,7 @@ public class ComboSelectionMenuManager : MonoBehaviour
         };
         Analytics.CustomEvent(customCategory, customParameters);
 
-        // The count label starts hidden; it is shown only where another part of the menu turns it
-        // on.
+        // The count label starts hidden.
         inventoryItem.GetComponent<InventoryItem>().counts.gameObject.SetActive(false);
         inventoryItem.name = "" + comboNumber; //for Searching Purpose 
         inventoryItems.Add(inventoryItem);
