@@ -136,12 +136,12 @@ public class ComboSelectionMenuManager : MonoBehaviour
 
         savedToJson_String = new string[10];
 
-        playerPosition = player1.transform.position;
-        enemyPosition = player2.transform.position;
-        playerRotation = player1.transform.eulerAngles;
-        enemyRotation = player2.transform.eulerAngles;
-        playerAnim = player1.transform.GetComponent<Animator>();
-        enemyAnim = player2.transform.GetComponent<Animator>();
+        playerPosition = player1.position;
+        enemyPosition = player2.position;
+        playerRotation = player1.eulerAngles;
+        enemyRotation = player2.eulerAngles;
+        playerAnim = player1.GetComponent<Animator>();
+        enemyAnim = player2.GetComponent<Animator>();
 
         if (MenuManager.subState == MenuManager.SubMenuState.MAIN_MENU)
         {
@@ -386,7 +386,7 @@ public class ComboSelectionMenuManager : MonoBehaviour
         
         // Recomputed every frame so MaintainDistance uses the latest gap between the two
         // characters.
-        Distance = Vector3.Distance(player1.transform.position, player2.position);
+        Distance = Vector3.Distance(player1.position, player2.position);
 
         if (animateStart && mainCombosScrollBar.value < 0.999f)
         {
@@ -507,10 +507,10 @@ public class ComboSelectionMenuManager : MonoBehaviour
     public void Reset()
     {
         // Restores the poses captured in Start, undoing the move done by MaintainDistance.
-        player1.transform.position = playerPosition;
-        player1.transform.eulerAngles = playerRotation;
-        player2.transform.position = enemyPosition;
-        player2.transform.eulerAngles = enemyRotation;
+        player1.position = playerPosition;
+        player1.eulerAngles = playerRotation;
+        player2.position = enemyPosition;
+        player2.eulerAngles = enemyRotation;
         attacking = false;
     }
 
@@ -541,10 +541,10 @@ public class ComboSelectionMenuManager : MonoBehaviour
         distanceToMaintain = PrefabsContainer.instance.gameConstants.Attacking_Distance_ComboGetup[comboNumber];
         // Moves player1 along the line to player2 so the gap becomes the combo's attack distance,
         // e.g. Distance 5 and distanceToMaintain 2 moves player1 3 units closer.
-        vect = (player2.transform.position - player1.transform.position);
+        vect = (player2.position - player1.position);
         vect = vect.normalized;
         vect = vect * (Distance - distanceToMaintain);
-        player1.transform.position = player1.transform.position + vect;
+        player1.position = player1.position + vect;
     }
     public void BuyCombo()
     {
@@ -732,7 +732,7 @@ public class ComboSelectionMenuManager : MonoBehaviour
         {
             // Child 1 is taken as the first inventory item, with child 1 of that as its remove
             // button.
-            lastDisabledButton = inventoryContainer.transform.GetChild(1).transform.GetChild(1).GetComponent<Button>();
+            lastDisabledButton = inventoryContainer.transform.GetChild(1).GetChild(1).GetComponent<Button>();
             lastDisabledButton.interactable = false;
             // The original text colour is kept so AddedButton can restore it.
             colorOfRemoveText = lastDisabledButton.transform.GetChild(0).GetComponent<Text>().color;

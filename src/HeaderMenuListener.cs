@@ -70,7 +70,7 @@ public class HeaderMenuListener : MonoBehaviour
 
     public void ShowPlayerName()
     {
-        playerName.gameObject.transform.parent.gameObject.SetActive(true);
+        playerName.transform.parent.gameObject.SetActive(true);
     }
 
     public void SubmitMyName()

@@ -40,7 +40,7 @@ public class MapManager : MonoBehaviour {
         characters = new GameObject[Levels.Length, 2];
         for (int i = 0; i < Levels.Length; i++)
         {
-            Masks[i] = Levels[i].transform.GetChild(0).transform.gameObject;
+            Masks[i] = Levels[i].transform.GetChild(0).gameObject;
         }
     }
 
@@ -70,7 +70,7 @@ public class MapManager : MonoBehaviour {
                 Locks[i].GetComponent<RectTransform>().anchorMin = new Vector2(.5f, .5f);
                 Locks[i].GetComponent<RectTransform>().anchorMax = new Vector2(.5f, .5f);
                 Locks[i].GetComponent<RectTransform>().anchoredPosition = new Vector2(0, 0);
-                Locks[i].GetComponent<RectTransform>().transform.localScale = Vector3.one;
+                Locks[i].GetComponent<RectTransform>().localScale = Vector3.one;
                 Locks[i].gameObject.SetActive(true);
             }
         }
@@ -80,7 +80,7 @@ public class MapManager : MonoBehaviour {
             PrefabsContainer.instance.gameConstants.levelLadder[lastUnlockedLevel] == true)
         {
             tlcImage.gameObject.SetActive(true);
-            tlcImage.GetComponent<RectTransform>().SetParent(Levels[lastUnlockedLevel].gameObject.transform);
+            tlcImage.GetComponent<RectTransform>().SetParent(Levels[lastUnlockedLevel].transform);
             tlcImage.GetComponent<RectTransform>().localPosition = Vector3.zero;
         }
         else

@@ -60,7 +60,7 @@ public class PlayerSelectionListener : MonoBehaviour
 
             // Saved selections are 1-based, so the avatar index subtracts 1.
             Sprite playerAvatarTest = PrefabsContainer.instance.playerAvatars[PrefabsContainer.instance.gameConstants.GetSelectedPlayer(i) - 1];
-            PlayersButton[i].transform.GetChild(0).transform.GetChild(0).GetComponent<Image>().sprite = playerAvatarTest;
+            PlayersButton[i].transform.GetChild(0).GetChild(0).GetComponent<Image>().sprite = playerAvatarTest;
             playerIndex[i] = PrefabsContainer.instance.gameConstants.GetSelectedPlayer(i);
         }
         
@@ -152,7 +152,7 @@ public class PlayerSelectionListener : MonoBehaviour
     void AssignAvatar()
     {
         playerAvatarTest = PrefabsContainer.instance.playerAvatars[playerIndex[playerNumber] - 1];
-        PlayersButton[playerNumber].transform.GetChild(0).transform.GetChild(0).GetComponent<Image>().sprite = playerAvatarTest;
+        PlayersButton[playerNumber].transform.GetChild(0).GetChild(0).GetComponent<Image>().sprite = playerAvatarTest;
     }
 
     public void ChangePlayerNumber()

@@ -79,7 +79,7 @@ public class PlayerSelectionManager : MonoBehaviour
         for (int i = 0; i < PrefabsContainer.instance.gameConstants.TotalPlayers; i++)
         {
             Sprite playerAvatarTest = PrefabsContainer.instance.playerAvatars[PrefabsContainer.instance.gameConstants.GetSelectedPlayer(i) - 1];
-            PlayersButton[i].transform.GetChild(0).transform.GetChild(0).GetComponent<Image>().sprite = playerAvatarTest;
+            PlayersButton[i].transform.GetChild(0).GetChild(0).GetComponent<Image>().sprite = playerAvatarTest;
             playerIndex[i] = PrefabsContainer.instance.gameConstants.GetSelectedPlayer(i);
         }        
 
@@ -158,7 +158,7 @@ public class PlayerSelectionManager : MonoBehaviour
     void AssignAvatar()
     {
         playerAvatarTest = PrefabsContainer.instance.playerAvatars[playerIndex[playerNumber] - 1];
-        PlayersButton[playerNumber].transform.GetChild(0).transform.GetChild(0).GetComponent<Image>().sprite = playerAvatarTest;
+        PlayersButton[playerNumber].transform.GetChild(0).GetChild(0).GetComponent<Image>().sprite = playerAvatarTest;
     }
 
     public void UpdateGymValues()

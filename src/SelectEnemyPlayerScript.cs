@@ -75,7 +75,7 @@ public class SelectEnemyPlayerScript : MonoBehaviour
         {
             // Always removes child 0, since destroyed objects stay in the hierarchy until the end
             // of the frame; GetChild(i) therefore still finds each one.
-            Destroy(MenuPlayers.transform.GetChild(0).transform.GetChild(i).gameObject);
+            Destroy(MenuPlayers.transform.GetChild(0).GetChild(i).gameObject);
         }
         // The second child of MenuPlayers is removed as well, so the next OnShow finds at most one
         // child and creates the menu players again; the opponents are placed again too.

@@ -76,6 +76,6 @@ public class SetupMyPlayerScript : MonoBehaviour {
 	{
 
         if (gameObject.name.Equals("Player_Menu"))
-            gameObject.transform.position = new Vector3(0, -0.22f, 0);
+            transform.position = new Vector3(0, -0.22f, 0);
     }
 }
