@@ -254,7 +254,7 @@ public class ComboSelectionMenuManager : MonoBehaviour
                     comboNumber = comboData[i].comboNumber;
                     // Owned combos are hidden from the selectable list, matching what BuyCombo
                     // does on purchase.
-                    combosList[comboNumber].gameObject.SetActive(false);
+                    combosList[comboNumber].SetActive(false);
                     Debug.Log("Turning off Combonumber : " + comboNumber + "   Name:  " + combosList[comboNumber].name);
                     initialisationCall = true;
                     AddItem();
@@ -273,7 +273,7 @@ public class ComboSelectionMenuManager : MonoBehaviour
     {
         selectionSprite.transform.parent = target.transform;
         selectionSprite.transform.localPosition = Vector3.zero;
-        selectionSprite.gameObject.SetActive(false);
+        selectionSprite.SetActive(false);
         // Only the previously highlighted entry gets its colour back; the new one is tinted below.
         if (lastComboSelected != comboNumber)
         {
@@ -296,8 +296,8 @@ public class ComboSelectionMenuManager : MonoBehaviour
         // delay then returns to its 2 second default.
         if (myCombos.Count == totalCombosAllowed)
         {
-            addToInventoryButton.gameObject.SetActive(false);
-            priceDisplayer.gameObject.SetActive(false);
+            addToInventoryButton.SetActive(false);
+            priceDisplayer.SetActive(false);
 
             startMatchButton.GetComponent<Animator>().enabled = true;
 
@@ -315,8 +315,8 @@ public class ComboSelectionMenuManager : MonoBehaviour
         }
         else
         {
-            addToInventoryButton.gameObject.SetActive(true);
-            priceDisplayer.gameObject.SetActive(true);
+            addToInventoryButton.SetActive(true);
+            priceDisplayer.SetActive(true);
 
             startMatchButton.GetComponent<Animator>().enabled = false;
             // CancelInvoke with no argument cancels every pending Invoke on this component, not
@@ -429,7 +429,7 @@ public class ComboSelectionMenuManager : MonoBehaviour
     }
     void ShowBtn_Combos()
     {
-        showCombosButton.gameObject.SetActive(true);
+        showCombosButton.SetActive(true);
         OnCombosHide.Invoke();
     }
     public void ShowCombos()
@@ -576,7 +576,7 @@ public class ComboSelectionMenuManager : MonoBehaviour
             availableCoins = availableCoins - PrefabsContainer.instance.gameConstants.CombosPrice;
             PrefabsContainer.instance.gameConstants.updateCoins(availableCoins);
         }
-        combosList[comboNumber].gameObject.SetActive(false);
+        combosList[comboNumber].SetActive(false);
         
         if (myCombos.Contains(comboNumber))
         {
@@ -623,7 +623,7 @@ public class ComboSelectionMenuManager : MonoBehaviour
     }
     public void AddItem()
     {
-        myInventory.gameObject.SetActive(true);
+        myInventory.SetActive(true);
 
         GameObject inventoryItem = Instantiate(PrefabsContainer.instance.InventoryComboItem, inventoryContainer.transform);
         inventoryItem.GetComponent<InventoryItem>().name.text = PrefabsContainer.instance.gameConstants.ComboNamesAbreviations[comboNumber];

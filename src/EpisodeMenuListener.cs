@@ -48,12 +48,12 @@ public class EpisodeMenuListener : MonoBehaviour
         // gameObjectlocks must hold at least TotalRumbleEpisodeNumber entries.
         for (int key = 0; key < PrefabsContainer.instance.gameConstants.TotalRumbleEpisodeNumber; key++)
         {
-            gameObjectlocks[key].gameObject.SetActive(true);
+            gameObjectlocks[key].SetActive(true);
         }
 
         for (int key = 0; key < PrefabsContainer.instance.gameConstants.RumbleEpisodeNumber; key++)
         {
-            gameObjectlocks[key].gameObject.SetActive(false);
+            gameObjectlocks[key].SetActive(false);
 
             // Only the last unlocked episode is scrolled into view and gets the selection marker.
             // With zero unlocked, the marker is not moved.

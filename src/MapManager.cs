@@ -71,7 +71,7 @@ public class MapManager : MonoBehaviour {
                 Locks[i].GetComponent<RectTransform>().anchorMax = new Vector2(.5f, .5f);
                 Locks[i].GetComponent<RectTransform>().anchoredPosition = new Vector2(0, 0);
                 Locks[i].GetComponent<RectTransform>().localScale = Vector3.one;
-                Locks[i].gameObject.SetActive(true);
+                Locks[i].SetActive(true);
             }
         }
 
@@ -79,13 +79,13 @@ public class MapManager : MonoBehaviour {
             PrefabsContainer.instance.gameConstants.levelTable[lastUnlockedLevel] == true ||
             PrefabsContainer.instance.gameConstants.levelLadder[lastUnlockedLevel] == true)
         {
-            tlcImage.gameObject.SetActive(true);
+            tlcImage.SetActive(true);
             tlcImage.GetComponent<RectTransform>().SetParent(Levels[lastUnlockedLevel].transform);
             tlcImage.GetComponent<RectTransform>().localPosition = Vector3.zero;
         }
         else
         {
-            tlcImage.gameObject.SetActive(false);
+            tlcImage.SetActive(false);
         }
 
         selectionPointer.transform.position = Levels[lastUnlockedLevel].transform.position - new Vector3(0, 9, 0);
@@ -107,9 +107,9 @@ public class MapManager : MonoBehaviour {
         for (int i = 1; i < this.Locks.Length; i++)
         {
             this.Locks[i].transform.SetParent(this.locksContainer.transform);
-            this.Locks[i].gameObject.SetActive(true);
+            this.Locks[i].SetActive(true);
         }
-        this.Locks[0].gameObject.SetActive(false);
+        this.Locks[0].SetActive(false);
     }
 
     public void InvokeSnap(float time)

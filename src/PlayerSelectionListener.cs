@@ -45,13 +45,13 @@ public class PlayerSelectionListener : MonoBehaviour
 
         for (int i = 0; i < PlayersButton.Length; i++)
         {
-            PlayersButton[i].gameObject.SetActive(true);
+            PlayersButton[i].SetActive(true);
         
             // Buttons past TotalPlayers are hidden; PlayersButton must have at least TotalPlayers
             // entries.
             if (i >= PrefabsContainer.instance.gameConstants.TotalPlayers)
             {
-                PlayersButton[i].gameObject.SetActive(false);
+                PlayersButton[i].SetActive(false);
             }
         }
 

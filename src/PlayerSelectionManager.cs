@@ -67,11 +67,11 @@ public class PlayerSelectionManager : MonoBehaviour
 
         for (int i = 0; i < PlayersButton.Length; i++)
         {
-            PlayersButton[i].gameObject.SetActive(true);
+            PlayersButton[i].SetActive(true);
 
             if (i >= PrefabsContainer.instance.gameConstants.TotalPlayers)
             {
-                PlayersButton[i].gameObject.SetActive(false);
+                PlayersButton[i].SetActive(false);
             }
         }
 

@@ -20,11 +20,11 @@ public class RumbleEpisodeMenuManager : MonoBehaviour
 		PrefabsContainer.instance.gameConstants.TotalKilledInRumble = 0;
 		for (int i = 0; i < PrefabsContainer.instance.gameConstants.TotalInRumbleEpisodeNumber; i++)
 		{
-			locks[i].gameObject.SetActive(true);
+			locks[i].SetActive(true);
 		}
 		for (int i = 0; i < PrefabsContainer.instance.gameConstants.InRumbleEpisodeNumber; i++)
 		{
-			locks[i].gameObject.SetActive(false);
+			locks[i].SetActive(false);
 			if (i == PrefabsContainer.instance.gameConstants.InRumbleEpisodeNumber - 1)
 			{
 				SnapTo(locks[i].transform.parent.GetComponent<RectTransform>());

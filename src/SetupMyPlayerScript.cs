@@ -61,11 +61,11 @@ public class SetupMyPlayerScript : MonoBehaviour {
             // Only the chosen wrestler stays active and all others are hidden.
             if (i == selectedPlayer-1)
             {
-                Players[i].gameObject.SetActive(true);
+                Players[i].SetActive(true);
             }
             else
             {
-                Players[i].gameObject.SetActive(false);
+                Players[i].SetActive(false);
        
             }
         }

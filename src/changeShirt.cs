@@ -14,11 +14,11 @@ public class changeShirt : MonoBehaviour {
         { 
             if(i == PrefabsContainer.instance.gameConstants.hairsIndex)
             {
-                Hairs[i].gameObject.SetActive(true);
+                Hairs[i].SetActive(true);
             }
             else
             {
-                Hairs[i].gameObject.SetActive(false);
+                Hairs[i].SetActive(false);
             }
         }
 
