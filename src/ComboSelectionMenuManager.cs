@@ -6,7 +6,7 @@ using UnityEngine.UI;
 using UnityEngine.Events;
 using UnityEngine.Analytics;
 
-public partial class ComboSelectionMenuManager : MonoBehaviour
+public class ComboSelectionMenuManager : MonoBehaviour
 {
     public enum ComboMenuStates
     {
@@ -136,12 +136,12 @@ public partial class ComboSelectionMenuManager : MonoBehaviour
 
         savedToJson_String = new string[10];
 
-        playerPosition = player1.transform.position;
-        enemyPosition = player2.transform.position;
-        playerRotation = player1.transform.eulerAngles;
-        enemyRotation = player2.transform.eulerAngles;
-        playerAnim = player1.transform.GetComponent<Animator>();
-        enemyAnim = player2.transform.GetComponent<Animator>();
+        playerPosition = player1.position;
+        enemyPosition = player2.position;
+        playerRotation = player1.eulerAngles;
+        enemyRotation = player2.eulerAngles;
+        playerAnim = player1.GetComponent<Animator>();
+        enemyAnim = player2.GetComponent<Animator>();
 
         if (MenuManager.subState == MenuManager.SubMenuState.MAIN_MENU)
         {
@@ -254,7 +254,7 @@ public partial class ComboSelectionMenuManager : MonoBehaviour
                     comboNumber = comboData[i].comboNumber;
                     // Owned combos are hidden from the selectable list, matching what BuyCombo
                     // does on purchase.
-                    combosList[comboNumber].gameObject.SetActive(false);
+                    combosList[comboNumber].SetActive(false);
                     Debug.Log("Turning off Combonumber : " + comboNumber + "   Name:  " + combosList[comboNumber].name);
                     initialisationCall = true;
                     AddItem();
@@ -273,7 +273,7 @@ public partial class ComboSelectionMenuManager : MonoBehaviour
     {
         selectionSprite.transform.parent = target.transform;
         selectionSprite.transform.localPosition = Vector3.zero;
-        selectionSprite.gameObject.SetActive(false);
+        selectionSprite.SetActive(false);
         // Only the previously highlighted entry gets its colour back; the new one is tinted below.
         if (lastComboSelected != comboNumber)
         {
@@ -296,8 +296,8 @@ public partial class ComboSelectionMenuManager : MonoBehaviour
         // delay then returns to its 2 second default.
         if (myCombos.Count == totalCombosAllowed)
         {
-            addToInventoryButton.gameObject.SetActive(false);
-            priceDisplayer.gameObject.SetActive(false);
+            addToInventoryButton.SetActive(false);
+            priceDisplayer.SetActive(false);
 
             startMatchButton.GetComponent<Animator>().enabled = true;
 
@@ -315,8 +315,8 @@ public partial class ComboSelectionMenuManager : MonoBehaviour
         }
         else
         {
-            addToInventoryButton.gameObject.SetActive(true);
-            priceDisplayer.gameObject.SetActive(true);
+            addToInventoryButton.SetActive(true);
+            priceDisplayer.SetActive(true);
 
             startMatchButton.GetComponent<Animator>().enabled = false;
             // CancelInvoke with no argument cancels every pending Invoke on this component, not
@@ -386,7 +386,7 @@ public partial class ComboSelectionMenuManager : MonoBehaviour
         
         // Recomputed every frame so MaintainDistance uses the latest gap between the two
         // characters.
-        Distance = Vector3.Distance(player1.transform.position, player2.position);
+        Distance = Vector3.Distance(player1.position, player2.position);
 
         if (animateStart && mainCombosScrollBar.value < 0.999f)
         {
@@ -429,7 +429,7 @@ public partial class ComboSelectionMenuManager : MonoBehaviour
     }
     void ShowBtn_Combos()
     {
-        showCombosButton.gameObject.SetActive(true);
+        showCombosButton.SetActive(true);
         OnCombosHide.Invoke();
     }
     public void ShowCombos()
@@ -507,10 +507,10 @@ public partial class ComboSelectionMenuManager : MonoBehaviour
     public void Reset()
     {
         // Restores the poses captured in Start, undoing the move done by MaintainDistance.
-        player1.transform.position = playerPosition;
-        player1.transform.eulerAngles = playerRotation;
-        player2.transform.position = enemyPosition;
-        player2.transform.eulerAngles = enemyRotation;
+        player1.position = playerPosition;
+        player1.eulerAngles = playerRotation;
+        player2.position = enemyPosition;
+        player2.eulerAngles = enemyRotation;
         attacking = false;
     }
 
@@ -541,10 +541,10 @@ public partial class ComboSelectionMenuManager : MonoBehaviour
         distanceToMaintain = PrefabsContainer.instance.gameConstants.Attacking_Distance_ComboGetup[comboNumber];
         // Moves player1 along the line to player2 so the gap becomes the combo's attack distance,
         // e.g. Distance 5 and distanceToMaintain 2 moves player1 3 units closer.
-        vect = (player2.transform.position - player1.transform.position);
+        vect = (player2.position - player1.position);
         vect = vect.normalized;
         vect = vect * (Distance - distanceToMaintain);
-        player1.transform.position = player1.transform.position + vect;
+        player1.position = player1.position + vect;
     }
     public void BuyCombo()
     {
@@ -576,7 +576,7 @@ public partial class ComboSelectionMenuManager : MonoBehaviour
             availableCoins = availableCoins - PrefabsContainer.instance.gameConstants.CombosPrice;
             PrefabsContainer.instance.gameConstants.updateCoins(availableCoins);
         }
-        combosList[comboNumber].gameObject.SetActive(false);
+        combosList[comboNumber].SetActive(false);
         
         if (myCombos.Contains(comboNumber))
         {
@@ -586,11 +586,11 @@ public partial class ComboSelectionMenuManager : MonoBehaviour
         {
             myCombos.Add(comboNumber);
 
-            ComboData temp = new ComboData();
-            temp.counts = 1;
-            temp.comboNumber = comboNumber;
-            temp.name = PrefabsContainer.instance.gameConstants.ComboNamesAbreviations[comboNumber];
-            comboData.Add(temp);
+            ComboData newComboData = new ComboData();
+            newComboData.counts = 1;
+            newComboData.comboNumber = comboNumber;
+            newComboData.name = PrefabsContainer.instance.gameConstants.ComboNamesAbreviations[comboNumber];
+            comboData.Add(newComboData);
 
             AddItem();
         }
@@ -623,25 +623,24 @@ public partial class ComboSelectionMenuManager : MonoBehaviour
     }
     public void AddItem()
     {
-        myInventory.gameObject.SetActive(true);
+        myInventory.SetActive(true);
 
-        GameObject temp = Instantiate(PrefabsContainer.instance.InventoryComboItem, inventoryContainer.transform);
-        temp.GetComponent<InventoryItem>().name.text = PrefabsContainer.instance.gameConstants.ComboNamesAbreviations[comboNumber];
-        temp.GetComponent<InventoryItem>().counts.text = "" + 1;
-        temp.GetComponent<InventoryItem>().comboNumber = comboNumber;
+        GameObject inventoryItem = Instantiate(PrefabsContainer.instance.InventoryComboItem, inventoryContainer.transform);
+        inventoryItem.GetComponent<InventoryItem>().name.text = PrefabsContainer.instance.gameConstants.ComboNamesAbreviations[comboNumber];
+        inventoryItem.GetComponent<InventoryItem>().counts.text = "" + 1;
+        inventoryItem.GetComponent<InventoryItem>().comboNumber = comboNumber;
 
         string customCategory = "Combo";
         Dictionary<string, object> customParameters = new Dictionary<string, object>()
         {
-            { "Combo Name", temp.GetComponent<InventoryItem>().name.text + " : " + comboNumber }
+            { "Combo Name", inventoryItem.GetComponent<InventoryItem>().name.text + " : " + comboNumber }
         };
         Analytics.CustomEvent(customCategory, customParameters);
 
-        // The count label starts hidden; it is shown only where another part of the menu turns it
-        // on.
-        temp.GetComponent<InventoryItem>().counts.gameObject.SetActive(false);
-        temp.name = "" + comboNumber; //for Searching Purpose 
-        inventoryItems.Add(temp);
+        // The count label starts hidden.
+        inventoryItem.GetComponent<InventoryItem>().counts.gameObject.SetActive(false);
+        inventoryItem.name = "" + comboNumber; //for Searching Purpose 
+        inventoryItems.Add(inventoryItem);
         inventoryRemainingCombos.text = myCombos.Count + " / " + totalCombosAllowed;
         CheckIfCombosSelected();
         // After adding, the selection advances to the next combo that can still be bought.
@@ -733,12 +732,11 @@ public partial class ComboSelectionMenuManager : MonoBehaviour
         {
             // Child 1 is taken as the first inventory item, with child 1 of that as its remove
             // button.
-            lastDisabledButton = inventoryContainer.transform.GetChild(1).transform.GetChild(1).GetComponent<Button>();
+            lastDisabledButton = inventoryContainer.transform.GetChild(1).GetChild(1).GetComponent<Button>();
             lastDisabledButton.interactable = false;
             // The original text colour is kept so AddedButton can restore it.
             colorOfRemoveText = lastDisabledButton.transform.GetChild(0).GetComponent<Text>().color;
-            Color32 temp = new Color32(000, 255, 000, 100);
-            lastDisabledButton.transform.GetChild(0).GetComponent<Text>().color = temp;
+            lastDisabledButton.transform.GetChild(0).GetComponent<Text>().color = new Color32(000, 255, 000, 100);
         }
     }
     void AddedButton()

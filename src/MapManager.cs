@@ -8,7 +8,7 @@ public class MapManager : MonoBehaviour {
     public GameObject[] Locks;
 
     public GameObject locksContainer;
-    private int number;
+    private int lastUnlockedLevel;
     public ScrollRect scrollRect;
     public RectTransform contentPanel;
 
@@ -40,7 +40,7 @@ public class MapManager : MonoBehaviour {
         characters = new GameObject[Levels.Length, 2];
         for (int i = 0; i < Levels.Length; i++)
         {
-            Masks[i] = Levels[i].transform.GetChild(0).transform.gameObject;
+            Masks[i] = Levels[i].transform.GetChild(0).gameObject;
         }
     }
 
@@ -61,7 +61,7 @@ public class MapManager : MonoBehaviour {
             {
                 Levels[i].GetComponent<Button>().interactable = true;
                 Locks[i].SetActive(false);
-                number = i;
+                lastUnlockedLevel = i;
             }
             else
             {
@@ -70,30 +70,30 @@ public class MapManager : MonoBehaviour {
                 Locks[i].GetComponent<RectTransform>().anchorMin = new Vector2(.5f, .5f);
                 Locks[i].GetComponent<RectTransform>().anchorMax = new Vector2(.5f, .5f);
                 Locks[i].GetComponent<RectTransform>().anchoredPosition = new Vector2(0, 0);
-                Locks[i].GetComponent<RectTransform>().transform.localScale = Vector3.one;
-                Locks[i].gameObject.SetActive(true);
+                Locks[i].GetComponent<RectTransform>().localScale = Vector3.one;
+                Locks[i].SetActive(true);
             }
         }
 
-        if (PrefabsContainer.instance.gameConstants.levelChair[number] == true ||
-            PrefabsContainer.instance.gameConstants.levelTable[number] == true ||
-            PrefabsContainer.instance.gameConstants.levelLadder[number] == true)
+        if (PrefabsContainer.instance.gameConstants.levelChair[lastUnlockedLevel] == true ||
+            PrefabsContainer.instance.gameConstants.levelTable[lastUnlockedLevel] == true ||
+            PrefabsContainer.instance.gameConstants.levelLadder[lastUnlockedLevel] == true)
         {
-            tlcImage.gameObject.SetActive(true);
-            tlcImage.GetComponent<RectTransform>().SetParent(Levels[number].gameObject.transform);
+            tlcImage.SetActive(true);
+            tlcImage.GetComponent<RectTransform>().SetParent(Levels[lastUnlockedLevel].transform);
             tlcImage.GetComponent<RectTransform>().localPosition = Vector3.zero;
         }
         else
         {
-            tlcImage.gameObject.SetActive(false);
+            tlcImage.SetActive(false);
         }
 
-        selectionPointer.transform.position = Levels[number].transform.position - new Vector3(0, 9, 0);
-        selectionPointer.transform.parent = Levels[number].transform;
+        selectionPointer.transform.position = Levels[lastUnlockedLevel].transform.position - new Vector3(0, 9, 0);
+        selectionPointer.transform.parent = Levels[lastUnlockedLevel].transform;
         selectionPointer.transform.localScale = Vector3.one;
         selectionPointer.transform.localPosition = Vector3.zero;
 
-        TargetRect = Levels[number].GetComponent<RectTransform>();
+        TargetRect = Levels[lastUnlockedLevel].GetComponent<RectTransform>();
         SnapTo();
     }
 
@@ -107,9 +107,9 @@ public class MapManager : MonoBehaviour {
         for (int i = 1; i < this.Locks.Length; i++)
         {
             this.Locks[i].transform.SetParent(this.locksContainer.transform);
-            this.Locks[i].gameObject.SetActive(true);
+            this.Locks[i].SetActive(true);
         }
-        this.Locks[0].gameObject.SetActive(false);
+        this.Locks[0].SetActive(false);
     }
 
     public void InvokeSnap(float time)
@@ -195,10 +195,10 @@ public class MapManager : MonoBehaviour {
 
             if (changeNext != string.Empty)
             {
-                MenuItems item1 = UIManager.instance.allMenusAsset.Menus.Find(x => x.menuName == changeNext);
-                if (item1 != null)
+                MenuItems nextItem = UIManager.instance.allMenusAsset.Menus.Find(x => x.menuName == changeNext);
+                if (nextItem != null)
                 {
-                    item.nextMenu = item1.menu;
+                    item.nextMenu = nextItem.menu;
                 }
             }
 

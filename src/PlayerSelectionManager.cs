@@ -67,11 +67,11 @@ public class PlayerSelectionManager : MonoBehaviour
 
         for (int i = 0; i < PlayersButton.Length; i++)
         {
-            PlayersButton[i].gameObject.SetActive(true);
+            PlayersButton[i].SetActive(true);
 
             if (i >= PrefabsContainer.instance.gameConstants.TotalPlayers)
             {
-                PlayersButton[i].gameObject.SetActive(false);
+                PlayersButton[i].SetActive(false);
             }
         }
 
@@ -79,7 +79,7 @@ public class PlayerSelectionManager : MonoBehaviour
         for (int i = 0; i < PrefabsContainer.instance.gameConstants.TotalPlayers; i++)
         {
             Sprite playerAvatarTest = PrefabsContainer.instance.playerAvatars[PrefabsContainer.instance.gameConstants.GetSelectedPlayer(i) - 1];
-            PlayersButton[i].transform.GetChild(0).transform.GetChild(0).GetComponent<Image>().sprite = playerAvatarTest;
+            PlayersButton[i].transform.GetChild(0).GetChild(0).GetComponent<Image>().sprite = playerAvatarTest;
             playerIndex[i] = PrefabsContainer.instance.gameConstants.GetSelectedPlayer(i);
         }        
 
@@ -158,7 +158,7 @@ public class PlayerSelectionManager : MonoBehaviour
     void AssignAvatar()
     {
         playerAvatarTest = PrefabsContainer.instance.playerAvatars[playerIndex[playerNumber] - 1];
-        PlayersButton[playerNumber].transform.GetChild(0).transform.GetChild(0).GetComponent<Image>().sprite = playerAvatarTest;
+        PlayersButton[playerNumber].transform.GetChild(0).GetChild(0).GetComponent<Image>().sprite = playerAvatarTest;
     }
 
     public void UpdateGymValues()
@@ -167,7 +167,7 @@ public class PlayerSelectionManager : MonoBehaviour
         int itemNumber = int.Parse(clickedItem.name);
         // The clamp covers only the stat arrays; price and unlock still use itemNumber - 1
         // unclamped.
-        int itemIndex = (int)Mathf.Clamp(itemNumber - 1, 0, 12);
+        int itemIndex = Mathf.Clamp(itemNumber - 1, 0, 12);
 
         strengthSlider.fillAmount = PrefabsContainer.instance.gameConstants.Player_StrengthValues[itemIndex] / 100f;
         staminaSlider.fillAmount = PrefabsContainer.instance.gameConstants.Player_StaminaValues[itemIndex] / 100f;

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
-public partial class SelectEnemyPlayerScript : MonoBehaviour
+public class SelectEnemyPlayerScript : MonoBehaviour
 {
     private GameObject myPlayer;
     private GameObject opponentPlayer;
@@ -37,7 +37,7 @@ public partial class SelectEnemyPlayerScript : MonoBehaviour
     [Header("Place To instantiate Players")]
     public GameObject MenuPlayers;
     [System.Serializable]
-    public partial class CustomTransform
+    public class CustomTransform
     {
         public Vector3 position;
         public Vector3 rotation;
@@ -75,7 +75,7 @@ public partial class SelectEnemyPlayerScript : MonoBehaviour
         {
             // Always removes child 0, since destroyed objects stay in the hierarchy until the end
             // of the frame; GetChild(i) therefore still finds each one.
-            Destroy(MenuPlayers.transform.GetChild(0).transform.GetChild(i).gameObject);
+            Destroy(MenuPlayers.transform.GetChild(0).GetChild(i).gameObject);
         }
         // The second child of MenuPlayers is removed as well, so the next OnShow finds at most one
         // child and creates the menu players again; the opponents are placed again too.
@@ -249,18 +249,18 @@ public partial class SelectEnemyPlayerScript : MonoBehaviour
         // CanvasManager.Enemies rows are 1-based by MapLevelNo, so level 1 reads row 0; MapLevelNo
         // 0 or above the row count throws. Column 0 is the primary opponent, column 1 the
         // secondary.
-        int e = CanvasManager.Enemies[PrefabsContainer.instance.gameConstants.MapLevelNo - 1, 0];
+        int firstEnemy = CanvasManager.Enemies[PrefabsContainer.instance.gameConstants.MapLevelNo - 1, 0];
         // Table entries are 1-based opponent numbers; the decrement turns them into 0-based
         // indexes into PrefabsContainer.instance.Wrestlers. Example: an entry of 5 loads
         // Wrestlers[4].
-        e--;
-        int e2 = CanvasManager.Enemies[PrefabsContainer.instance.gameConstants.MapLevelNo - 1, 1];
-        e2--;
+        firstEnemy--;
+        int secondEnemy = CanvasManager.Enemies[PrefabsContainer.instance.gameConstants.MapLevelNo - 1, 1];
+        secondEnemy--;
 
         // Cleared first, so indexes 0 and 1 hold this level's pair on every call.
         selectedEnemies.Clear();
-        selectedEnemies.Add(e);
-        selectedEnemies.Add(e2);
+        selectedEnemies.Add(firstEnemy);
+        selectedEnemies.Add(secondEnemy);
 
         // Reads selectedEnemies[i] for every player, so TotalPlayers must not exceed the two
         // entries added above, nor the length of enemiesTransforms.
@@ -311,7 +311,7 @@ public partial class SelectEnemyPlayerScript : MonoBehaviour
             if (PrefabsContainer.instance.gameConstants.mode == GameConstants.GameMode.BELT_MATCH && !PrefabsContainer.instance.gameConstants.IsPlayerChampion())
             {
                 // Enemy is the champion in the menu: attach the belt
-                GameObject ch = Instantiate(PrefabsContainer.instance.beltPrefabs[2],
+                GameObject belt = Instantiate(PrefabsContainer.instance.beltPrefabs[2],
                     enemy.GetComponent<Animator>().GetBoneTransform(HumanBodyBones.LeftShoulder));
 
                 // These two opponent indexes get a hand-tuned offset and rotation for the belt on
@@ -320,9 +320,9 @@ public partial class SelectEnemyPlayerScript : MonoBehaviour
                 {
                     Vector3 v = new Vector3();
                     v.Set(0.024f, 0.009f, -0.015f);
-                    ch.transform.localPosition = v;
+                    belt.transform.localPosition = v;
                     v.Set(0f, 0f, 0f);
-                    ch.transform.localEulerAngles = v;
+                    belt.transform.localEulerAngles = v;
                 }
             }
         }
@@ -333,7 +333,7 @@ public partial class SelectEnemyPlayerScript : MonoBehaviour
 
         // Stats always come from the first selected enemy, even when this call places the second
         // one.
-        setupEnemy((int)PrefabsContainer.instance.gameConstants.GetSelectedEnemy(0));
+        setupEnemy(PrefabsContainer.instance.gameConstants.GetSelectedEnemy(0));
 
     }
     private void SetupValues()
@@ -579,28 +579,28 @@ public partial class SelectEnemyPlayerScript : MonoBehaviour
     public void OpenMenu(string menu)
     {
 
-        MenuItems Menu = UIManager.instance.allMenusAsset.Menus.Find(x => x.menuName == menu);
-        if (Menu != null)
+        MenuItems menuItem = UIManager.instance.allMenusAsset.Menus.Find(x => x.menuName == menu);
+        if (menuItem != null)
         {
-            Debug.Log("Opening menu : " + Menu.menu);
+            Debug.Log("Opening menu : " + menuItem.menu);
             // An unset changeNext is null, which differs from string.Empty, so the lookup still
             // runs and simply finds no menu.
             if (changeNext != string.Empty)
             {
-                MenuItems backMenu = UIManager.instance.allMenusAsset.Menus.Find(x => x.menuName == changeNext);
-                if (backMenu != null)
+                MenuItems nextMenuItem = UIManager.instance.allMenusAsset.Menus.Find(x => x.menuName == changeNext);
+                if (nextMenuItem != null)
                 {
                     // Makes the menu named by changeNext the next one, changing the shared menu
                     // asset for later opens too.
-                    Menu.nextMenu = backMenu.menu;
+                    menuItem.nextMenu = nextMenuItem.menu;
                 }
             }
             if (changePrevios)
             {
                 // Sets the back target to whichever menu is open now, so Back returns here.
-                Menu.previosMenu = UIManager.instance.currentMenu;
+                menuItem.previosMenu = UIManager.instance.currentMenu;
             }
-            UIManager.instance.OpenMenu(Menu.menu, Menu.MenuPrefab, true);
+            UIManager.instance.OpenMenu(menuItem.menu, menuItem.MenuPrefab, true);
         }
         else
         {
