@@ -87,8 +87,8 @@ public class AudioManager : MonoBehaviour
 
 		} else {
 			// Without playAll, one of the clips is picked at random each time.
-			int value = UnityEngine.Random.Range (0, s.sounds.Count);
-			s.source [value].Play ();
+			int clipIndex = UnityEngine.Random.Range (0, s.sounds.Count);
+			s.source [clipIndex].Play ();
 		}
 
 	}
@@ -163,11 +163,11 @@ public class AudioManager : MonoBehaviour
 		Sound s = mySounds.Find (delegate (Sound sound) {
 			return sound.soundName == clipName;
 		});
-		AudioClip[] d = new AudioClip[s.sounds.Count];
+		AudioClip[] clips = new AudioClip[s.sounds.Count];
 		for (int i = 0; i < s.sounds.Count; i++) {
-			d [i] = s.sounds [i].clip;
+			clips [i] = s.sounds [i].clip;
 		}
-		return d;
+		return clips;
 	}
 
 	public bool IsSoundAvailable (string clipName)
@@ -180,14 +180,14 @@ public class AudioManager : MonoBehaviour
 
 	public bool IsMusicPlaying (Sound s)
 	{
-		bool a = false;
+		bool isPlaying = false;
 		for (int i = 0; i < s.source.Length; i++) {
 			if (s.source [i].isPlaying) {
-				a = true;
+				isPlaying = true;
 			}
 		}
 
-		return a;
+		return isPlaying;
 	}
 
 	public AudioSource GetSoundSource (string clipName)
