@@ -195,11 +195,8 @@ public class AudioManager : MonoBehaviour
 		Sound s = mySounds.Find (delegate (Sound sound) {
 			return sound.soundName == clipName;
 		});
-		bool playing = true;
 		// Returns the first source that is currently playing, or null if none is.
-		AudioSource source = System.Array.Find (s.source, src => src.isPlaying == playing);
-
-		return source;
+		return System.Array.Find (s.source, src => src.isPlaying);
 	}
 
 	[NaughtyAttributes.Button ("Add New Sound")]
