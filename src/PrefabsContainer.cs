@@ -66,7 +66,7 @@ public class PrefabsContainer : MonoBehaviour
         if (MenuManager.state == MenuManager.MenuState.MAIN_MENU)
         {
                
-            GameObject mainPlayerPrefab_Object = (GameObject)Instantiate(mainPlayerPrefab[0]);
+            GameObject mainPlayerPrefab_Object = Instantiate(mainPlayerPrefab[0]);
             // Setting parent keeps the world position, unlike the versus branch, which spawns
             // straight under target with local coordinates.
             mainPlayerPrefab_Object.transform.parent = target.transform;
@@ -75,12 +75,12 @@ public class PrefabsContainer : MonoBehaviour
         else if (MenuManager.state == MenuManager.MenuState.VERSUS_MENU)
         {
                
-            GameObject mainPlayerPrefab_Object = (GameObject)Instantiate(mainPlayerPrefab[1], target.transform);  
+            Instantiate(mainPlayerPrefab[1], target.transform);  
         }
         else if(MenuManager.state == MenuManager.MenuState.MANAGER)
         {
                
-                 GameObject mainPlayerPrefab_Object = (GameObject)Instantiate(mainPlayerPrefab[2]);
+                 GameObject mainPlayerPrefab_Object = Instantiate(mainPlayerPrefab[2]);
             mainPlayerPrefab_Object.transform.parent = target.transform;
         }
 
