@@ -53,8 +53,7 @@ public class AnalyticConstants : MonoBehaviour
             MaximumLevelPlayed = PrefabsContainer.instance.gameConstants.MapLevelNo;
             saveMaximumLevelPlayed(MaximumLevelPlayed);
             MaximumLevelPlayed = PrefabsContainer.instance.gameConstants.MapLevelNo;
-            string Level = "LevelNumber";
-                Analytics.CustomEvent(Level, new Dictionary<string, object>
+                Analytics.CustomEvent("LevelNumber", new Dictionary<string, object>
             {
                 { "levelHigh", PrefabsContainer.instance.gameConstants.MapLevelNo },
             });
@@ -63,8 +62,7 @@ public class AnalyticConstants : MonoBehaviour
             initialMaximumLevelPlayed = PrefabsContainer.instance.gameConstants.MapLevelNo;
             saveinitialMaximumLevelPlayed(initialMaximumLevelPlayed);
             initialMaximumLevelPlayed = PrefabsContainer.instance.gameConstants.MapLevelNo;
-            string Level = "LevelNumber";
-                Analytics.CustomEvent(Level, new Dictionary<string, object>
+                Analytics.CustomEvent("LevelNumber", new Dictionary<string, object>
             {
                 { "level", PrefabsContainer.instance.gameConstants.MapLevelNo },
             });
