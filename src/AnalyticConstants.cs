@@ -25,19 +25,19 @@ public class AnalyticConstants : MonoBehaviour
         MaximumLevelPlayed = getMaximumLevelPlayed();
         initialMaximumLevelPlayed = getinitialMaximumLevelPlayed();
     }
-    public static void saveMaximumLevelPlayed(int num)
+    public static void saveMaximumLevelPlayed(int level)
     {
-        PlayerPrefs.SetInt("MaximumLevelPlayed", num);
+        PlayerPrefs.SetInt("MaximumLevelPlayed", level);
     }
     public static int getMaximumLevelPlayed()
     {
         return PlayerPrefs.GetInt("MaximumLevelPlayed", 0);
     }
-     public static void saveinitialMaximumLevelPlayed(int num)
+     public static void saveinitialMaximumLevelPlayed(int level)
     {
         // This key ends in a space; the getter uses the same spaced key, so both must change
         // together.
-        PlayerPrefs.SetInt("initialMaximumLevelPlayed ", num );
+        PlayerPrefs.SetInt("initialMaximumLevelPlayed ", level );
     }
     public static int getinitialMaximumLevelPlayed()
     {

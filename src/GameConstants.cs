@@ -179,9 +179,9 @@ public class GameConstants : ScriptableObject
     }
 
     public int getMaximumLevelPlayed() { return AnalyticConstants.getMaximumLevelPlayed(); }
-    public void saveMaximumLevelPlayed(int num) { AnalyticConstants.saveMaximumLevelPlayed(num); }
+    public void saveMaximumLevelPlayed(int level) { AnalyticConstants.saveMaximumLevelPlayed(level); }
     public int getinitialMaximumLevelPlayed() { return AnalyticConstants.getinitialMaximumLevelPlayed(); }
-    public void saveinitialMaximumLevelPlayed(int num) { AnalyticConstants.saveinitialMaximumLevelPlayed(num); }
+    public void saveinitialMaximumLevelPlayed(int level) { AnalyticConstants.saveinitialMaximumLevelPlayed(level); }
 
     public int GetLevels_ForSelectedPlayer() { return PlayerPrefs.GetInt("Levels_" + GetSelectedPlayer(0), 0); }
     public void SetLevels_ForSelectedPlayer(int level) { if (level > GetLevels_ForSelectedPlayer()) PlayerPrefs.SetInt("Levels_" + GetSelectedPlayer(0), level); }
