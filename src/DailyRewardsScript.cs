@@ -64,7 +64,7 @@ public class DailyRewardsScript : MonoBehaviour
         }
         else
         {
-            TimeSpan t = nextDate.Subtract(DateTime.Now);
+            TimeSpan timeLeft = nextDate.Subtract(DateTime.Now);
 
             dailyChallengeButton.GetComponent<Button>().enabled = false;
 
@@ -72,7 +72,7 @@ public class DailyRewardsScript : MonoBehaviour
 
             // Shows hours without days and without padding, so 3h5m9s left reads "Time : 3 : 5 :
             // 9".
-            remainingTime.text = "Time : " + t.Hours.ToString("f0") + " : " + t.Minutes.ToString("f0") + " : " + t.Seconds.ToString("f0");
+            remainingTime.text = "Time : " + timeLeft.Hours.ToString("f0") + " : " + timeLeft.Minutes.ToString("f0") + " : " + timeLeft.Seconds.ToString("f0");
 
         }
     }
