@@ -91,8 +91,7 @@ public class DailyRewardsScript : MonoBehaviour
         {
             // newDate is the time of the last LateUpdate. It becomes the new PlayDate before the
             // reload.
-            string time = System.Convert.ToString(newDate);
-            PlayerPrefs.SetString("PlayDate", time);
+            PlayerPrefs.SetString("PlayDate", System.Convert.ToString(newDate));
         }
         dayCheck();
     }
