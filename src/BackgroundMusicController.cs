@@ -46,9 +46,9 @@ public class BackgroundMusicController : MonoBehaviour {
 		} else {
 			// Looks up by the exact object name "All Prefabs" when no PrefabsContainer instance is
 			// set yet.
-			GameObject Prefab = GameObject.Find ("All Prefabs");
-			if (Prefab != null){
-				Instantiate (Prefab.GetComponent<PrefabsContainer> ().LoadingMenu);
+			GameObject allPrefabs = GameObject.Find ("All Prefabs");
+			if (allPrefabs != null){
+				Instantiate (allPrefabs.GetComponent<PrefabsContainer> ().LoadingMenu);
 			}
 		}
 		// Checks again after 1.5 seconds; play() skips a clip that is already playing.
