@@ -24,7 +24,7 @@ public class InventoryItem : MonoBehaviour
         {
             //find the index of the combos list
 
-            int indexToBeDeleted =  ComboSelectionMenuManager.instance.inventoryItems.FindIndex(obj => obj.name == ("" + comboNumber));
+            int indexToBeDeleted =  ComboSelectionMenuManager.instance.inventoryItems.FindIndex(item => item.name == ("" + comboNumber));
 
 
             // counts.text must hold a plain integer, or int.Parse throws.
