@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class CFX_Demo_RandomDir : MonoBehaviour
+public class CFX_Demo_RandomDir : MonoBehaviour
 {
     public Vector3 min;
     public Vector3 max;

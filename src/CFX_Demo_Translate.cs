@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class CFX_Demo_Translate : MonoBehaviour
+public class CFX_Demo_Translate : MonoBehaviour
 {
     public float speed;
     public bool gravity;

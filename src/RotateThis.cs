@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class RotateThis : MonoBehaviour {
+public class RotateThis : MonoBehaviour {
 
     public float speed;
     public Vector3 rotateTo;

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class RotateTires : MonoBehaviour
+public class RotateTires : MonoBehaviour
 {
     public static bool moveTires = false;
     public float speed;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Pixelplacement;
 
-public partial class TweenRotation : MonoBehaviour {
+public class TweenRotation : MonoBehaviour {
 
 	public Tween.LoopType loopType;
 	public Vector3 From;
