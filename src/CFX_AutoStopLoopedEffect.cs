@@ -4,22 +4,22 @@ using UnityEngine;
 public class CFX_AutoStopLoopedEffect : MonoBehaviour
 {
     public float effectDuration = 2.5f;
-    private float d;
+    private float timeLeft;
 
     void OnEnable()
     {
         // The timer restarts on each enable, so pooled effects run for their full duration again.
-        d = effectDuration;
+        timeLeft = effectDuration;
     }
 
     void Update()
     {
-        if (d > 0)
+        if (timeLeft > 0)
         {
-            d -= Time.deltaTime;
+            timeLeft -= Time.deltaTime;
             // Stops emission once when the timer crosses zero, along with any CFX_Demo_Translate
-            // mover. Afterwards d stays at or below 0 and nothing else runs.
-            if (d <= 0)
+            // mover. Afterwards timeLeft stays at or below 0 and nothing else runs.
+            if (timeLeft <= 0)
             {
                 GetComponent<ParticleSystem>().Stop(true);
                 CFX_Demo_Translate tr = gameObject.GetComponent<CFX_Demo_Translate>();
